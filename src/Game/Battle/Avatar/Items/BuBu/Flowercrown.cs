@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace Game.Battle.Avatar.Items.BuBu
+{
+    /// <summary>
+    /// Loads sheet av02, matching Flowercrown = 2 in AvatarState.BubuParam; the "{0:00}" format
+    /// pads 2 to "02".
+    /// </summary>
+    public class Flowercrown : Base , IItem {
+        public override void Awake()
+        {
+            string format = "{0:00}";
+            string femaleNum = string.Format(format, 2);
+            string fileName = "av" + femaleNum;
+
+            sprites = Resources.LoadAll<Sprite>(dirname + fileName);
+            setDictionary(fileName);
+        }
+
+        /// <summary>
+        /// ゲームオブジェクトへの変更
+        /// </summary>
+        public override void setting(GameObject go, Const.MotionParam mp)
+        {
+            base.setting(go, mp);
+        }
+
+        /// <summary>
+        /// UIオブジェクトへの変更
+        /// </summary>
+        public override void canvasImageSetting(GameObject go, Const.MotionParam mp)
+        {
+            base.canvasImageSetting(go, mp);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace Game.Battle.Avatar.Items.Muttan
+{
+    public class Angelwings : Base, IItem
+    {
+        public Angelwings() : base()
+        {
+        }
+
+        /// <summary>
+        /// "{0:00}" gives "11", so the sheet is "Avatars/Muttan/av11"; the sprite names must start
+        /// with "av11_" to match setDictionary.
+        /// </summary>
+        public override void Awake()
+        {
+            string id = string.Format("{0:00}", 11);
+            string name = "av" + id;
+
+            sprites = Resources.LoadAll<Sprite>(dirname + name);
+            setDictionary(name);
+        }
+
+        public override void setting(GameObject go, Const.MotionParam mp)
+        {
+            base.setting(go, mp);
+        }
+
+        public override void canvasImageSetting(GameObject go, Const.MotionParam mp)
+        {
+            base.canvasImageSetting(go, mp);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Game.Battle.Wrestlers;
+using Game.BattleAnime;
+using Game.UI.Battle;
+using Game.Sound;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game.Battle.Item
+{
+	public class SpeedUp
+	{
+		/// <summary>
+		/// スピードアップを獲得した時のエフェクトを発生させます。
+		/// </summary>
+		/// <param name="player">プレイヤー</param>
+		public static void AddEffectToPlayer(Player player)
+		{
+			GameObject.Find("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>().item(11, player.gameObject);
+			Vector3 newVelocity = player.GetComponent<Rigidbody>().velocity;
+			float maxSpeedUp;
+			float plusPower;
+			GameObject successNotification;
+			Text notificationText;
+			Config.PlayerConfig Player;
+
+			// The boost is read from the saved selected character, not from the fighter that
+			// picked up the item.
+			Player = Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+			maxSpeedUp = Player.Speed.Maximum * 0.7f;
+			// Adds 70% of max speed in the current direction: speed 2 plus 3 gives a factor of
+			// 2.5. If the player is standing still this divides by zero.
+			plusPower = (newVelocity.magnitude + maxSpeedUp) / newVelocity.magnitude;
+			player.GetComponent<Rigidbody>().velocity *= plusPower;
+			
+			// スピードアップ通知を出す
+			successNotification = Object.Instantiate(Resources.Load("UI/SuccessNotification"), player.transform.position, Quaternion.identity) as GameObject;
+			notificationText = successNotification.transform.FindChild("Default/Text").gameObject.GetComponent<Text>();
+			Color color = new Color(0.498039f, 1f, 0f);
+			notificationText.text = "SPEED UP!";
+			notificationText.color = color;
+			player.GetComponent<Game.Sound.Manager>().playerSpeedUpSound();
+			player.GetComponent<Player>().ResetFeverTime();
+		}
+	}
+}
