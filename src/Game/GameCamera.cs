@@ -3,7 +3,6 @@ using UnityEngine;
 using Game.Battle;
 using Game.Battle.Shared;
 using Game.Battle.Wrestlers;
-using Game.Battle.XmlParser;
 
 namespace Game
 {

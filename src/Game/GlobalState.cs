@@ -2,7 +2,6 @@ using UnityEngine;
 using Game.Language;
 using Game;
 using Game.SaveData;
-using Game.Menu.Character;
 
 namespace Game
 {
@@ -17,9 +16,9 @@ namespace Game
 		public LanguageStatus viewLanguageStatus;
 		public bool isQuit;
 		public static int MaxFundage = 99999;
-		public static readonly int SINGLE_PLAY = 1;
-		public static readonly int MULTI_PLAY = 2;
-		public static readonly int ENDLESS_PLAY = 3;
+		public const int SINGLE_PLAY = 1;
+		public const int MULTI_PLAY = 2;
+		public const int ENDLESS_PLAY = 3;
 
 		/*
 		 * 
@@ -111,7 +110,8 @@ namespace Game
 			SouthCentral,
 			SouthWest,
 			OnTheRing,
-			Ceiling
+			Ceiling,
+			Right
 		};
 
 		public enum ItemID{

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Const;
+using static Game.Battle.Avatar.Items.Const;
 
 namespace Game{
 	namespace Battle{

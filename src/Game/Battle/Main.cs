@@ -1,11 +1,6 @@
 using System;
 using Game.Battle.Crowd;
 using Game.Battle.TheRing;
-using Game.Battle.Wrestlers.Enemies;
-using Game.Battle.Wrestlers.Enemies.Boxers;
-using Game.Battle.Wrestlers.Enemies.Instructors;
-using Game.Battle.Wrestlers.Enemies.Students;
-using Game.Battle.Wrestlers.Enemies.Trainees;
 using Game.BattleAnime;
 using Game.BattleAnime.Face.Characters;
 using Game.UI.BattleResult;

@@ -3,7 +3,6 @@ using Game.Battle.Wrestlers;
 using Game.Battle.Wrestlers.Skills.Action;
 using Game.MultiPlayer;
 using Game.Systems;
-using Config = Game.Battle.Config;
 using Wrestlers = Game.Battle.Wrestlers.Characters;
 
 using Game.Battle.Wrestlers.Skills;

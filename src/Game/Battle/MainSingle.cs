@@ -77,7 +77,7 @@ namespace Game.Battle
 		 */
 		protected void InitializeEnemy(Config.StageConfig stage, int number, int quantity)
 		{
-			Game.Battle.Config.Character id;
+			Game.Config.Character id;
 			switch (number) {
 			case 0:
 				id = stage.EnemyCharacterID_0;

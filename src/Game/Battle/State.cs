@@ -7,12 +7,9 @@ using Game.SaveData;
 using Game.Battle.Wrestlers;
 using Game.Battle.Wrestlers.Characters;
 using Game.Battle.Wrestlers.Skills.Action;
-using Game.Battle.Wrestlers.Skills.StatusEvent.Player;
 
 
-using Game.Events;
 using Game.MultiPlayer;
-using Config = Game.Battle.Config;
 using UnityEngine.UI;
 
 namespace Game.Battle

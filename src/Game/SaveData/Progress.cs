@@ -81,11 +81,11 @@ namespace Game.SaveData {
         /// <summary>
         /// Player Tounament
         /// </summary>
-        public static bool HasClearStage(global::GlobalState.PlayerWinTournament tounament) {
+        public static bool HasClearStage(Game.GlobalState.PlayerWinTournament tounament) {
             return PlayerPrefs.HasKey( Key.StageWinTourament(tounament) );
         }
         
-        public static bool HasClearStageBelt(global::GlobalState.PlayerWinTournament tounament) {
+        public static bool HasClearStageBelt(Game.GlobalState.PlayerWinTournament tounament) {
             return PlayerPrefs.HasKey( Key.StageWinBelt(tounament) );
         }
         
@@ -128,7 +128,7 @@ namespace Game.SaveData {
             public static string StageRecordKey(string stageId) {
                 return "AW_STAGE_RECORD_" + stageId;
             }
-            public static string StageWinTourament(global::GlobalState.PlayerWinTournament tournament) {
+            public static string StageWinTourament(Game.GlobalState.PlayerWinTournament tournament) {
                 switch( tournament ) {
                 case GlobalState.PlayerWinTournament.Bronze:
                     return "AW_STAGE_WIN_BRONZE_TOURNAMENT";
@@ -142,7 +142,7 @@ namespace Game.SaveData {
                     return "AW_STAGE_WIN_BRONZE_TOURNAMENT";
                 }
             }
-            public static string StageWinBelt(global::GlobalState.PlayerWinTournament tournament) {
+            public static string StageWinBelt(Game.GlobalState.PlayerWinTournament tournament) {
                 switch( tournament ) {
                 case GlobalState.PlayerWinTournament.Bronze:
                     return "AW_STAGE_WIN_BRONZE_TOURNAMENT_BELT";

@@ -1,7 +1,6 @@
 using Game.Battle.Wrestlers;
 using Game.BattleAnime;
 using Game.UI.Battle;
-using Game.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 

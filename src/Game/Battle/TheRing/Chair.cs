@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Game.Battle.Wrestlers;
 using Game.Battle.Wrestlers.Motion.Players;
-using Game.Battle.Wrestlers.Motion.NPCs;
 using Game.Battle.Wrestlers.Motion.Enemys;
 
 namespace Game.Battle.TheRing

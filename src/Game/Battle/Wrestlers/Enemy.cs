@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameConf = Game.Config.Instance.Game;
 
 namespace Game.Battle.Wrestlers
 {
@@ -301,7 +300,7 @@ namespace Game.Battle.Wrestlers
 			// Charging starts once the remaining time drops to ChargeTimer, and the skill fires at
 			// zero. Time does not pass while the skill is active.
 			float RemainingTime = Character.SkillTimer - PassedTime;
-			if(IsChargeRest() && RemainingTime <= GameConf.ChargeTimer) { StartCharging(); }
+			if(IsChargeRest() && RemainingTime <= Game.Config.Instance.Game.ChargeTimer) { StartCharging(); }
 			if(IsCharging() && RemainingTime <= 0) { InvokeSkill(); }
 		}
 		

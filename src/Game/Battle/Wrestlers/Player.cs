@@ -47,7 +47,7 @@ namespace Game.Battle.Wrestlers
 		{
 			get
 			{
-				var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+				var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 				return player.Jump.JumpHeight;
 			}
 		}
@@ -56,7 +56,7 @@ namespace Game.Battle.Wrestlers
 		{
 			get
 			{
-				var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+				var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 				return player.Jump.JumpGlide;
 			}
 		}
@@ -72,14 +72,14 @@ namespace Game.Battle.Wrestlers
 
 		private float _SpeedMaximum {
 			get {
-				var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+				var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 				return player.Speed.Maximum;
 			}
 		}
 
 		private float _SpeedMinimum {
 			get {
-				var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+				var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 				return player.Speed.Minimum;
 			}
 		}
@@ -339,7 +339,7 @@ namespace Game.Battle.Wrestlers
 		private float settingJumpTimer () {
 			float jump_time, jump_bonus;
 
-			var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+			var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 
 			//デフォルトのジャンプ時間
 			jump_time = player.Jump.JumpUp;
@@ -484,7 +484,7 @@ namespace Game.Battle.Wrestlers
 			IsJumping = true;
 
 			float jumpTime;
-			var player = Game.Battle.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+			var player = Game.Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 			// This reads JumpUp without the avatar bonus, while the descent below uses jumpUp with
 			// the bonus, so the two phases can overlap or leave a gap.
 			jumpTime = player.Jump.JumpUp;

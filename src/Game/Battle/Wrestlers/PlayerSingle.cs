@@ -5,7 +5,7 @@ using Game.Battle.Wrestlers.Speeds;
 using Game.SaveData;
 using Game.Battle.TheRing;
 using Game.BattleAnime.Player;
-using Game.Battle.Wrestlers.Motion.Enemys.EnemyAction;
+using static Game.Battle.Wrestlers.Motion.Enemys.EnemyAction;
 using Game.Battle.Wrestlers.Characters;
 using Game.UI;
 using Game.Battle.Wrestlers.Motion.Players.Action;

@@ -1,7 +1,6 @@
-using Config;
+using Character = Game.Config.Character;
 using UnityEngine;
 
-using ACV = Assets.Int32AndVector3;
 
 namespace Game.BattleAnime.Special
 {
@@ -11,6 +10,8 @@ namespace Game.BattleAnime.Special
   /// </summary>
   public abstract class Base : MonoBehaviour
   {
+    // 表情・モーションの番号 (BattleAnime.Player.Main.motionPlay と同じ並び)
+    protected const int MOTION_NORMAL = 1, MOTION_DAMAGE = 2, MOTION_WIN = 3, MOTION_LOSE = 4, MOTION_CHARGE = 5, MOTION_ATTACK = 6;
     // サウンド Manager
     protected Sound.Manager GameSoundManager;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI.BomCommon;
 using Game.UI.Sound;
 using Game.Battle;
 using Game.Battle.Wrestlers;
@@ -13,7 +12,7 @@ namespace Game.UI.Battle
     /// </summary>
     public class VSName : MonoBehaviour
     {
-        protected Main battleController;
+        protected Game.Battle.Main battleController;
         protected Game.UI.Sound.Play SoundPlayObj;
 
         public virtual void Show()

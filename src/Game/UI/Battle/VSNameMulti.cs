@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Game.UI.BomCommon;
 
 namespace Game.UI.Battle
 {
@@ -50,7 +49,7 @@ namespace Game.UI.Battle
         public override void Show()
         {
             var panel = gameObject.transform.FindChild("PlayerPanels/Panel").gameObject;
-            var networkManager = FindObjectOfType<MultiPlayer.MasterSync>();
+            var networkManager = FindObjectOfType<Game.MultiPlayer.MasterSync>();
 
             int pop = 0;
             for (int i = 0; i < 4; i++)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI.BomCommon;
 
 namespace Game.UI.BattleResult
 {

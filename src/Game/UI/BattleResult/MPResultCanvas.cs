@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI.BomCommon;
 using Game.MultiPlayer;
 
 namespace Game.UI.BattleResult

@@ -4,7 +4,7 @@ using Progress = Game.SaveData.Progress;
 using UI = UnityEngine.UI;
 using UnityEngine;
 using Sound = Game.UI.Sound;
-using GlobalState = GlobalState;
+using GlobalState = Game.GlobalState;
 
 namespace Game.UI.BattleResult {
 

@@ -23,7 +23,7 @@ namespace Game.UI.Cutin
       UnityEngine.GameObject self = gameObject;
       // Needs a Play component on the parent, and the wrestler is read before CleanUpWrestlers
       // runs below.
-      Battle.Wrestlers.Wrestler wrestler = gameObject.transform.parent.GetComponent<Play>().getWrestler();
+      Game.Battle.Wrestlers.Wrestler wrestler = gameObject.transform.parent.GetComponent<Play>().getWrestler();
 
       // The cut-in object is hidden before the animation prefab is spawned so the two are not
       // shown together.
@@ -31,7 +31,7 @@ namespace Game.UI.Cutin
       UnityEngine.GameObject anime = _create();
 
       int skillId = _createSkill();
-      anime.GetComponent<Main>().win(wrestler.Character.Id, skillId);
+      anime.GetComponent<Game.BattleAnime.Special.Main>().win(wrestler.Character.Id, skillId);
       // Wrestlers are cleaned up only after win() has been given the character id it needs.
       Game.Battle.State.Instance.CleanUpWrestlers();
     }
@@ -43,7 +43,7 @@ namespace Game.UI.Cutin
 
       UnityEngine.GameObject anime = _create();
       int skillId = _createSkill();
-      anime.GetComponent<Main>().win(skillId);
+      anime.GetComponent<Game.BattleAnime.Special.Main>().win(skillId);
       Game.Battle.State.Instance.CleanUpWrestlers();
     }
 

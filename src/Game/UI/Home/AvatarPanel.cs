@@ -3,6 +3,7 @@ using Game.SaveData;
 
 using UnityEngine;
 using UnityEngine.UI;
+using Color = UnityEngine.Color;
 
 namespace Game.UI.Home
 {

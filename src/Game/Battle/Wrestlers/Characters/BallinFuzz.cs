@@ -1,5 +1,4 @@
 using Game.Battle.Wrestlers.Motion.Enemys;
-using Game.Battle.Wrestlers.Motion.NPCs;
 using UnityEngine;
 
 namespace Game.Battle.Wrestlers.Characters

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 
 using Game.Battle.Wrestlers.Motion.Enemys;
-using Conf = Game.Config.Instance;
 
 namespace Game.Battle.Wrestlers.Characters
 {
@@ -28,7 +27,7 @@ namespace Game.Battle.Wrestlers.Characters
 			if (IsSkillInvoked)
 			{
 				inviteSkillTime += Time.fixedDeltaTime;
-				LimitSpeed(enemy, Conf.Speed.Maximum);
+				LimitSpeed(enemy, Game.Config.Instance.Speed.Maximum);
 				if (inviteSkillTime >= SkillAttackTimer) stopSkill(enemy);
 				return;
 			}
@@ -41,7 +40,7 @@ namespace Game.Battle.Wrestlers.Characters
 			{
 				base.InvokeSkill(enemy);
 				_skillMotion(enemy);	// ぐにゃぐにゃしだす『誘惑』演出
-				float max = Conf.Speed.Maximum;
+				float max = Game.Config.Instance.Speed.Maximum;
 				// Range(0, max) minus max/2 gives a random velocity from -max/2 to +max/2 on each
 				// axis. For example, with max 10 each axis gets a value in -5..5.
 				float vx = UnityEngine.Random.Range(0f, max) - max / 2;

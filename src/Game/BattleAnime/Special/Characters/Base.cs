@@ -8,7 +8,6 @@ using GameObject = UnityEngine.GameObject;
 
 using CONST = Game.BattleAnime.Special.Const;
 
-using ACV = Assets.Int32AndVector3;
 
 namespace Game.BattleAnime.Special.Characters
 {
@@ -18,6 +17,8 @@ namespace Game.BattleAnime.Special.Characters
   /// </summary>
   public abstract class Base : MonoBehaviour
   {
+    // 表情・モーションの番号 (BattleAnime.Player.Main.motionPlay と同じ並び)
+    protected const int MOTION_NORMAL = 1, MOTION_DAMAGE = 2, MOTION_WIN = 3, MOTION_LOSE = 4, MOTION_CHARGE = 5, MOTION_ATTACK = 6;
     // ファイルパス(クラス名)
     protected const string CLASS_NAME = "Game.BattleAnime.Face.Characters.";
 

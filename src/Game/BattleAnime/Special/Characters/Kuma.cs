@@ -6,7 +6,6 @@ using GameObject = UnityEngine.GameObject;
 
 using CONST = Game.BattleAnime.Special.Const;
 
-using ACV = Assets.Int32AndVector3;
 
 namespace Game.BattleAnime.Special.Characters
 {

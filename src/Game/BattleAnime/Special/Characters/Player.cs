@@ -7,14 +7,12 @@ using GameObject = UnityEngine.GameObject;
 using System;
 using System.Collections.Generic;
 
-using Selvirel.Base.Wrapper.File.Json;
 using Game.MultiPlayer;
 
-using Config;
+using Character = Game.Config.Character;
 
 using CONST = Game.BattleAnime.Special.Const;
 
-using ACV = Assets.Int32AndVector3;
 
 namespace Game.BattleAnime.Special.Characters
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Data = Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData;
-using Conf = Game.Config.Instance.Game;
 
 namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 {
@@ -77,6 +76,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 			}
 		}
 		
-		private float _setChargeTime(){ return UnityEngine.Random.Range(Conf.ChargeRandomTimer, Conf.ChargeTimer); }
+		private float _setChargeTime(){ return UnityEngine.Random.Range(Game.Config.Instance.Game.ChargeRandomTimer, Game.Config.Instance.Game.ChargeTimer); }
 	}
 }

@@ -1,0 +1,32 @@
+// Stand-in for the native dialog plug-in (a native Yes/No dialog): it records the labels and the
+// question, and answers with the button the start was told to press (Answer) until dismissed.
+using System;
+using UnityEngine;
+
+public class DialogManager
+{
+	static DialogManager instance;
+	public static DialogManager Instance { get { return instance ?? (instance = new DialogManager()); } }
+	public string DecideLabel, CancelLabel, CloseLabel;
+	public string Title, Message;
+	public bool IsShowing { get; private set; }
+	Action<bool> pending;
+	int nextId = 1;
+
+	public void SetLabel(string decide, string cancel, string close) { DecideLabel = decide; CancelLabel = cancel; CloseLabel = close; }
+	public int ShowSelectDialog(string title, string message, Action<bool> callback)
+	{
+		Title = title; Message = message; pending = callback; IsShowing = true;
+		Engine.Report("dialog: " + title + " / " + message + " [" + DecideLabel + "|" + CancelLabel + "]");
+		return nextId++;
+	}
+	public void DissmissDialog(int id) { if (IsShowing) Engine.Report("dialog: dismissed"); IsShowing = false; pending = null; }
+	/// <summary>The person's answer (the start's "answer yes|no").</summary>
+	public void Answer(bool yes)
+	{
+		if (!IsShowing) return;
+		var cb = pending; IsShowing = false; pending = null;
+		cb?.Invoke(yes);
+	}
+	public static void Reset() { instance = null; }
+}

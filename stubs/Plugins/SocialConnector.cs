@@ -1,0 +1,13 @@
+// Stand-in for the SocialConnector share-sheet plug-in: it records the text, link and image it
+// would hand to the device's share sheet.
+using UnityEngine;
+
+public static class SocialConnector
+{
+	public static string LastText, LastUrl, LastImagePath;
+	public static void Share(string text, string url = null, string textureUrl = null)
+	{
+		LastText = text; LastUrl = url; LastImagePath = textureUrl;
+		Engine.Report("share: " + text + (url != null ? " " + url : "") + (textureUrl != null ? " [image " + textureUrl + "]" : ""));
+	}
+}
