@@ -106,8 +106,7 @@ namespace UnityEngine
 		internal static IEnumerable<Object> FindObjectsOfType(Type type)
 		{
 			if (typeof(GameObject).IsAssignableFrom(type)) return AllObjects(false).Cast<Object>();
-			return AllObjects(false).SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c) && !c.destroyed
-				&& (!(c is Behaviour b) || b.enabled)).Cast<Object>();
+			return AllObjects(false).SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c) && !c.destroyed).Cast<Object>();
 		}
 
 		// ---- lifecycle ----
