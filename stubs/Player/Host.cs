@@ -43,6 +43,7 @@ public class Host
 				var field = Object(p[0]).GetComponent<InputField>();
 				if (field == null) throw new ArgumentException(p[0] + " is not an input field");
 				field.text = p.Length > 1 ? p[1] : "";
+				field.onEndEdit.Invoke();
 				Engine.RunFrames(1);
 				break;
 			}
@@ -147,7 +148,7 @@ public class Host
 		if (input != null) sb.Append("  ").Append(rel).Append(" <input> \"").Append(input.text).AppendLine("\"");
 		var image = t.GetComponent<Image>();
 		if (image != null && image.enabled && image.sprite != null)
-			sb.Append("  ").Append(rel).Append(" [").Append(image.sprite.name).AppendLine("]");
+			sb.Append("  ").Append(rel).Append(" [").Append(image.sprite.texture != null && !image.sprite.name.StartsWith(image.sprite.texture.name) ? image.sprite.texture.name + ":" : "").Append(image.sprite.name).AppendLine("]");
 		foreach (Transform child in t) Describe(child, root, sb);
 	}
 

@@ -73,6 +73,9 @@ namespace UnityEngine.UI
 		[SerializeField] internal string m_Text = "";
 		public Text textComponent;
 		public int characterLimit;
+		/// <summary>Runs the listeners the view names when the person leaves the field (the start's "type" command).</summary>
+		public SubmitEvent onEndEdit = new SubmitEvent();
+		[Serializable] public class SubmitEvent : ButtonClickedEvent { }
 		public string text {
 			get { return m_Text; }
 			set { m_Text = value ?? ""; if (textComponent != null) textComponent.text = m_Text; }

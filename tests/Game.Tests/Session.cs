@@ -34,4 +34,11 @@ public class Session
 	public Session Restart() { return new Session(DataFolder); }
 
 	public static GameObject Find(string path) { return GameObject.Find("/" + path); }
+
+	/// <summary>A first start's title tap and name form: the wrestler is named and Home is shown.</summary>
+	public string NameWrestler(string name, string skill)
+	{
+		Run("tap UIObject/TitleCanvas", "wait 8", "type UIObject/TitleCanvas/Opening/NameInput " + name, "type UIObject/TitleCanvas/Opening/SkillInput " + skill);
+		return Run("tap UIObject/TitleCanvas/Opening/SaveButton");
+	}
 }
