@@ -23,6 +23,8 @@ public class Host
 	{
 		Engine.Reset();
 		DialogManager.Reset();
+		// The game's static balance event outlives its objects; a new start in the same process (the tests) begins with it empty, as a new process does.
+		Game.SaveData.Coin.OnCurrencyBalanceChanged = delegate (int coin) { };
 		Engine.LoadScene(Scene);
 		Engine.RunFrames(2);
 		Print("start");
