@@ -429,7 +429,7 @@ namespace UnityEngine
 
 	public static class LayerMask
 	{
-		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "OtherPlayer" };
+		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "OtherPlayer", "Rope", "Ring" };
 		public static int NameToLayer(string name) { return layers.IndexOf(name); }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Count ? layers[layer] : ""; }
 	}

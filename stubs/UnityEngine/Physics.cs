@@ -130,7 +130,20 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
-		internal static void Reset() { contacts.Clear(); }
+		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
+		/// <summary>Clears the contacts and reads the project's layer collision matrix (Resources/PhysicsSettings: layer name pairs that never collide).</summary>
+		internal static void Reset()
+		{
+			contacts.Clear(); ignoredLayers.Clear();
+			if (!System.IO.File.Exists(System.IO.Path.Combine(Resources.Folder, "PhysicsSettings.json"))) return;
+			foreach (var pair in Resources.ReadJson("PhysicsSettings").GetProperty("ignoreLayerCollisions").EnumerateArray())
+				IgnoreLayerCollision(LayerMask.NameToLayer(pair[0].GetString()), LayerMask.NameToLayer(pair[1].GetString()));
+		}
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			var key = (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
+			if (ignore) ignoredLayers.Add(key); else ignoredLayers.Remove(key);
+		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
@@ -155,14 +168,19 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			var bodies = Engine.AllObjects(false).SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToArray();
+			foreach (var s in Engine.AllObjects(false).SelectMany(g => g.components.OfType<SpringJoint>()).ToArray()) {
+				var own = s.GetComponent<Rigidbody>();
+				var anchor = s.transform.TransformPoint(s.anchor);
+				if (s.rest == null) s.rest = anchor;
+				var other = s.connectedBody;
+				var target = other != null ? other.transform.TransformPoint(s.connectedAnchor) : s.rest.Value;
+				var relative = (own != null ? own.velocity : Vector3.zero) - (other != null ? other.velocity : Vector3.zero);
+				var force = (target - anchor) * s.spring - relative * s.damper;
+				if (own != null && !own.isKinematic) own.velocity += force / own.mass * dt;
+				if (other != null && !other.isKinematic) other.velocity -= force / other.mass * dt;
+			}
 			foreach (var b in bodies) {
 				if (b.isKinematic) continue;
-				foreach (var s in b.gameObject.components.OfType<SpringJoint>()) {
-					if (s.rest == null) s.rest = b.transform.position;
-					var target = s.connectedBody != null ? s.connectedBody.transform.position : s.rest.Value;
-					var stretch = target - b.transform.position;
-					b.velocity += (stretch * s.spring - b.velocity * s.damper) / b.mass * dt;
-				}
 				if (b.useGravity) b.velocity += gravity * dt;
 				if (b.drag > 0) b.velocity *= Math.Max(0, 1 - b.drag * dt);
 				b.Constrain();
@@ -181,6 +199,7 @@ namespace UnityEngine
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (ra == null && rb == null) continue;
 					if (ra != null && ra == rb) continue;
+					if (ignoredLayers.Contains((Math.Min(a.gameObject.layer, b.gameObject.layer), Math.Max(a.gameObject.layer, b.gameObject.layer)))) continue;
 					if (!Overlap(a, b, out Vector3 normal, out float depth)) continue;
 					var key = (a, b);
 					now.Add(key);
@@ -234,13 +253,16 @@ namespace UnityEngine
 			}
 			if (a.IsBox || b.IsBox) {
 				var box = a.IsBox ? a : b; var sphere = a.IsBox ? b : a;
-				var c = sphere.Center; var bc = box.Center; var h = box.HalfExtents;
-				var closest = new Vector3(Mathf.Clamp(c.x, bc.x - h.x, bc.x + h.x), Mathf.Clamp(c.y, bc.y - h.y, bc.y + h.y), Mathf.Clamp(c.z, bc.z - h.z, bc.z + h.z));
+				// in the box's own frame, so a rotated box is met on its faces
+				var turn = box.transform.rotation;
+				var c = Quaternion.Inverse(turn) * (sphere.Center - box.Center); var h = box.HalfExtents;
+				var closest = new Vector3(Mathf.Clamp(c.x, -h.x, h.x), Mathf.Clamp(c.y, -h.y, h.y), Mathf.Clamp(c.z, -h.z, h.z));
 				var diff = c - closest; float dist = diff.magnitude;
 				if (dist >= sphere.Radius) return false;
 				Vector3 n;
 				if (dist > 1e-5f) n = diff / dist;
-				else { var d = c - bc; n = Math.Abs(d.x) / Math.Max(h.x, 1e-5f) > Math.Abs(d.z) / Math.Max(h.z, 1e-5f) ? new Vector3(Math.Sign(d.x), 0, 0) : new Vector3(0, 0, Math.Sign(d.z) == 0 ? 1 : Math.Sign(d.z)); }
+				else n = Math.Abs(c.x) / Math.Max(h.x, 1e-5f) > Math.Abs(c.z) / Math.Max(h.z, 1e-5f) ? new Vector3(Math.Sign(c.x), 0, 0) : new Vector3(0, 0, Math.Sign(c.z) == 0 ? 1 : Math.Sign(c.z));
+				n = turn * n;
 				depth = sphere.Radius - dist;
 				normal = a.IsBox ? n : -n;
 				return true;
