@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// AdColony の設定と動画広告の表示をまとめる。シーンに置かれ、Awake で AdColony を設定する。
-/// ゾーンは "V4VCZone1" のようなキーで引く。
+/// ゾーンは "V4VCZone1" のようなキーで引く(リワード動画のゾーンだけ)。
 /// </summary>
 public class ADCAdManager : MonoBehaviour
 {
@@ -50,15 +50,14 @@ public class ADCAdManager : MonoBehaviour
 	{
 		ADCVideoZone zone;
 		if (!Instance.zones.TryGetValue(key, out zone)) return false;
-		return zone.zoneType == ADCVideoZoneType.V4VC ? AdColony.IsV4VCAvailable(zone.zoneId) : AdColony.IsVideoAvailable(zone.zoneId);
+		return AdColony.IsV4VCAvailable(zone.zoneId);
 	}
 
 	public static void ShowVideoAdByZoneKey(string key, bool showPopUpBefore, bool showPopUpAfter)
 	{
 		ADCVideoZone zone;
 		if (!Instance.zones.TryGetValue(key, out zone)) return;
-		if (zone.zoneType == ADCVideoZoneType.V4VC) AdColony.ShowV4VC(showPopUpBefore || showPopUpAfter, zone.zoneId);
-		else AdColony.ShowVideoAd(zone.zoneId);
+		AdColony.ShowV4VC(showPopUpBefore || showPopUpAfter, zone.zoneId);
 	}
 
 	public static void AddToCurrency(int amount)

@@ -23,6 +23,7 @@ public class Host
 	{
 		Engine.Reset();
 		DialogManager.Reset();
+		AdColony.Reset();
 		Engine.LoadScene(Scene);
 		Engine.RunFrames(2);
 		Print("start");

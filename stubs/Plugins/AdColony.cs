@@ -1,7 +1,7 @@
-// Stand-in for the AdColony SDK (an ad service is not rebuilt): a rewarded (V4VC) video is
-// available in each zone; showing it "plays" to its end and reports success with the zone's
-// reward to the registered callbacks. The zones' rewards come from Resources/AdColony.json.
-using System;
+// Stand-in for the AdColony SDK (an ad service is not rebuilt): the configured zones have a
+// rewarded (V4VC) video ready; showing one "plays" it to its end and reports success with the
+// zone's reward amount (set at the ad service, here Resources/AdColony.json) to the registered
+// callbacks. Availability changes are reported when the zones are configured.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,42 +9,31 @@ public static class AdColony
 {
 	public delegate void AdAvailabilityChangeDelegate(bool available, string zoneId);
 	public delegate void V4VCResultDelegate(bool success, string name, int amount);
-	public delegate void VideoStartedDelegate();
-	public delegate void VideoFinishedDelegate(bool adShown);
 
 	public static AdAvailabilityChangeDelegate OnAdAvailabilityChange;
 	public static V4VCResultDelegate OnV4VCResult;
-	public static VideoStartedDelegate OnVideoStarted;
-	public static VideoFinishedDelegate OnVideoFinished;
 	static readonly HashSet<string> zones = new HashSet<string>();
-	static string appId;
 
-	public static void Configure(string version, string app, params string[] zoneIds)
+	public static void Configure(string version, string appId, params string[] zoneIds)
 	{
-		appId = app;
 		foreach (var z in zoneIds) { zones.Add(z); OnAdAvailabilityChange?.Invoke(true, z); }
 	}
 	public static bool IsV4VCAvailable(string zoneId) { return zones.Contains(zoneId); }
-	public static bool IsVideoAvailable(string zoneId) { return zones.Contains(zoneId); }
 	public static bool ShowV4VC(bool popup, string zoneId)
 	{
 		if (!zones.Contains(zoneId)) return false;
-		Engine.Report("adcolony: video plays in zone " + zoneId);
-		OnVideoStarted?.Invoke();
-		OnVideoFinished?.Invoke(true);
-		OnV4VCResult?.Invoke(true, "coins", Reward(zoneId));
+		var settings = Resources.Load("AdColony") as AdColonySettings;
+		Engine.Report("adcolony: video plays to its end in zone " + zoneId);
+		OnV4VCResult?.Invoke(true, settings.currencyName, settings.rewardAmount);
 		return true;
 	}
-	public static bool ShowVideoAd(string zoneId) { Engine.Report("adcolony: video plays in zone " + zoneId); OnVideoFinished?.Invoke(true); return zones.Contains(zoneId); }
-	static int Reward(string zoneId)
-	{
-		var settings = Resources.Load("AdColony") as AdColonySettings;
-		return settings == null ? 0 : settings.reward;
-	}
-	public static void Reset() { zones.Clear(); OnAdAvailabilityChange = null; OnV4VCResult = null; OnVideoStarted = null; OnVideoFinished = null; }
+	/// <summary>A fresh start of the program: no zones, no callbacks.</summary>
+	public static void Reset() { zones.Clear(); OnAdAvailabilityChange = null; OnV4VCResult = null; }
 }
 
+/// <summary>The V4VC reward that the ad service's settings give the zones.</summary>
 public class AdColonySettings : ScriptableObject
 {
-	public int reward;
+	public string currencyName = "Coins";
+	public int rewardAmount = 1;
 }
