@@ -25,6 +25,7 @@ public class Host
 		DialogManager.Reset();
 		// The game's static balance event outlives its objects; a new start in the same process (the tests) begins with it empty, as a new process does.
 		Game.SaveData.Coin.OnCurrencyBalanceChanged = delegate (int coin) { };
+		AdColony.Reset();
 		Engine.LoadScene(Scene);
 		Engine.RunFrames(2);
 		Print("start");
