@@ -84,9 +84,9 @@ public class PhotonView : UnityEngine.MonoBehaviour
 	public int ownerId;
 	public int instantiatorId;
 	public bool isSceneView;
+	public object[] instantiationData;
 	public ViewSynchronization synchronization = ViewSynchronization.UnreliableOnChange;
-	public Component observed;
-	internal string prefab;
+	public Component observed; // a Transform sends its place; the object's scripts with OnPhotonSerializeView send theirs
 	public bool isMine { get { return !PhotonNetwork.connected || (ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID); } }
 	public PhotonPlayer owner { get { return PhotonNetwork.playerList.FirstOrDefault(p => p.ID == ownerId); } }
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) { PhotonNetwork.Net.SendRpc(this, methodName, target, parameters); }

@@ -67,6 +67,7 @@ namespace UnityEngine
 			RunCoroutines();
 			Animator.AdvanceAll(Time.deltaTime);
 			ForEachBehaviour("LateUpdate");
+			ForEachBehaviour("OnGUI");
 			Input.EndFrame();
 			RunDestroys();
 		}
@@ -266,7 +267,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>SendMessage, Invoke and animation events: a method of that name taking these arguments.</summary>
-		internal static bool CallMessage(Component c, string name, object[] args)
+		public static bool CallMessage(Component c, string name, object[] args)
 		{
 			foreach (var m in Methods(c.GetType(), name)) {
 				var ps = m.GetParameters();

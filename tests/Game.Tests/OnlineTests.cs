@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Online play: the game meets a second player (a plain client of the relay's protocol) in a relay run inside the test.</summary>
+public class OnlineTests : IDisposable
+{
+	readonly RelayServer relay = new RelayServer("127.0.0.1", 0);
+	readonly Session game;
+
+	public OnlineTests()
+	{
+		game = new Session();
+		relay.Start();
+		((PhotonServerSettings)Resources.Load("PhotonServerSettings")).ServerPort = relay.Port;
+	}
+
+	public void Dispose() { relay.Stop(); }
+
+	/// <summary>A second device seen through the wire: joins rooms, sends RPCs, reads what the relay passes on.</summary>
+	class Peer : IDisposable
+	{
+		readonly TcpClient tcp;
+		readonly StreamReader reader;
+		public Peer(int port)
+		{
+			tcp = new TcpClient("127.0.0.1", port);
+			reader = new StreamReader(tcp.GetStream());
+			tcp.Client.ReceiveTimeout = 3000;
+		}
+		public void Send(JsonObject m) { var b = System.Text.Encoding.UTF8.GetBytes(m.ToJsonString() + "\n"); tcp.GetStream().Write(b, 0, b.Length); }
+		/// <summary>The next message of that kind (others are skipped).</summary>
+		public JsonObject Next(string op)
+		{
+			while (true) { var m = (JsonObject)JsonNode.Parse(reader.ReadLine()); if ((string)m["op"] == op) return m; }
+		}
+		public void Dispose() { tcp.Close(); }
+	}
+
+	/// <summary>Runs the game's frames until the screen shows that text (messages from the other device come in real time).</summary>
+	string RunUntil(string text)
+	{
+		string screen = "";
+		for (int i = 0; i < 100 && !screen.Contains(text); i++) { System.Threading.Thread.Sleep(20); screen = game.Run("wait 0.1"); }
+		return screen;
+	}
+
+	void OpenMultiplayer()
+	{
+		game.Run("tap UIObject/TitleCanvas", "type UIObject/TitleCanvas/Opening/NameInput Alice", "tap UIObject/TitleCanvas/Opening/SaveButton");
+		UnityEngine.Object.Instantiate(Resources.Load("NetworkManager"));
+		Session.Find("UIObject").GetComponent<Game.UI.UIObject>().SetLoading(10f);
+		game.Run("wait 0.1");
+	}
+
+	[Fact]
+	public void TwoPlayersMeetInARoomByItsNumber()
+	{
+		OpenMultiplayer();
+		var screen = game.Run("tap UIObject/MPCanvas/CreateButton");
+		Assert.Contains("[UIObject/MPHostCanvas]", screen);
+		string number = Session.Find("UIObject/MPHostCanvas/MatchNumber").GetComponent<UnityEngine.UI.Text>().text;
+		Assert.Matches("^[0-9]{4}$", number);
+
+		using var bob = new Peer(relay.Port);
+		bob.Send(new JsonObject { ["op"] = "join", ["room"] = number });
+		Assert.Equal(2, (int)bob.Next("joined")["me"]);
+		int masterSync = (int)bob.Next("inst")["views"][0];
+		bob.Send(new JsonObject { ["op"] = "rpc", ["view"] = masterSync, ["method"] = "SendMyStatusToHostRPC", ["target"] = "MasterClient",
+			["args"] = new JsonArray("i:2", "i:1", "s:Bob", "s:Bob Bomb", "i:0", "i:1", "i:1", "i:0", "i:2") });
+		screen = RunUntil("Bob");
+		Assert.Contains("2/CharacterName: \"Bob\"", screen);
+		Assert.Contains("1/CharacterName: \"Alice\"", screen);
+		Assert.Contains("1/LabelHost [label_host]", screen);
+		Assert.Contains("1/LabelSelf [label_you]", screen);
+		Assert.Contains("2/Character [chara_01_01_01]", screen);
+		Assert.DoesNotContain("2/LabelHost", screen);
+		Assert.True(Session.Find("UIObject/MPHostCanvas/PlayButton").activeSelf);
+		// the host's state reaches the other device through MasterSync's stream
+		var stream = bob.Next("ser")["data"].AsArray().Select(d => (string)d).ToArray();
+		Assert.Contains("s:Alice", stream);
+		Assert.Contains("s:Bob", stream);
+	}
+
+	[Fact]
+	public void JoiningANumberWithNoRoomShowsTheError()
+	{
+		OpenMultiplayer();
+		game.Run("tap UIObject/MPCanvas/PinEditButton", "type UIObject/MPJoinCanvas/InputField 123");
+		Assert.False(Session.Find("UIObject/MPJoinCanvas/JoinButton").GetComponent<UnityEngine.UI.Button>().interactable);
+		var screen = game.Run("type UIObject/MPJoinCanvas/InputField 1234", "tap UIObject/MPJoinCanvas/JoinButton");
+		Assert.Contains("Could not join the match", screen);
+		Assert.Null(Session.Find("NetworkManager"));
+	}
+
+	[Fact]
+	public void WithoutTheRelayTheConnectionErrorShows()
+	{
+		relay.Stop();
+		OpenMultiplayer();
+		Assert.Contains("Could not reach the server", game.Run("wait 0.1"));
+	}
+}
