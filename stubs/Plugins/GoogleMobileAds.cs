@@ -45,7 +45,6 @@ namespace GoogleMobileAds.Api
 	class LocalAdClient : IGoogleMobileAdsBannerClient, IGoogleMobileAdsInterstitialClient
 	{
 		string unit; bool loaded; AdPosition position;
-		public static bool BannerShown { get; private set; }
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position) { unit = adUnitId; this.position = position; }
 		public void CreateInterstitialAd(string adUnitId) { unit = adUnitId; }
 		public void LoadAd(AdRequest request) { loaded = true; }
