@@ -67,6 +67,7 @@ namespace UnityEngine
 			RunCoroutines();
 			Animator.AdvanceAll(Time.deltaTime);
 			ForEachBehaviour("LateUpdate");
+			ForEachBehaviour("OnGUI");
 			Input.EndFrame();
 			RunDestroys();
 		}
@@ -266,7 +267,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>SendMessage, Invoke and animation events: a method of that name taking these arguments.</summary>
-		internal static bool CallMessage(Component c, string name, object[] args)
+		public static bool CallMessage(Component c, string name, object[] args)
 		{
 			foreach (var m in Methods(c.GetType(), name)) {
 				var ps = m.GetParameters();
@@ -429,7 +430,7 @@ namespace UnityEngine
 
 	public static class LayerMask
 	{
-		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "OtherPlayer" };
+		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "OtherPlayer", "Rope", "Ring" };
 		public static int NameToLayer(string name) { return layers.IndexOf(name); }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Count ? layers[layer] : ""; }
 	}
