@@ -33,4 +33,18 @@ public class NameTests
 		Assert.Contains("NameButton/WrestlerName: \"Bolt\"", screen);
 		Assert.Contains("WrestlerName: \"Bolt\"", game.Restart().Run("tap UIObject/TitleCanvas"));
 	}
+
+	[Fact]
+	public void ThePlayerEditSheetRenamesTheWrestlerOnTheStageList()
+	{
+		var game = new Session();
+		game.NameWrestler("Rocky", "Big Drop");
+		game.Run("tap UIObject/HomeCanvas/TournamentButton");
+		Assert.Contains("[UIObject/PlayerEditCanvas]\n  Header/Text: \"Your Wrestler\"\n  NameLabel: \"Wrestler Name\"\n  NameInput <input> \"Rocky\"",
+			game.Run("tap UIObject/PlayerSelectCanvas/BlockWrestler/PlayerEditButton"));
+		game.Run("type UIObject/PlayerEditCanvas/NameInput", "type UIObject/PlayerEditCanvas/SkillInput Moon Press");
+		var screen = game.Run("tap UIObject/PlayerEditCanvas/SaveButton");
+		Assert.DoesNotContain("[UIObject/PlayerEditCanvas]", screen);
+		Assert.Contains("BlockWrestler/PlayerName: \"Rocky\"\n  BlockWrestler/PlayerSkillName: \"Moon Press\"", screen);
+	}
 }
