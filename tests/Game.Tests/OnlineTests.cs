@@ -77,7 +77,7 @@ public class OnlineTests : IDisposable
 		Assert.Contains("1/CharacterName: \"Alice\"", screen);
 		Assert.Contains("1/LabelHost [label_host]", screen);
 		Assert.Contains("1/LabelSelf [label_you]", screen);
-		Assert.Contains("2/Character [chara_01_01_01]", screen);
+		Assert.Contains("2/Character [chara010101:chara_01_01_01]", screen);
 		Assert.DoesNotContain("2/LabelHost", screen);
 		Assert.True(Session.Find("UIObject/MPHostCanvas/PlayButton").activeSelf);
 		// the host's state reaches the other device through MasterSync's stream

@@ -60,7 +60,7 @@ public class ResultTests
 		State.Instance.WinBattle(Fight(game, "1", 10, coins: 5));
 		Assert.Contains("PlayerCutscene/Skill: \"" + Progress.SkillName + "\"", game.Run("wait 1"));
 		var result = game.Run("wait 11");
-		Assert.Contains("WinCanvas/Player [chara_01_03_01]", result);
+		Assert.Contains("WinCanvas/Player [chara010101:chara_01_03_01]", result);
 		Assert.Contains("PanelCanvas/WinTime: \"0:10.0\"", result);
 		Assert.Contains("PanelCanvas/Rating/3/Star", result);
 		Assert.Contains("GetCoins/CoinCount: \"5\"", result);
