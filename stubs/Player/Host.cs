@@ -151,7 +151,7 @@ public class Host
 		if (input != null) sb.Append("  ").Append(rel).Append(" <input> \"").Append(input.text).AppendLine("\"");
 		var image = t.GetComponent<Image>();
 		if (image != null && image.enabled && image.sprite != null)
-			sb.Append("  ").Append(rel).Append(" [").Append(image.sprite.name).Append("]").AppendLine(image.sprite.texture != null && !image.sprite.name.StartsWith(image.sprite.texture.name) ? " of " + image.sprite.texture.name : "");
+			sb.Append("  ").Append(rel).Append(" [").Append(image.sprite.texture != null && !image.sprite.name.StartsWith(image.sprite.texture.name) ? image.sprite.texture.name + ":" : "").Append(image.sprite.name).AppendLine("]");
 		foreach (Transform child in t) Describe(child, root, sb);
 	}
 

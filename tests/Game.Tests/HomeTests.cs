@@ -47,14 +47,14 @@ public class HomeTests
 		Assert.Contains("PanelColorChange/2/Button/Text: \"100\"", game.Run("tap UIObject/AvatarCanvas/ColorChangeButton"));
 		var screen = game.Run("tap UIObject/HomeCanvas/PanelColorChange/2");
 		Assert.Contains("BlockTop/Coins: \"900\"", screen);
-		Assert.Contains("Poster/CharacterImage [chara_01_01_01] of chara010102", screen);
-		Assert.Contains("[UIObject/PlayerColorCanvas]\n  Header/Text: \"New Color!\"\n  CharacterImage [chara_01_01_01] of chara010102", screen);
+		Assert.Contains("Poster/CharacterImage [chara010102:chara_01_01_01]", screen);
+		Assert.Contains("[UIObject/PlayerColorCanvas]\n  Header/Text: \"New Color!\"\n  CharacterImage [chara010102:chara_01_01_01]", screen);
 		Assert.DoesNotContain("PlayerColorCanvas", game.Run("tap UIObject/PlayerColorCanvas/OKButton"));
 
 		// an owned colour is worn again for nothing
 		game.Run("tap UIObject/AvatarCanvas/ColorChangeButton");
 		screen = game.Run("tap UIObject/HomeCanvas/PanelColorChange/1");
-		Assert.Contains("Poster/CharacterImage [chara_01_01_01] of chara010101", screen);
+		Assert.Contains("Poster/CharacterImage [chara010101:chara_01_01_01]", screen);
 		Assert.Contains("BlockTop/Coins: \"900\"", screen);
 	}
 
@@ -67,10 +67,10 @@ public class HomeTests
 		PlayerPrefs.SetInt("AW_GAIN_SUB_CHARACTER_2", 1);
 		PlayerPrefs.Save();
 		var again = game.Restart();
-		Assert.Contains("InactiveCharacter [chara_05_01_01] of chara050101", again.Run("tap UIObject/TitleCanvas"));
+		Assert.Contains("InactiveCharacter [chara050101:chara_05_01_01]", again.Run("tap UIObject/TitleCanvas"));
 		var screen = again.Run("tap UIObject/HomeCanvas/SwitchCharacterButton");
-		Assert.Contains("Poster/CharacterImage [chara_05_01_01] of chara050101", screen);
-		Assert.Contains("InactiveCharacter [chara_01_01_01] of chara010101", screen);
+		Assert.Contains("Poster/CharacterImage [chara050101:chara_05_01_01]", screen);
+		Assert.Contains("InactiveCharacter [chara010101:chara_01_01_01]", screen);
 		Assert.Contains("NameButton/WrestlerName: \"BuBu\"", screen);
 	}
 }
