@@ -44,8 +44,10 @@ public class HomeTests
 	public void BuyingColourTwoCostsAHundredAndWearsIt()
 	{
 		var game = HomeWith(1000);
+		game.Run("tap UIObject/HomeCanvas/BlockTop/TrophyButton");   // signs in
 		Assert.Contains("PanelColorChange/2/Button/Text: \"100\"", game.Run("tap UIObject/AvatarCanvas/ColorChangeButton"));
 		var screen = game.Run("tap UIObject/HomeCanvas/PanelColorChange/2");
+		Assert.True(Social.Achievements.ContainsKey("YOUR_ACHIEVEMENT_ID_B3"));   // a costume colour was chosen
 		Assert.Contains("BlockTop/Coins: \"900\"", screen);
 		Assert.Contains("Poster/CharacterImage [chara010102:chara_01_01_01]", screen);
 		Assert.Contains("[UIObject/PlayerColorCanvas]\n  Header/Text: \"New Color!\"\n  CharacterImage [chara010102:chara_01_01_01]", screen);
