@@ -36,15 +36,18 @@ public class iTween : MonoBehaviour
 	public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, Kind.ShakeRotation, args); }
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, Kind.Value, args); }
 
-	public static void Stop(GameObject target) { foreach (var t in target.GetComponents<iTween>()) Destroy(t); }
+	public static void Stop(GameObject target) { foreach (var t in target.GetComponents<iTween>()) { t.enabled = false; Destroy(t); } }
 	public static void StopByName(GameObject target, string name)
 	{
-		foreach (var t in target.GetComponents<iTween>()) if (t.tweenName == name) Destroy(t);
+		foreach (var t in target.GetComponents<iTween>()) if (t.tweenName == name) { t.enabled = false; Destroy(t); }
 	}
 
 	static void Launch(GameObject target, Kind kind, Hashtable args)
 	{
 		if (target == null) return;
+		var keys = new Hashtable();
+		foreach (DictionaryEntry k in args) keys[k.Key.ToString().ToLowerInvariant()] = k.Value;
+		args = keys;
 		var t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.args = args;
@@ -62,6 +65,10 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		started = true;
+		// as iTween does, a tween that starts running takes over from a running one of the same kind (value tweens never conflict)
+		if (kind != Kind.Value)
+			foreach (var other in GetComponents<iTween>())
+				if (other != this && other.started && other.enabled && other.kind == kind) { other.enabled = false; Destroy(other); }
 		var tr = transform;
 		switch (kind) {
 		case Kind.Move: from = tr.position; to = Target(from, "position"); break;

@@ -56,6 +56,14 @@ namespace UnityEngine
 		public void Sleep() { velocity = Vector3.zero; }
 		public void WakeUp() { }
 
+		/// <summary>The move without its frozen axes.</summary>
+		internal Vector3 Frozen(Vector3 move)
+		{
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) move.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) move.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) move.z = 0;
+			return move;
+		}
 		internal void Constrain()
 		{
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
@@ -279,8 +287,8 @@ namespace UnityEngine
 			bool da = ra != null && !ra.isKinematic, db = rb != null && !rb.isKinematic;
 			if (!da && !db) return;
 			float share = da && db ? 0.5f : 1f;
-			if (da) ra.transform.position -= normal * depth * share;
-			if (db) rb.transform.position += normal * depth * share;
+			if (da) ra.transform.position -= ra.Frozen(normal * depth * share);
+			if (db) rb.transform.position += rb.Frozen(normal * depth * share);
 			var va = da ? ra.velocity : Vector3.zero; var vb = db ? rb.velocity : Vector3.zero;
 			float closing = Vector3.Dot(va - vb, normal);
 			if (closing <= 0) return;

@@ -8,13 +8,15 @@ public class BattleTests
 	const string Stages = "UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/";
 
 	/// <summary>A device with a saved wrestler (and the tutorial done unless asked), on the stage list.</summary>
-	static Session AtStageSelect(bool tutorialDone = true)
+	static Session AtStageSelect(bool tutorialDone = true, string lastCleared = null)
 	{
 		var game = new Session();
 		Progress.PlayerName = "Max";
 		Progress.SkillName = "Slam";
 		if (tutorialDone) Progress.CompleteTutorial();
+		if (lastCleared != null) Progress.RecordBattle(lastCleared, 30f);
 		game = game.Restart();
+		Random.InitState(1);
 		game.Run("tap UIObject/TitleCanvas");
 		Session.Find("UIObject/HomeCanvas").SetActive(false);
 		GameObject.Find("UIObject").transform.Find("PlayerSelectCanvas").gameObject.SetActive(true);
@@ -71,5 +73,67 @@ public class BattleTests
 		game.Run("drag 320 500 150 500", "wait 2");
 		Assert.True(Session.Find("UIObject/HowToPlayCanvas/2"));
 		Assert.False(Session.Find("UIObject/HowToPlayCanvas/1"));
+	}
+
+	/// <summary>Stage select, then Fight on that stage, until "Fight!" has started the clock.</summary>
+	static Session InMatch(string stage = "1")
+	{
+		var game = AtStageSelect(lastCleared: stage == "1" ? null : (int.Parse(stage) - 1).ToString());
+		game.Run("tap " + Stages + stage, "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");
+		Assert.True(State.Instance.IsInBattle);
+		return game;
+	}
+
+	static Game.Battle.Wrestlers.Wrestler Wrestler(string name) { return Session.Find("BattleObject/Battle/" + name).GetComponent<Game.Battle.Wrestlers.Wrestler>(); }
+
+	[Fact]
+	public void ReleasedRopeThrowsThePlayerIntoTheEnemy()
+	{
+		var game = InMatch();
+		var screen = game.Run("drag 320 500 150 450", "wait 1");
+		Assert.True(Wrestler("Enemy1").GetHp() < 30);
+		Assert.Contains("plays animal_se_rope02", screen);
+		Assert.Contains("LabelPanel/Label: \"5\"", screen);
+	}
+
+	[Fact]
+	public void DowningTheLastEnemyWinsTheMatch()
+	{
+		var game = InMatch();
+		for (int i = 0; i < 12 && State.Instance.IsInBattle; i++) game.Run("drag 320 500 150 450", "wait 1");
+		Assert.True(State.Instance.HasWon);
+		Assert.False(State.Instance.IsInBattle);
+		Assert.Equal(0, Wrestler("Enemy1").GetHp());
+		Assert.True(Progress.HasRecord("1"));
+	}
+
+	[Fact]
+	public void TimeUpWithEnemiesStandingLoses()
+	{
+		var game = InMatch("24");
+		game.Run("wait 61");
+		Assert.False(State.Instance.IsInBattle);
+		Assert.False(State.Instance.HasWon);
+		Assert.Equal(0f, State.Instance.Timer);
+		Assert.True(Wrestler("Enemy1").GetHp() > 0 || Wrestler("Enemy2").GetHp() > 0);
+	}
+
+	[Fact]
+	public void ShortTapJumps()
+	{
+		var game = InMatch();
+		game.Run("down 320 500", "up 320 500", "wait 0.3");
+		Assert.True(Session.Find("BattleObject/Battle/Player").transform.position.y > 2f);
+		game.Run("wait 1.5");
+		Assert.Equal(1.4f, Session.Find("BattleObject/Battle/Player").transform.position.y, 2);
+	}
+
+	[Fact]
+	public void CrowdCoinsAddToTheMatchCoins()
+	{
+		var game = InMatch("7");
+		var screen = game.Run("wait 30");
+		Assert.True(Game.GlobalState.Instance.BattleGetCoin > 0);
+		Assert.Contains("plays animal_se_item", screen);
 	}
 }
