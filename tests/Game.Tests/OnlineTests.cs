@@ -51,10 +51,8 @@ public class OnlineTests : IDisposable
 
 	void OpenMultiplayer()
 	{
-		game.Run("tap UIObject/TitleCanvas", "type UIObject/TitleCanvas/Opening/NameInput Alice", "tap UIObject/TitleCanvas/Opening/SaveButton");
-		UnityEngine.Object.Instantiate(Resources.Load("NetworkManager"));
-		Session.Find("UIObject").GetComponent<Game.UI.UIObject>().SetLoading(10f);
-		game.Run("wait 0.1");
+		game.NameWrestler("Alice", "Alley Oop");
+		game.Run("tap UIObject/HomeCanvas/MultiplayerButton");
 	}
 
 	[Fact]
