@@ -1,14 +1,90 @@
+using Game.Battle;
+using Game.SaveData;
 using UnityEngine;
 using Xunit;
 
 public class PauseTests
 {
+	const string Counter = "AW_AD_MANAGER_INTERSTITIAL_AD_COUNTER";
+
 	static Session AtHome()
 	{
 		var game = new Session();
-		game.Run("tap UIObject/TitleCanvas", "wait 8", "type UIObject/TitleCanvas/Opening/NameInput Bob",
-			"type UIObject/TitleCanvas/Opening/SkillInput Slam", "tap UIObject/TitleCanvas/Opening/SaveButton", "wait 1");
+		game.NameWrestler("Bob", "Slam");
+		game.Run("wait 1");
 		return game;
+	}
+
+	/// <summary>A device with a saved wrestler past the tutorial, in the first stage's match with the clock running.</summary>
+	static Session InMatch()
+	{
+		var game = new Session();
+		Progress.PlayerName = "Max";
+		Progress.SkillName = "Slam";
+		Progress.CompleteTutorial();
+		game = game.Restart();
+		game.Run("tap UIObject/TitleCanvas", "tap UIObject/HomeCanvas/TournamentButton", "wait 1",
+			"tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/1", "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");
+		Assert.True(State.Instance.IsInBattle);
+		return game;
+	}
+
+	[Fact]
+	public void MenuAndBackgroundPauseTheClockContinueRunsIt()
+	{
+		var game = InMatch();
+		var screen = game.Run("tap UIObject/BattleCanvas/MenuButton");
+		Assert.Contains("[UIObject/PauseCanvas]", screen);
+		Assert.Contains("GiveUpButton/Text: \"Quit Match\"", screen);
+		Assert.Contains("ad: banner shown at Top", screen);
+		Assert.Contains("Main Camera pauses", screen);
+		float paused = State.Instance.Timer;
+		game.Run("wait 3");
+		Assert.Equal(paused, State.Instance.Timer);
+
+		screen = game.Run("tap UIObject/PauseCanvas/ContinueButton", "wait 2");
+		Assert.Contains("ad: banner hidden", screen);
+		Assert.DoesNotContain("[UIObject/PauseCanvas]", screen);
+		Assert.True(State.Instance.Timer < paused - 2f);
+
+		paused = State.Instance.Timer;
+		Assert.Contains("[UIObject/PauseCanvas]", game.Run("pause"));
+		Assert.Contains("[UIObject/PauseCanvas]", game.Run("resume", "wait 3"));
+		Assert.Equal(paused, State.Instance.Timer);
+	}
+
+	[Fact]
+	public void GiveUpGoesHomeRecordingNothing()
+	{
+		var game = InMatch();
+		game.Run("tap UIObject/BattleCanvas/MenuButton");
+		var screen = game.Run("tap UIObject/PauseCanvas/GiveUpButton");
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+		Assert.Contains("Main Camera plays animal_menuBGM", screen);
+		Assert.DoesNotContain("[UIObject/BattleCanvas]", screen);
+		Assert.DoesNotContain("interstitial", screen);
+		screen = game.Run("wait 70");
+		Assert.DoesNotContain("flurry", screen);
+		Assert.False(State.Instance.IsInBattle);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, Progress.loseBattleCnt);
+		Assert.False(Progress.HasRecord("1"));
+	}
+
+	[Fact]
+	public void GiveUpShowsTheInterstitialOnceInEight()
+	{
+		var game = InMatch();
+		PlayerPrefs.SetInt(Counter, 6);
+		game.Run("tap UIObject/BattleCanvas/MenuButton");
+		Assert.DoesNotContain("interstitial", game.Run("tap UIObject/PauseCanvas/GiveUpButton"));
+		Assert.Equal(7, PlayerPrefs.GetInt(Counter));
+
+		game.Run("tap UIObject/HomeCanvas/TournamentButton", "wait 1",
+			"tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/1", "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6",
+			"tap UIObject/BattleCanvas/MenuButton");
+		Assert.Contains("ad: interstitial shown", game.Run("tap UIObject/PauseCanvas/GiveUpButton"));
+		Assert.Equal(0, PlayerPrefs.GetInt(Counter));
 	}
 
 	[Fact]
