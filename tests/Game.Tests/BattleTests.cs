@@ -17,10 +17,7 @@ public class BattleTests
 		if (lastCleared != null) Progress.RecordBattle(lastCleared, 30f);
 		game = game.Restart();
 		Random.InitState(1);
-		game.Run("tap UIObject/TitleCanvas");
-		Session.Find("UIObject/HomeCanvas").SetActive(false);
-		GameObject.Find("UIObject").transform.Find("PlayerSelectCanvas").gameObject.SetActive(true);
-		game.Run("wait 0.5");
+		game.Run("tap UIObject/TitleCanvas", "tap UIObject/HomeCanvas/TournamentButton");
 		return game;
 	}
 
