@@ -102,11 +102,12 @@ internal class PhotonClient
 	public void SendRpc(PhotonView view, string method, PhotonTargets target, object[] args)
 	{
 		bool toMaster = target == PhotonTargets.MasterClient;
-		if (target == PhotonTargets.All || target == PhotonTargets.AllViaServer || (toMaster && PhotonNetwork.isMasterClient)) Execute(view, method, args);
-		if (toMaster && PhotonNetwork.isMasterClient) return;
+		if (toMaster && PhotonNetwork.isMasterClient) { Execute(view, method, args); return; }
+		// sent before it runs here, as PUN does, so what it sends in turn reaches the others after it
 		var list = new JsonArray();
 		foreach (var a in args) list.Add(Encode(a));
 		Send(new JsonObject { ["op"] = "rpc", ["view"] = view.viewID, ["method"] = method, ["target"] = toMaster ? "MasterClient" : "Others", ["args"] = list });
+		if (target == PhotonTargets.All || target == PhotonTargets.AllViaServer) Execute(view, method, args);
 	}
 
 	static void Execute(PhotonView view, string method, object[] args)

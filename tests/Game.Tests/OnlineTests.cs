@@ -55,22 +55,31 @@ public class OnlineTests : IDisposable
 		game.Run("tap UIObject/HomeCanvas/MultiplayerButton");
 	}
 
-	[Fact]
-	public void TwoPlayersMeetInARoomByItsNumber()
+	/// <summary>Alice creates a room on the game; Bob joins it by its number and sends his wrestler to the host. Returns Bob and MasterSync's view id.</summary>
+	(Peer, int) Meet()
 	{
 		OpenMultiplayer();
-		var screen = game.Run("tap UIObject/MPCanvas/CreateButton");
-		Assert.Contains("[UIObject/MPHostCanvas]", screen);
+		game.Run("tap UIObject/MPCanvas/CreateButton");
 		string number = Session.Find("UIObject/MPHostCanvas/MatchNumber").GetComponent<UnityEngine.UI.Text>().text;
 		Assert.Matches("^[0-9]{4}$", number);
-
-		using var bob = new Peer(relay.Port);
+		var bob = new Peer(relay.Port);
 		bob.Send(new JsonObject { ["op"] = "join", ["room"] = number });
 		Assert.Equal(2, (int)bob.Next("joined")["me"]);
 		int masterSync = (int)bob.Next("inst")["views"][0];
-		bob.Send(new JsonObject { ["op"] = "rpc", ["view"] = masterSync, ["method"] = "SendMyStatusToHostRPC", ["target"] = "MasterClient",
-			["args"] = new JsonArray("i:2", "i:1", "s:Bob", "s:Bob Bomb", "i:0", "i:1", "i:1", "i:0", "i:2") });
-		screen = RunUntil("Bob");
+		Rpc(bob, masterSync, "SendMyStatusToHostRPC", "i:2", "i:1", "s:Bob", "s:Bob Bomb", "i:0", "i:1", "i:1", "i:0", "i:2");
+		return (bob, masterSync);
+	}
+
+	static void Rpc(Peer peer, int view, string method, params string[] args)
+	{
+		peer.Send(new JsonObject { ["op"] = "rpc", ["view"] = view, ["method"] = method, ["target"] = "MasterClient", ["args"] = new JsonArray(args.Select(a => (JsonNode)a).ToArray()) });
+	}
+
+	[Fact]
+	public void TwoPlayersMeetInARoomByItsNumber()
+	{
+		var (bob, _) = Meet();
+		var screen = RunUntil("Bob");
 		Assert.Contains("2/CharacterName: \"Bob\"", screen);
 		Assert.Contains("1/CharacterName: \"Alice\"", screen);
 		Assert.Contains("1/LabelHost [label_host]", screen);
@@ -82,6 +91,33 @@ public class OnlineTests : IDisposable
 		var stream = bob.Next("ser")["data"].AsArray().Select(d => (string)d).ToArray();
 		Assert.Contains("s:Alice", stream);
 		Assert.Contains("s:Bob", stream);
+		bob.Dispose();
+	}
+
+	[Fact]
+	public void AtTimeUpTheLowestIsKnockedOutAndBothSeeTheSameRanking()
+	{
+		var (bob, masterSync) = Meet();
+		RunUntil("Bob");
+		game.Run("tap UIObject/MPHostCanvas/PlayButton", "wait 4.5");
+		Assert.Equal("GameStartRPC", (string)bob.Next("rpc")["method"]);
+		Assert.Contains("wrestler Player1 (Muttan) HP 100", game.Run("wait 5"));
+		game.Run("wait 90");
+		// the match is decided on the host; Bob's device reports the coins he won
+		while ((string)bob.Next("rpc")["method"] != "GameEndRPC") { }
+		Rpc(bob, masterSync, "SendGetCoin", "i:1", "i:7");
+		var screen = RunUntil("[UIObject/MPResultCanvas]");
+		Assert.Contains("flurry: MP50COMPLETE", screen);
+		string first = screen.Contains("RankStats1/Name: \"Bob\"") ? "Bob" : "Alice";
+		Assert.Contains("RankStats2/Name: \"" + (first == "Bob" ? "Alice" : "Bob") + "\"", screen);
+		Assert.Contains("RankStats" + (first == "Bob" ? 1 : 2) + "/Coins: \"7\"", screen);
+		// Bob's device reads the same ranks from MasterSync's stream (after the 2 + 4 + 4 statuses: time, rank, HP, coins a slot)
+		string[] data = null;
+		for (JsonObject m; data == null || data[66 + 1] == "i:0" || data[66 + 4 + 3] != "i:7"; )
+			if ((int)(m = bob.Next("ser"))["view"] == masterSync) data = m["data"].AsArray().Select(d => (string)d).ToArray();
+		Assert.Equal(first == "Bob" ? "i:1" : "i:2", data[66 + 4 + 1]);
+		Assert.Equal(first == "Bob" ? "i:2" : "i:1", data[66 + 1]);
+		bob.Dispose();
 	}
 
 	[Fact]
