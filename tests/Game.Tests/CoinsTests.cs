@@ -7,12 +7,10 @@ using Xunit;
 
 public class CoinsTests
 {
-	/// <summary>A first start: the name form filled in and saved, which shows Home.</summary>
 	static Session AtHome()
 	{
 		var game = new Session();
-		game.Run("tap UIObject/TitleCanvas", "type UIObject/TitleCanvas/Opening/NameInput Muttan",
-			"type UIObject/TitleCanvas/Opening/SkillInput Spin", "tap UIObject/TitleCanvas/Opening/SaveButton");
+		game.NameWrestler("Muttan", "Spin");
 		return game;
 	}
 
@@ -29,7 +27,8 @@ public class CoinsTests
 		Assert.Equal(reward, Coin.Get());
 		Assert.Null(Session.Find("UIObject/WatchAdCanvas"));
 		Assert.Null(Session.Find("UIObject/HomeCanvas/SponsorButton"));
-		game.Run("tap UIObject/GetCoinsCanvas/OKButton");
+		screen = game.Run("tap UIObject/GetCoinsCanvas/OKButton");
+		Assert.Contains("BlockTop/Coins: \"" + reward + "\"", screen);
 		Assert.Null(Session.Find("UIObject/GetCoinsCanvas"));
 	}
 
