@@ -49,6 +49,16 @@ public class CoinsTests
 	}
 
 	[Fact]
+	public void ColourButtonOnTheEditSheetOffersTheSponsorVideo()
+	{
+		var game = AtHome();
+		game.Run("tap UIObject/HomeCanvas/TournamentButton", "tap UIObject/PlayerSelectCanvas/BlockWrestler/PlayerEditButton");
+		var screen = game.Run("tap UIObject/PlayerEditCanvas/PanelScroll/PanelScrollContent/2");
+		Assert.Contains("Loaded/YesButton/Text: \"Watch Video\"", screen);
+		Assert.DoesNotContain("NotLoaded/", screen);
+	}
+
+	[Fact]
 	public void CoinStoreOpensLogsAPurchaseTapAndCloses()
 	{
 		var game = AtHome();
