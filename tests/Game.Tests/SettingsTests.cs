@@ -69,5 +69,7 @@ public class SettingsTests
 		Assert.Contains("Loaded/YesButton/Text: \"再生する\"", screen);
 		Assert.Contains("Loaded/InfoText: \"レスラーカラー変更のためにスポンサー動画を再生します。\"", screen);
 		Assert.Contains("[UIObject/GetCoinsCanvas]\n  Header/Text: \"You Got Coins!\"", game.Run("tap UIObject/WatchAdCanvas/Loaded/YesButton").Replace("\r", ""));
+		game.Run("tap UIObject/GetCoinsCanvas/OKButton");
+		Assert.Contains("MultiplayerButton/Text: \"Multiplayer\"", game.Run("tap UIObject/HomeCanvas/TournamentButton"));
 	}
 }
