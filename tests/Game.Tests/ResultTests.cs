@@ -3,7 +3,6 @@ using System.IO;
 using Game;
 using Game.Battle;
 using Game.SaveData;
-using Game.Battle.Wrestlers;
 using UnityEngine;
 using Xunit;
 
@@ -18,25 +17,35 @@ public class ResultTests
 		Progress.CompleteTutorial();
 		for (int i = 1; i <= clearedStages; i++) Progress.RecordBattle(i.ToString(), 30f);
 		game = game.Restart();
+		UnityEngine.Random.InitState(1);
 		game.Run("tap UIObject/TitleCanvas");
 		return game;
 	}
 
-	/// <summary>Starts the stage from the stage list and fights for some seconds, picking up coins; returns the first opponent.
-	/// Until the fight (issue 8) decides matches, the tests end them with State.WinBattle/DownPlayer.</summary>
-	static Enemy Fight(Session game, string stage, float seconds, int coins = 0)
+	/// <summary>Starts the stage from the stage list; the wrestler catches some crowd coins.</summary>
+	static void Fight(Session game, string stage, int coins)
 	{
-		game.Run("tap UIObject/HomeCanvas/TournamentButton", "tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/" + stage, "tap UIObject/PlayerSelectCanvas/PlayButton");
-		while (!State.Instance.IsInBattle) game.Run("wait 0.1");
-		game.Run("wait " + seconds);
-		GlobalState.Instance.BattleGetCoin = coins;
-		return GameObject.Find("Enemy1").GetComponent<Enemy>();
+		game.Run("tap UIObject/HomeCanvas/TournamentButton", "tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/" + stage, "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");
+		Assert.True(State.Instance.IsInBattle);
+		GlobalState.Instance.BattleGetCoin += coins;
 	}
 
-	static string Win(Session game, string stage, float seconds, int coins = 0)
+	/// <summary>Flings the wrestler at the enemies until the match is won; returns the last screen (the cut-in).</summary>
+	static string Win(Session game, string stage, int coins = 0)
 	{
-		State.Instance.WinBattle(Fight(game, stage, seconds, coins));
-		return game.Run("wait 1") + game.Run("wait 11");
+		Fight(game, stage, coins);
+		string screen = "";
+		for (int i = 0; i < 40 && State.Instance.IsInBattle; i++) screen = game.Run("drag 320 500 150 450", "wait 1");
+		Assert.True(State.Instance.HasWon);
+		return screen;
+	}
+
+	/// <summary>A cup final whose opponents go down one after another (a random fight would make the reward tests flaky).</summary>
+	static void KnockOut(Session game, string stage)
+	{
+		Fight(game, stage, 0);
+		foreach (var enemy in UnityEngine.Object.FindObjectsOfType<Game.Battle.Wrestlers.Enemy>()) State.Instance.DownEnemy(enemy);
+		Assert.True(State.Instance.HasWon);
 	}
 
 	static string Time(float seconds) { return "0:" + seconds.ToString("00.0"); }
@@ -45,51 +54,51 @@ public class ResultTests
 	public void WinShowsTheCutInThenTheResultPaysTheMatchCoinsAndKeepsTheBestTime()
 	{
 		var game = AtHome();
-		State.Instance.WinBattle(Fight(game, "1", 1, coins: 5));
-		Assert.Contains("PlayerCutscene/Skill: \"Slam\"", game.Run("wait 1"));
-		var result = game.Run("wait 11");
-		float best = State.Instance.ResultTime;
+		Assert.Contains("PlayerCutscene/Skill: \"Slam\"", Win(game, "1", coins: 5));
+		int coins = GlobalState.Instance.BattleGetCoin;
+		var result = game.Run("wait 12");
+		float first = State.Instance.ResultTime;
 		Assert.Contains("WinCanvas/Player [chara010101:chara_01_03_01]", result);
-		Assert.Contains("PanelCanvas/WinTime: \"" + Time(best) + "\"", result);
-		Assert.Contains("PanelCanvas/Rating/3/Star", result);
-		Assert.Contains("GetCoins/CoinCount: \"5\"", result);
-		Assert.Equal(5, Coin.Get());
-		Assert.Equal(3, Progress.getScore("1"));
-		Assert.Contains("BlockTop/Coins: \"5\"", game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/OKButton"));
+		Assert.Contains("PanelCanvas/WinTime: \"" + Time(first) + "\"", result);
+		Assert.Contains("PanelCanvas/Rating/1/Star", result);
+		Assert.Contains("GetCoins/CoinCount: \"" + coins + "\"", result);
+		Assert.Equal(coins, Coin.Get());
+		Assert.True(Progress.getScore("1") >= 1);
+		Assert.Contains("BlockTop/Coins: \"" + coins + "\"", game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/OKButton"));
 
-		result = Win(game, "1", 2.5f);
-		Assert.True(State.Instance.ResultTime > best);
-		Assert.Contains("BestTime/Text: \"" + Time(best) + "\"", result);
+		Win(game, "1");
+		float best = Mathf.Min(first, State.Instance.ResultTime);
+		Assert.Contains("BestTime/Text: \"" + Time(best) + "\"", game.Run("wait 12"));
 		Assert.Equal(best, Progress.GetRecord("1"));
 	}
 
 	[Fact]
-	public void LossShowsTheLoseCanvasForfeitsTheCoinsAndCountsEachLoss()
+	public void TimeUpShowsTheLoseCanvasForfeitsTheCoinsAndCountsEachLoss()
 	{
-		var game = AtHome();
+		var game = AtHome(11);
+		Config.Instance.Game.Timer = 5f;
 		for (int i = 1; i <= 2; i++) {
-			State.Instance.DownPlayer(Fight(game, "1", 1, coins: 3));
-			Assert.Contains("EnemyCutscene/CharacterImageSmall", game.Run("wait 2"));
-			var result = game.Run("wait 11");
+			Fight(game, "12", coins: 3);
+			Assert.Contains("EnemyCutscene/Skill", game.Run("wait 5", "wait 2"));
+			var result = game.Run("wait 12");
 			Assert.Contains("LoseCanvas/Enemy", result);
 			Assert.Contains("PanelCanvas/WinTime: \"-\"", result);
 			Assert.Equal(i, Progress.loseBattleCnt);
 			game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
 		}
 		Assert.Equal(0, Coin.Get());
-		Assert.False(Progress.HasRecord("1"));
+		Assert.False(Progress.HasRecord("12"));
 	}
 
 	[Fact]
 	public void PhotoSavesTheScreenshotAndShareSendsItWithTheBrag()
 	{
 		var game = AtHome();
-		State.Instance.WinBattle(Fight(game, "1", 1));
-		game.Run("wait 1");
+		Win(game, "1");
 		Assert.Contains("screenshot: screenShot.png", game.Run("tap UIObject/BattleCutsceneCanvas/PhotoButton", "wait 1"));
 		var shot = Path.Combine(game.DataFolder, "screenShot.png");
 		Assert.True(File.Exists(shot));
-		game.Run("wait 11");
+		game.Run("wait 12");
 		var share = game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/Share");
 		Assert.Contains("share: #Max squashes Small Wonder(x1) in " + State.Instance.ResultTime.ToString("0:00.0") + "! #animalwrestler", share);
 		Assert.Equal(shot, SocialConnector.LastImagePath);
@@ -104,16 +113,18 @@ public class ResultTests
 	public void FirstCupFinalWinShowsTheCupAndPaysItsCoinsOnce()
 	{
 		var game = AtHome(5);
+		int paid = 300;
 		for (int i = 0; i < 2; i++) {
-			Win(game, "6", 1);
-			game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
+			KnockOut(game, "6");
+			paid += GlobalState.Instance.BattleGetCoin;
+			game.Run("wait 12", "tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
 			if (i == 0) {
 				Assert.Contains("CoinAmount: \"300\"", game.Run("wait 2"));
 				game.Run("tap UIObject/TournamentWinCanvas/OKButton");
 			} else Assert.Null(Session.Find("UIObject/TournamentWinCanvas"));
 			Assert.True(Session.Find("UIObject/HomeCanvas").activeSelf);
 		}
-		Assert.Equal(300, Coin.Get());
+		Assert.Equal(paid, Coin.Get());
 		Assert.True(Progress.HasClearStageBelt(GlobalState.PlayerWinTournament.Bronze));
 	}
 
@@ -121,8 +132,8 @@ public class ResultTests
 	public void FirstWinOfTheLastStageWinsBuBu()
 	{
 		var game = AtHome(23);
-		Win(game, "24", 1);
-		game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
+		KnockOut(game, "24");
+		game.Run("wait 12", "tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
 		Assert.Contains("[UIObject/TournamentWinAllCanvas]", game.Run("wait 1"));
 		Assert.Contains("[UIObject/GetCharacterCanvas]", game.Run("tap UIObject/TournamentWinAllCanvas/OKButton"));
 		game.Run("tap UIObject/GetCharacterCanvas/NextButton");
