@@ -1,5 +1,5 @@
 // Stand-in for the native dialog plug-in (a native Yes/No dialog): it records the labels and the
-// question, and answers with the button the start was told to press (Answer) until dismissed.
+// question, and answers with the button the start was told to press (Answer) until that dialog is dismissed.
 using System;
 using UnityEngine;
 
@@ -11,16 +11,16 @@ public class DialogManager
 	public string Title, Message;
 	public bool IsShowing { get; private set; }
 	Action<bool> pending;
-	int nextId = 1;
+	int nextId = 1, shownId;
 
 	public void SetLabel(string decide, string cancel, string close) { DecideLabel = decide; CancelLabel = cancel; CloseLabel = close; }
 	public int ShowSelectDialog(string title, string message, Action<bool> callback)
 	{
 		Title = title; Message = message; pending = callback; IsShowing = true;
 		Engine.Report("dialog: " + title + " / " + message + " [" + DecideLabel + "|" + CancelLabel + "]");
-		return nextId++;
+		return shownId = nextId++;
 	}
-	public void DissmissDialog(int id) { if (IsShowing) Engine.Report("dialog: dismissed"); IsShowing = false; pending = null; }
+	public void DissmissDialog(int id) { if (id != shownId) return; if (IsShowing) Engine.Report("dialog: dismissed"); IsShowing = false; pending = null; }
 	/// <summary>The person's answer (the start's "answer yes|no").</summary>
 	public void Answer(bool yes)
 	{
