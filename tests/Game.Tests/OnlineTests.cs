@@ -121,6 +121,23 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void HostMenuLeavesTheClockRunningAndGivingUpGoesHomeWithoutAnAd()
+	{
+		var (bob, _) = Meet();
+		RunUntil("Bob");
+		game.Run("tap UIObject/MPHostCanvas/PlayButton", "wait 10");
+		float clock = Game.Battle.State.Instance.Timer;
+		Assert.Contains("[UIObject/PauseCanvas]", game.Run("tap UIObject/BattleCanvas/MenuButton", "wait 2"));
+		Assert.True(Game.Battle.State.Instance.Timer < clock - 1f);
+		var screen = game.Run("tap UIObject/PauseCanvas/GiveUpButton");
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+		Assert.DoesNotContain("interstitial", screen);
+		Assert.Null(Session.Find("NetworkManager"));
+		Assert.Equal(0, PlayerPrefs.GetInt("AW_AD_MANAGER_INTERSTITIAL_AD_COUNTER"));
+		bob.Dispose();
+	}
+
+	[Fact]
 	public void JoiningANumberWithNoRoomShowsTheError()
 	{
 		OpenMultiplayer();
