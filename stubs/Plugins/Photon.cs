@@ -84,7 +84,6 @@ public class PhotonView : UnityEngine.MonoBehaviour
 	public int ownerId;
 	public int instantiatorId;
 	public bool isSceneView;
-	public object[] instantiationData;
 	public ViewSynchronization synchronization = ViewSynchronization.UnreliableOnChange;
 	public Component observed; // a Transform sends its place; the object's scripts with OnPhotonSerializeView send theirs
 	public bool isMine { get { return !PhotonNetwork.connected || (ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID); } }
@@ -128,6 +127,6 @@ public static class PhotonNetwork
 	public static bool JoinRoom(string roomName) { return Net.JoinRoom(roomName); }
 	public static bool LeaveRoom() { return Net.LeaveRoom(); }
 	public static void Disconnect() { Net.Disconnect(); }
-	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group) { return Net.Instantiate(prefabName, position, rotation, false, null); }
-	public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, int group, object[] data) { return Net.Instantiate(prefabName, position, rotation, true, data); }
+	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group) { return Net.Instantiate(prefabName, position, rotation, false); }
+	public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, int group, object[] data) { return Net.Instantiate(prefabName, position, rotation, true); }
 }

@@ -117,16 +117,14 @@ internal class PhotonClient
 
 	public void SendOwnership(PhotonView view) { Send(new JsonObject { ["op"] = "owner", ["view"] = view.viewID, ["owner"] = view.ownerId }); }
 
-	public GameObject Instantiate(string prefab, Vector3 pos, Quaternion rot, bool scene, object[] data)
+	public GameObject Instantiate(string prefab, Vector3 pos, Quaternion rot, bool scene)
 	{
 		if (Room == null) { Debug.LogError("PhotonNetwork.Instantiate " + prefab + " outside a room"); return null; }
 		var template = (GameObject)Resources.Load(prefab);
 		var ids = new JsonArray();
 		foreach (var v in template.GetComponentsInChildren<PhotonView>(true)) ids.Add((scene ? 0 : Me.ID * 1000) + ++lastViewId);
-		var list = new JsonArray();
-		foreach (var d in data ?? new object[0]) list.Add(Encode(d));
 		var m = new JsonObject { ["op"] = "inst", ["prefab"] = prefab, ["views"] = ids, ["owner"] = scene ? 0 : Me.ID, ["scene"] = scene,
-			["pos"] = Encode(pos), ["rot"] = Encode(rot), ["data"] = list };
+			["pos"] = Encode(pos), ["rot"] = Encode(rot) };
 		Send(m);
 		m["from"] = Me.ID;
 		return Create(m);
@@ -144,10 +142,9 @@ internal class PhotonClient
 			templateViews[i].ownerId = (int)m["owner"];
 			templateViews[i].instantiatorId = (int)m["from"];
 			templateViews[i].isSceneView = (bool)m["scene"];
-			templateViews[i].instantiationData = m["data"].AsArray().Select(d => Decode((string)d)).ToArray();
 		}
 		var go = (GameObject)UnityEngine.Object.Instantiate(template, (Vector3)Decode((string)m["pos"]), (Quaternion)Decode((string)m["rot"]));
-		foreach (var v in templateViews) { v.viewID = 0; v.ownerId = 0; v.instantiatorId = 0; v.instantiationData = null; }
+		foreach (var v in templateViews) { v.viewID = 0; v.ownerId = 0; v.instantiatorId = 0; }
 		foreach (var v in go.GetComponentsInChildren<PhotonView>(true)) views[v.viewID] = v;
 		return go;
 	}
@@ -289,13 +286,10 @@ internal class PhotonClient
 		case null: return "n:";
 		case int i: return "i:" + i.ToString(inv);
 		case float f: return "f:" + f.ToString("R", inv);
-		case double d: return "d:" + d.ToString("R", inv);
 		case bool b: return b ? "b:1" : "b:0";
-		case byte y: return "y:" + y.ToString(inv);
 		case string s: return "s:" + s;
 		case Vector3 p: return "v:" + string.Join(",", new[] { p.x, p.y, p.z }.Select(x => x.ToString("R", inv)));
 		case Quaternion q: return "q:" + string.Join(",", new[] { q.x, q.y, q.z, q.w }.Select(x => x.ToString("R", inv)));
-		case Enum e: return "i:" + Convert.ToInt32(e).ToString(inv);
 		}
 		throw new ArgumentException("PhotonStream cannot send a " + v.GetType().Name);
 	}
@@ -306,9 +300,7 @@ internal class PhotonClient
 		switch (s[0]) {
 		case 'i': return int.Parse(v, inv);
 		case 'f': return float.Parse(v, inv);
-		case 'd': return double.Parse(v, inv);
 		case 'b': return v == "1";
-		case 'y': return byte.Parse(v, inv);
 		case 's': return v;
 		case 'v': { var a = floats(); return new Vector3(a[0], a[1], a[2]); }
 		case 'q': { var a = floats(); return new Quaternion(a[0], a[1], a[2], a[3]); }
