@@ -121,6 +121,19 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void APlayerLeavingMidMatchEndsItWithTheDisconnectError()
+	{
+		var (bob, _) = Meet();
+		RunUntil("Bob");
+		Assert.Contains("[UIObject/BattleCanvas]", game.Run("tap UIObject/MPHostCanvas/PlayButton", "wait 4.5", "wait 5"));
+		bob.Dispose();
+		var screen = RunUntil("The connection was lost.");
+		Assert.Contains("The connection was lost.", screen);
+		Assert.DoesNotContain("[UIObject/BattleCanvas]", screen);
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+	}
+
+	[Fact]
 	public void JoiningANumberWithNoRoomShowsTheError()
 	{
 		OpenMultiplayer();
