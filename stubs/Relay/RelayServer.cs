@@ -36,6 +36,7 @@ public class RelayServer
 
 	readonly TcpListener listener;
 	readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+	readonly List<Peer> peers = new List<Peer>();
 	readonly object gate = new object();
 	public Action<string> Log = line => { };
 	public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
@@ -52,7 +53,7 @@ public class RelayServer
 	public void Stop()
 	{
 		listener.Stop();
-		lock (gate) foreach (var p in rooms.Values.SelectMany(r => r.Peers).ToList()) p.Tcp.Close();
+		lock (gate) foreach (var p in peers) p.Tcp.Close();
 	}
 
 	void Accept()
@@ -62,6 +63,7 @@ public class RelayServer
 				var peer = new Peer { Tcp = listener.AcceptTcpClient() };
 				peer.Tcp.NoDelay = true;
 				peer.Stream = peer.Tcp.GetStream();
+				lock (gate) peers.Add(peer);
 				new Thread(() => Serve(peer)) { IsBackground = true }.Start();
 			}
 		} catch (Exception) { }
@@ -75,7 +77,7 @@ public class RelayServer
 			while ((line = reader.ReadLine()) != null)
 				lock (gate) Handle(peer, (JsonObject)JsonNode.Parse(line));
 		} catch (Exception) { }
-		lock (gate) Leave(peer);
+		lock (gate) { Leave(peer); peers.Remove(peer); }
 		peer.Tcp.Close();
 	}
 
