@@ -54,6 +54,19 @@ public class PauseTests
 	}
 
 	[Fact]
+	public void ComingBackDuringTheFinishResumes()
+	{
+		var game = InMatch();
+		for (int i = 0; i < 12 && State.Instance.IsInBattle; i++) game.Run("drag 320 500 150 450", "wait 1");
+		Assert.True(State.Instance.HasWon);
+		Assert.Contains("[UIObject/PauseCanvas]", game.Run("pause"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.DoesNotContain("[UIObject/PauseCanvas]", game.Run("resume"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("[UIObject/BattleResultCanvas]", game.Run("wait 12"));
+	}
+
+	[Fact]
 	public void GiveUpGoesHomeRecordingNothing()
 	{
 		var game = InMatch();
