@@ -121,6 +121,36 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void APlayerLeavingMidMatchEndsItWithTheDisconnectError()
+	{
+		var (bob, _) = Meet();
+		RunUntil("Bob");
+		Assert.Contains("[UIObject/BattleCanvas]", game.Run("tap UIObject/MPHostCanvas/PlayButton", "wait 4.5", "wait 5"));
+		bob.Dispose();
+		var screen = RunUntil("The connection was lost.");
+		Assert.Contains("The connection was lost.", screen);
+		Assert.DoesNotContain("[UIObject/BattleCanvas]", screen);
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+	}
+
+	[Fact]
+	public void HostMenuLeavesTheClockRunningAndGivingUpGoesHomeWithoutAnAd()
+	{
+		var (bob, _) = Meet();
+		RunUntil("Bob");
+		game.Run("tap UIObject/MPHostCanvas/PlayButton", "wait 10");
+		float clock = Game.Battle.State.Instance.Timer;
+		Assert.Contains("[UIObject/PauseCanvas]", game.Run("tap UIObject/BattleCanvas/MenuButton", "wait 2"));
+		Assert.True(Game.Battle.State.Instance.Timer < clock - 1f);
+		var screen = game.Run("tap UIObject/PauseCanvas/GiveUpButton");
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+		Assert.DoesNotContain("interstitial", screen);
+		Assert.Null(Session.Find("NetworkManager"));
+		Assert.Equal(0, PlayerPrefs.GetInt("AW_AD_MANAGER_INTERSTITIAL_AD_COUNTER"));
+		bob.Dispose();
+	}
+
+	[Fact]
 	public void JoiningANumberWithNoRoomShowsTheError()
 	{
 		OpenMultiplayer();
