@@ -112,6 +112,7 @@ public class ResultTests
 	public void FirstCupFinalWinShowsTheCupAndPaysItsCoinsOnce()
 	{
 		var game = AtHome(5);
+		game.Run("tap UIObject/HomeCanvas/BlockTop/TrophyButton");
 		int paid = 300;
 		for (int i = 0; i < 2; i++) {
 			KnockOut(game, "6");
@@ -124,6 +125,7 @@ public class ResultTests
 			Assert.True(Session.Find("UIObject/HomeCanvas").activeSelf);
 		}
 		Assert.Equal(paid, Coin.Get());
+		Assert.Equal(100.0, Social.Achievements["YOUR_ACHIEVEMENT_ID_B5"]);   // the bronze cup
 		Assert.True(Progress.HasClearStageBelt(GlobalState.PlayerWinTournament.Bronze));
 	}
 
@@ -131,7 +133,9 @@ public class ResultTests
 	public void FirstWinOfTheLastStageWinsBuBu()
 	{
 		var game = AtHome(23);
+		game.Run("tap UIObject/HomeCanvas/BlockTop/TrophyButton");
 		KnockOut(game, "24");
+		Assert.Equal((long)Mathf.Floor(Progress.GetRecord("24") * 1000), Assert.Single(Social.Scores).Value);   // the best time on the leaderboard
 		game.Run("wait 12", "tap UIObject/BattleResultCanvas/PanelCanvas/OKButton");
 		Assert.Contains("[UIObject/TournamentWinAllCanvas]", game.Run("wait 1"));
 		Assert.Contains("[UIObject/GetCharacterCanvas]", game.Run("tap UIObject/TournamentWinAllCanvas/OKButton"));
