@@ -135,6 +135,7 @@ public class Host
 			var p = w.transform.position;
 			sb.AppendFormat(CultureInfo.InvariantCulture, "wrestler {0} ({1}) HP {2} at ({3:F1}, {4:F1}, {5:F1})", w.name, w.Character == null ? "?" : w.Character.Id.ToString(), w.GetHp(), p.x, p.y, p.z);
 			if (w is Game.Battle.Wrestlers.Player pl && pl.Speed != null) sb.Append(" speed ").Append(pl.Speed.GetType().Name);
+			if (w.transform.FindChild("Chair") != null) sb.Append(" holds Chair");
 			sb.AppendLine();
 		}
 		return sb.ToString();

@@ -136,4 +136,37 @@ public class BattleTests
 		Assert.True(Game.GlobalState.Instance.BattleGetCoin > 0);
 		Assert.Contains("plays animal_se_item", screen);
 	}
+
+	[Fact]
+	public void ATouchedChairIsCaughtAndTheNextTapThrowsItAtTheEnemy()
+	{
+		var game = InMatch();
+		var player = Session.Find("BattleObject/Battle/Player");
+		var chair = Object.Instantiate(Resources.Load("Objects/Chair")) as GameObject;
+		chair.name = "Chair";
+		chair.transform.SetParent(Session.Find("BattleObject/Battle").transform);
+		chair.transform.position = player.transform.position + new Vector3(0.3f, 0, 0);
+		Assert.Contains("speed Slow holds Chair", game.Run("wait 0.1"));
+		Assert.Equal(State.PlayerMotion.Catch, State.Instance.viewPlayerMotion);
+
+		game.Run("down 320 500", "up 320 500");
+		Assert.DoesNotContain("holds Chair", game.Run("wait 0.3"));
+		Assert.Equal(30 - Game.Config.Instance.Obstacle.Damage, Wrestler("Enemy1").GetHp());
+		Assert.Equal(1.4f, player.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void CrowdHeartRestoresThePlayersHP()
+	{
+		var game = InMatch();
+		game.Run("drag 320 500 150 450", "wait 1");
+		Assert.Equal(95, Wrestler("Player").GetHp());
+		var heart = Object.Instantiate(Resources.Load("Item/Heart")) as GameObject;
+		game.Run("wait 0.8");
+		heart.transform.position = Session.Find("BattleObject/Battle/Player").transform.position;
+		var screen = game.Run("wait 0.1");
+		Assert.Contains("plays animal_se_hp01", screen);
+		Assert.Equal(100, Wrestler("Player").GetHp());
+		Assert.False(heart);
+	}
 }
