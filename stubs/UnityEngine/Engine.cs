@@ -32,6 +32,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object and clears the engine's state (a fresh start of the program).</summary>
 		public static void Reset()
 		{
+			if (roots.Count > 0) Broadcast("OnApplicationQuit");
 			foreach (var r in roots.ToArray()) DestroyNow(r.owner);
 			roots.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); reports.Clear();
 			Time.time = 0; Time.timeScale = 1f; fixedAccumulator = 0; FrameCount = 0; QuitRequested = false;
