@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class Sprite : Object { internal string sheet; public Texture2D texture; }
+	public class Sprite : Object { public Texture2D texture; }
 	public class Shader : Object { }
 
 	public class ParticleSystem : Component
