@@ -36,7 +36,7 @@ namespace UnityEngine
 			foreach (var r in roots.ToArray()) DestroyNow(r.owner);
 			roots.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); reports.Clear();
 			Time.time = 0; Time.timeScale = 1f; fixedAccumulator = 0; FrameCount = 0; QuitRequested = false;
-			Input.Reset(); PlayerPrefs.Load(); Physics.Reset(); Resources.ClearCache(); Social.Reset();
+			Input.Reset(); PlayerPrefs.Load(); Physics.Reset(); Resources.ClearCache(); Social.Reset(); Random.Reseed();
 		}
 
 		/// <summary>Loads a view as the scene: its root objects come alive as Unity loads a scene.</summary>

@@ -215,6 +215,7 @@ namespace UnityEngine
 			return int.TryParse(s, out int v) ? v : Environment.TickCount;
 		}
 		public static void InitState(int seed) { rng = new System.Random(seed); }
+		internal static void Reseed() { rng = new System.Random(Seed()); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float value { get { return (float)rng.NextDouble(); } }

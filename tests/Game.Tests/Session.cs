@@ -18,6 +18,7 @@ public class Session
 		Directory.CreateDirectory(DataFolder);
 		Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
 		Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+		Environment.SetEnvironmentVariable("GAME_SEED", "1");
 		Host = new Host(output);
 		Host.Start();
 	}
