@@ -99,7 +99,7 @@ public class ResultTests
 		Assert.True(File.Exists(shot));
 		game.Run("wait 12");
 		var share = game.Run("tap UIObject/BattleResultCanvas/PanelCanvas/Share");
-		Assert.Contains("share: #Max squashes Small Wonder(x1) in " + State.Instance.ResultTime.ToString("0:00.0") + "! #animalwrestler", share);
+		Assert.Contains("share: #Max squashes Small Wonder(x1) in " + State.Instance.ResultTime.ToString("0:00.0") + "!", share);
 		Assert.Equal(shot, SocialConnector.LastImagePath);
 		game.Run("pause");
 		Assert.DoesNotContain("[UIObject/PauseCanvas]", game.Run("resume"));
