@@ -114,7 +114,6 @@ public static class PhotonNetwork
 	public static bool connected { get { return Net.Connected; } }
 	public static ConnectionState connectionState { get { return Net.State; } }
 	public static bool inRoom { get { return Net.Room != null; } }
-	public static bool insideLobby { get { return Net.InLobby; } }
 	public static Room room { get { return Net.Room; } }
 	public static PhotonPlayer player { get { return Net.Me; } }
 	public static PhotonPlayer masterClient { get { return Net.Master; } }

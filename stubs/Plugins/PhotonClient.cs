@@ -14,7 +14,6 @@ using UnityEngine;
 internal class PhotonClient
 {
 	public bool Connected;
-	public bool InLobby;
 	public ConnectionState State = ConnectionState.Disconnected;
 	public Room Room;
 	public PhotonPlayer Me = new PhotonPlayer(-1);
@@ -53,7 +52,7 @@ internal class PhotonClient
 		Connected = true;
 		return true;
 	}
-	public bool JoinLobby() { if (!Connected) return false; InLobby = true; Later("OnJoinedLobby"); return true; }
+	public bool JoinLobby() { if (!Connected) return false; Later("OnJoinedLobby"); return true; }
 	public bool CreateRoom(string name, RoomOptions options)
 	{
 		if (!Connected || Room != null) return false;
@@ -83,7 +82,7 @@ internal class PhotonClient
 		tcp = null;
 		received.Clear();
 		awaiting = 0;
-		Connected = InLobby = false;
+		Connected = false;
 		State = ConnectionState.Disconnected;
 		LeftRoom();
 	}

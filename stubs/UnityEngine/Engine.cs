@@ -69,7 +69,6 @@ namespace UnityEngine
 			Animator.AdvanceAll(Time.deltaTime);
 			ForEachBehaviour("LateUpdate");
 			ForEachBehaviour("OnGUI");
-			Input.EndFrame();
 			RunDestroys();
 		}
 
@@ -216,7 +215,6 @@ namespace UnityEngine
 			return co;
 		}
 		internal static void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		internal static void StopCoroutines(MonoBehaviour owner) { foreach (var co in coroutines) if (co.owner == owner) co.done = true; }
 		static void RunCoroutines()
 		{
 			foreach (var co in coroutines.ToArray()) {
@@ -325,7 +323,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = Engine.Step;
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static float unscaledDeltaTime { get { return Engine.Step; } }
 		public static float timeScale { get; set; } = 1f;
 	}
 
@@ -333,14 +330,14 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
 		static bool mouseHeld, mouseDown, mouseUp, pendingMouseDown, pendingMouseUp;
 		public static Vector3 mousePosition { get; private set; }
 
 		internal static void Reset()
 		{
-			held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear();
+			held.Clear(); down.Clear(); pendingDown.Clear(); pendingUp.Clear();
 			mouseHeld = mouseDown = mouseUp = pendingMouseDown = pendingMouseUp = false;
 			mousePosition = Vector3.zero;
 		}
@@ -360,17 +357,13 @@ namespace UnityEngine
 			if (mouseUp) { pendingMouseUp = false; mouseHeld = false; }
 			down.Clear(); down.UnionWith(pendingDown); pendingDown.Clear();
 			held.UnionWith(down);
-			up.Clear();
-			foreach (var k in pendingUp.ToArray()) if (!down.Contains(k)) { up.Add(k); held.Remove(k); pendingUp.Remove(k); }
+			foreach (var k in pendingUp.ToArray()) if (!down.Contains(k)) { held.Remove(k); pendingUp.Remove(k); }
 		}
-		internal static void EndFrame() { }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static int touchCount { get { return mouseHeld ? 1 : 0; } }
 	}
 
 	public static class Screen
@@ -407,9 +400,7 @@ namespace UnityEngine
 		}
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string persistentDataPath { get { Directory.CreateDirectory(PlayerPrefs.Folder); return PlayerPrefs.Folder; } }
-		public static bool isEditor { get { return false; } }
 		public static void Quit() { Engine.Report("application: quit"); Engine.QuitRequested = true; }
-		public static void OpenURL(string url) { Engine.Report("open url: " + url); }
 		/// <summary>Writes a placeholder image file where the screenshot would go (nothing is drawn).</summary>
 		public static void CaptureScreenshot(string filename)
 		{
@@ -433,7 +424,6 @@ namespace UnityEngine
 	{
 		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "OtherPlayer", "Rope", "Ring" };
 		public static int NameToLayer(string name) { return layers.IndexOf(name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Count ? layers[layer] : ""; }
 	}
 
 	/// <summary>Saves kept in a JSON file in the folder named by GAME_DATA (default: "data" beside the program).</summary>

@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		public float alpha = 1f;
 		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 
 	public class Renderer : Component
@@ -59,7 +58,6 @@ namespace UnityEngine
 			if (index >= positions.Length) Array.Resize(ref positions, index + 1);
 			positions[index] = position;
 		}
-		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 	}
 
 	public class Material : Object
@@ -99,7 +97,6 @@ namespace UnityEngine
 			public Vector3 position;
 			public Vector3 velocity;
 			public float size;
-			public float lifetime;
 			public Color32 color;
 		}
 	}
@@ -121,7 +118,6 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool mute;
 		public bool playOnAwake = true;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
@@ -136,7 +132,6 @@ namespace UnityEngine
 		}
 		public void Stop() { if (playing) Engine.Report("sound: " + name + " stops"); playing = false; }
 		public void Pause() { if (playing) Engine.Report("sound: " + name + " pauses"); playing = false; }
-		public void UnPause() { Play(); }
 		public void PlayOneShot(AudioClip c) { Engine.Report("sound: " + name + " plays " + (c == null ? "nothing" : c.name)); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 	}
@@ -167,7 +162,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		AnimatorClip current;
 		float clipTime;
-		public string CurrentClip { get { return current == null ? null : current.when; } }
 
 		internal override void Changed()
 		{
@@ -196,7 +190,6 @@ namespace UnityEngine
 		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
 		public void Play(string clipWhen) { Play(clips.FirstOrDefault(c => c.when == clipWhen)); }
 
 		void Fire(float from, float to)

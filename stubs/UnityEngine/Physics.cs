@@ -23,7 +23,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
@@ -52,9 +51,7 @@ namespace UnityEngine
 		}
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { AddExplosionForce(force, position, radius); }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void MovePosition(Vector3 p) { transform.position = p; }
 		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 
 		/// <summary>The move without its frozen axes.</summary>
 		internal Vector3 Frozen(Vector3 move)
@@ -84,8 +81,6 @@ namespace UnityEngine
 	{
 		public float spring = 10f;
 		public float damper = 0.2f;
-		public float minDistance;
-		public float maxDistance;
 		internal Vector3? rest;
 	}
 

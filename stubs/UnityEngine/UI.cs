@@ -24,7 +24,6 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class RawImage : MaskableGraphic { public Texture texture; }
@@ -47,9 +46,6 @@ namespace UnityEngine.UI
 	public class ButtonClickedEvent
 	{
 		public PersistentCall[] calls = new PersistentCall[0];
-		[NonSerialized] Action runtime;
-		public void AddListener(Action a) { runtime += a; }
-		public void RemoveAllListeners() { runtime = null; }
 		public void Invoke()
 		{
 			foreach (var call in calls) {
@@ -59,7 +55,6 @@ namespace UnityEngine.UI
 					if (c is MonoBehaviour && !c.destroyed && Engine.CallMessage(c, call.method, call.arg == null ? new object[0] : new[] { call.arg })) { done = true; break; }
 				if (!done) Debug.LogError("button listener not found: " + call.target.name + "." + call.method);
 			}
-			runtime?.Invoke();
 		}
 	}
 
