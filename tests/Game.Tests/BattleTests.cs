@@ -73,7 +73,8 @@ public class BattleTests
 	}
 
 	/// <summary>Stage select, then Fight on that stage, until "Fight!" has started the clock.</summary>
-	static Session InMatch(string stage = "1")
+	/// <summary>A device with a saved wrestler past the tutorial, in the stage's match with the clock running.</summary>
+	internal static Session InMatch(string stage = "1")
 	{
 		var game = AtStageSelect(lastCleared: stage == "1" ? null : (int.Parse(stage) - 1).ToString());
 		game.Run("tap " + Stages + stage, "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");

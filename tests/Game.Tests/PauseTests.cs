@@ -15,24 +15,10 @@ public class PauseTests
 		return game;
 	}
 
-	/// <summary>A device with a saved wrestler past the tutorial, in the first stage's match with the clock running.</summary>
-	static Session InMatch()
-	{
-		var game = new Session();
-		Progress.PlayerName = "Max";
-		Progress.SkillName = "Slam";
-		Progress.CompleteTutorial();
-		game = game.Restart();
-		game.Run("tap UIObject/TitleCanvas", "tap UIObject/HomeCanvas/TournamentButton", "wait 1",
-			"tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/1", "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");
-		Assert.True(State.Instance.IsInBattle);
-		return game;
-	}
-
 	[Fact]
 	public void MenuAndBackgroundPauseTheClockContinueRunsIt()
 	{
-		var game = InMatch();
+		var game = BattleTests.InMatch();
 		var screen = game.Run("tap UIObject/BattleCanvas/MenuButton");
 		Assert.Contains("[UIObject/PauseCanvas]", screen);
 		Assert.Contains("GiveUpButton/Text: \"Quit Match\"", screen);
@@ -56,7 +42,7 @@ public class PauseTests
 	[Fact]
 	public void ComingBackDuringTheFinishResumes()
 	{
-		var game = InMatch();
+		var game = BattleTests.InMatch();
 		for (int i = 0; i < 12 && State.Instance.IsInBattle; i++) game.Run("drag 320 500 150 450", "wait 1");
 		Assert.True(State.Instance.HasWon);
 		Assert.Contains("[UIObject/PauseCanvas]", game.Run("pause"));
@@ -69,7 +55,7 @@ public class PauseTests
 	[Fact]
 	public void GiveUpGoesHomeRecordingNothing()
 	{
-		var game = InMatch();
+		var game = BattleTests.InMatch();
 		game.Run("tap UIObject/BattleCanvas/MenuButton");
 		var screen = game.Run("tap UIObject/PauseCanvas/GiveUpButton");
 		Assert.Contains("[UIObject/HomeCanvas]", screen);
@@ -87,7 +73,7 @@ public class PauseTests
 	[Fact]
 	public void GiveUpShowsTheInterstitialOnceInEight()
 	{
-		var game = InMatch();
+		var game = BattleTests.InMatch();
 		PlayerPrefs.SetInt(Counter, 6);
 		game.Run("tap UIObject/BattleCanvas/MenuButton");
 		Assert.DoesNotContain("interstitial", game.Run("tap UIObject/PauseCanvas/GiveUpButton"));
