@@ -19,11 +19,6 @@ public class ADCAdManager : MonoBehaviour
 
 	void Awake()
 	{
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 		zones["V4VCZone1"] = new ADCVideoZone(zoneId, ADCVideoZoneType.V4VC);

@@ -14,7 +14,6 @@ public class Host
 {
 	readonly TextWriter output;
 	public bool Quit { get { return Engine.QuitRequested; } }
-	public string Scene = "Scene";
 
 	public Host(TextWriter output) { this.output = output; }
 
@@ -26,7 +25,7 @@ public class Host
 		// The game's static balance event outlives its objects; a new start in the same process (the tests) begins with it empty, as a new process does.
 		Game.SaveData.Coin.OnCurrencyBalanceChanged = delegate (int coin) { };
 		AdColony.Reset();
-		Engine.LoadScene(Scene);
+		Engine.LoadScene("Scene");
 		Engine.RunFrames(2);
 		Print("start");
 	}
@@ -108,7 +107,9 @@ public class Host
 			if (group.Any(g => !g.interactable)) return;
 			if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
 			foreach (var h in handlers)
-				if (!(h is Behaviour b) || b.enabled) h.OnPointerClick(new PointerEventData { pointerPress = t.gameObject });
+				if (!(h is Behaviour b) || b.enabled)
+					try { h.OnPointerClick(new PointerEventData { pointerPress = t.gameObject }); }
+					catch (Exception e) { Debug.LogException(e); }
 			return;
 		}
 		throw new ArgumentException(path + " does not take a tap");

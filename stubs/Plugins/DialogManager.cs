@@ -1,4 +1,4 @@
-// Stand-in for the native dialog plug-in (a native Yes/No dialog): it records the labels and the
+// Stand-in for the native dialog plug-in (a native Yes/No dialog): it prints the labels and the
 // question, and answers with the button the start was told to press (Answer) until that dialog is dismissed.
 using System;
 using UnityEngine;
@@ -7,16 +7,15 @@ public class DialogManager
 {
 	static DialogManager instance;
 	public static DialogManager Instance { get { return instance ?? (instance = new DialogManager()); } }
-	public string DecideLabel, CancelLabel, CloseLabel;
-	public string Title, Message;
+	public string DecideLabel, CancelLabel;
 	public bool IsShowing { get; private set; }
 	Action<bool> pending;
 	int nextId = 1, shownId;
 
-	public void SetLabel(string decide, string cancel, string close) { DecideLabel = decide; CancelLabel = cancel; CloseLabel = close; }
+	public void SetLabel(string decide, string cancel, string close) { DecideLabel = decide; CancelLabel = cancel; }
 	public int ShowSelectDialog(string title, string message, Action<bool> callback)
 	{
-		Title = title; Message = message; pending = callback; IsShowing = true;
+		pending = callback; IsShowing = true;
 		Engine.Report("dialog: " + title + " / " + message + " [" + DecideLabel + "|" + CancelLabel + "]");
 		return shownId = nextId++;
 	}

@@ -6,8 +6,7 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform
 	{
-		public static bool Activated { get; private set; }
-		public static PlayGamesPlatform Activate() { Activated = true; return new PlayGamesPlatform(); }
+		public static PlayGamesPlatform Activate() { return new PlayGamesPlatform(); }
 	}
 }
 

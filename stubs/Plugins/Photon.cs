@@ -33,7 +33,6 @@ public class PhotonPlayer
 public class RoomInfo
 {
 	public string name { get; internal set; }
-	public int playerCount { get; internal set; }
 	public byte maxPlayers { get; internal set; }
 }
 
@@ -67,7 +66,6 @@ public class PhotonStream
 	readonly List<object> data;
 	int read;
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 	public PhotonStream(bool write, object[] incoming) { isWriting = write; data = incoming == null ? new List<object>() : incoming.ToList(); }
 	public void SendNext(object obj) { data.Add(obj); }
 	public object ReceiveNext() { return read < data.Count ? data[read++] : null; }
@@ -82,16 +80,11 @@ public class PhotonView : UnityEngine.MonoBehaviour
 {
 	public int viewID;
 	public int ownerId;
-	public int instantiatorId;
-	public bool isSceneView;
 	public ViewSynchronization synchronization = ViewSynchronization.UnreliableOnChange;
 	public Component observed; // a Transform sends its place; the object's scripts with OnPhotonSerializeView send theirs
 	public bool isMine { get { return !PhotonNetwork.connected || (ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID); } }
-	public PhotonPlayer owner { get { return PhotonNetwork.playerList.FirstOrDefault(p => p.ID == ownerId); } }
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) { PhotonNetwork.Net.SendRpc(this, methodName, target, parameters); }
 	public void TransferOwnership(PhotonPlayer newOwner) { ownerId = newOwner.ID; PhotonNetwork.Net.SendOwnership(this); }
-	public static PhotonView Get(Component c) { return c.GetComponent<PhotonView>(); }
-	public static PhotonView Get(GameObject go) { return go.GetComponent<PhotonView>(); }
 }
 
 public static class PhotonViewExtensions

@@ -125,7 +125,6 @@ internal class PhotonClient
 		var m = new JsonObject { ["op"] = "inst", ["prefab"] = prefab, ["views"] = ids, ["owner"] = scene ? 0 : Me.ID, ["scene"] = scene,
 			["pos"] = Encode(pos), ["rot"] = Encode(rot) };
 		Send(m);
-		m["from"] = Me.ID;
 		return Create(m);
 	}
 
@@ -139,11 +138,9 @@ internal class PhotonClient
 		for (int i = 0; i < templateViews.Length; i++) {
 			templateViews[i].viewID = ids[i];
 			templateViews[i].ownerId = (int)m["owner"];
-			templateViews[i].instantiatorId = (int)m["from"];
-			templateViews[i].isSceneView = (bool)m["scene"];
 		}
 		var go = (GameObject)UnityEngine.Object.Instantiate(template, (Vector3)Decode((string)m["pos"]), (Quaternion)Decode((string)m["rot"]));
-		foreach (var v in templateViews) { v.viewID = 0; v.ownerId = 0; v.instantiatorId = 0; }
+		foreach (var v in templateViews) { v.viewID = 0; v.ownerId = 0; }
 		foreach (var v in go.GetComponentsInChildren<PhotonView>(true)) views[v.viewID] = v;
 		return go;
 	}
@@ -198,7 +195,7 @@ internal class PhotonClient
 			Players.Clear();
 			foreach (var id in m["players"].AsArray()) Players.Add((int)id == Me.ID ? Me : new PhotonPlayer((int)id));
 			Master = Players.First(p => p.ID == (int)m["master"]);
-			Room = new Room { name = (string)m["room"], maxPlayers = (byte)(int)m["max"], playerCount = Players.Count };
+			Room = new Room { name = (string)m["room"], maxPlayers = (byte)(int)m["max"] };
 			if (Master == Me) Engine.Broadcast("OnCreatedRoom");
 			Engine.Broadcast("OnJoinedRoom");
 			break;
@@ -210,7 +207,6 @@ internal class PhotonClient
 		case "entered": {
 			var p = new PhotonPlayer((int)m["id"]);
 			Players.Add(p);
-			Room.playerCount = Players.Count;
 			lastSent.Clear();
 			Engine.Broadcast("OnPhotonPlayerConnected", p);
 			break;
@@ -218,7 +214,6 @@ internal class PhotonClient
 		case "left": {
 			var p = Players.FirstOrDefault(x => x.ID == (int)m["id"]);
 			Players.Remove(p);
-			Room.playerCount = Players.Count;
 			if (p != null) Engine.Broadcast("OnPhotonPlayerDisconnected", p);
 			break;
 		}

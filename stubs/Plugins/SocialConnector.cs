@@ -4,10 +4,10 @@ using UnityEngine;
 
 public static class SocialConnector
 {
-	public static string LastText, LastUrl, LastImagePath;
+	public static string LastImagePath;
 	public static void Share(string text, string url = null, string textureUrl = null)
 	{
-		LastText = text; LastUrl = url; LastImagePath = textureUrl;
+		LastImagePath = textureUrl;
 		Engine.Report("share: " + text + (url != null ? " " + url : "") + (textureUrl != null ? " [image " + textureUrl + "]" : ""));
 	}
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInOutExpo, easeInOutSine, easeOutExpo, easeInExpo, easeInSine, easeOutSine, easeInQuad, easeOutQuad, easeInOutQuad, spring }
+	public enum EaseType { linear, easeInOutExpo, easeInOutSine, easeOutExpo }
 	public enum LoopType { none, loop, pingPong }
 
 	enum Kind { Move, Rotate, Scale, ShakePosition, ShakeRotation, Value }
@@ -94,12 +94,6 @@ public class iTween : MonoBehaviour
 		switch (ease) {
 		case EaseType.linear: return p;
 		case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * p) - 1f);
-		case EaseType.easeInSine: return 1f - Mathf.Cos(p * Mathf.PI / 2f);
-		case EaseType.easeOutSine: return Mathf.Sin(p * Mathf.PI / 2f);
-		case EaseType.easeInQuad: return p * p;
-		case EaseType.easeOutQuad: return -p * (p - 2f);
-		case EaseType.easeInOutQuad: return p < 0.5f ? 2f * p * p : -1f + (4f - 2f * p) * p;
-		case EaseType.easeInExpo: return p == 0 ? 0 : Mathf.Pow(2f, 10f * (p - 1f));
 		case EaseType.easeOutExpo: return p == 1 ? 1 : 1f - Mathf.Pow(2f, -10f * p);
 		case EaseType.easeInOutExpo:
 			if (p == 0 || p == 1) return p;

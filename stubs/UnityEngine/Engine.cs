@@ -22,11 +22,9 @@ namespace UnityEngine
 		static float fixedAccumulator;
 		/// <summary>Lines that plug-in and engine stand-ins report (sounds, ads, analytics) since the last Drain.</summary>
 		static readonly List<string> reports = new List<string>();
-		public static event Action<string> Reported;
 		public static bool QuitRequested { get; internal set; }
-		public static int FrameCount { get; private set; }
 
-		public static void Report(string line) { reports.Add(line); Reported?.Invoke(line); }
+		public static void Report(string line) { reports.Add(line); }
 		public static string[] DrainReports() { var a = reports.ToArray(); reports.Clear(); return a; }
 
 		/// <summary>Destroys every object and clears the engine's state (a fresh start of the program).</summary>
@@ -35,7 +33,7 @@ namespace UnityEngine
 			if (roots.Count > 0) Broadcast("OnApplicationQuit");
 			foreach (var r in roots.ToArray()) DestroyNow(r.owner);
 			roots.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); reports.Clear();
-			Time.time = 0; Time.timeScale = 1f; fixedAccumulator = 0; FrameCount = 0; QuitRequested = false;
+			Time.time = 0; Time.timeScale = 1f; fixedAccumulator = 0; QuitRequested = false;
 			Input.Reset(); PlayerPrefs.Load(); Physics.Reset(); Resources.ClearCache(); Social.Reset(); Random.Reseed();
 		}
 
@@ -51,10 +49,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			FrameCount++;
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += Step;
 			RunStarts();
 			fixedAccumulator += Time.deltaTime;
 			while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.timeScale > 0) {
@@ -190,7 +186,7 @@ namespace UnityEngine
 		}
 		internal static void CancelInvoke(MonoBehaviour target, string method)
 		{
-			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == target && i.method == method);
 		}
 		internal static bool IsInvoking(MonoBehaviour target, string method)
 		{
@@ -214,7 +210,6 @@ namespace UnityEngine
 			Advance(co);
 			return co;
 		}
-		internal static void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
 		static void RunCoroutines()
 		{
 			foreach (var co in coroutines.ToArray()) {
@@ -322,7 +317,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; } = Engine.Step;
 		public static float fixedDeltaTime { get; set; } = Engine.Step;
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}
 

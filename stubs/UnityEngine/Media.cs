@@ -24,7 +24,6 @@ namespace UnityEngine
 	}
 
 	public class Canvas : Behaviour { }
-	public class Light : Behaviour { }
 
 	public class CanvasGroup : Component
 	{

@@ -19,7 +19,15 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
+		Vector3 m_Velocity;
+		/// <summary>A velocity that is not a number is refused with an error, and the old one kept.</summary>
+		public Vector3 velocity {
+			get { return m_Velocity; }
+			set {
+				if (float.IsNaN(value.x) || float.IsNaN(value.y) || float.IsNaN(value.z)) Debug.LogError(name + ": a velocity of " + value + " is not a number; kept " + m_Velocity);
+				else m_Velocity = value;
+			}
+		}
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
@@ -51,7 +59,6 @@ namespace UnityEngine
 		}
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { AddExplosionForce(force, position, radius); }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void Sleep() { velocity = Vector3.zero; }
 
 		/// <summary>The move without its frozen axes.</summary>
 		internal Vector3 Frozen(Vector3 move)
@@ -63,9 +70,9 @@ namespace UnityEngine
 		}
 		internal void Constrain()
 		{
-			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) m_Velocity.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) m_Velocity.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) m_Velocity.z = 0;
 		}
 	}
 
@@ -150,7 +157,7 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Colliders().Where(c => !c.isTrigger || true).Where(c => Distance(c, position) <= radius).ToArray();
+			return Colliders().Where(c => Distance(c, position) <= radius).ToArray();
 		}
 
 		static float Distance(Collider c, Vector3 p)

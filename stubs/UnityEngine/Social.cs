@@ -49,7 +49,6 @@ namespace UnityEngine
 	public class BitStream
 	{
 		public bool isWriting;
-		public bool isReading { get { return !isWriting; } }
 		readonly Queue<object> data = new Queue<object>();
 		public void Serialize(ref int value) { if (isWriting) data.Enqueue(value); else if (data.Count > 0) value = (int)data.Dequeue(); }
 		public void Serialize(ref float value) { if (isWriting) data.Enqueue(value); else if (data.Count > 0) value = (float)data.Dequeue(); }
@@ -83,7 +82,6 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 {
 	public class GameCenterPlatform
 	{
-		public static bool BannerShown { get; private set; }
-		public static void ShowDefaultAchievementCompletionBanner(bool value) { BannerShown = value; }
+		public static void ShowDefaultAchievementCompletionBanner(bool value) { }
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
-	public class RawImage : MaskableGraphic { public Texture texture; }
-
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;

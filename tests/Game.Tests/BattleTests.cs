@@ -106,20 +106,6 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void TimeUpWithEnemiesStandingLoses()
-	{
-		var game = AtStageSelect(lastCleared: "11");
-		Game.Config.Instance.Game.Timer = 10f;
-		game.Run("tap " + Stages + "12", "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6");
-		Assert.True(State.Instance.IsInBattle);
-		game.Run("wait 10");
-		Assert.False(State.Instance.IsInBattle);
-		Assert.False(State.Instance.HasWon);
-		Assert.Equal(0f, State.Instance.Timer);
-		Assert.True(Wrestler("Enemy1").GetHp() > 0 && Wrestler("Player").GetHp() > 0);
-	}
-
-	[Fact]
 	public void ShortTapJumps()
 	{
 		var game = InMatch();

@@ -87,6 +87,16 @@ public class PauseTests
 	}
 
 	[Fact]
+	public void TheAppInTheBackgroundAtHomeOpensNoPauseMenu()
+	{
+		var game = AtHome();
+		var screen = game.Run("pause", "resume");
+		Assert.Contains("[UIObject/HomeCanvas]", screen);
+		Assert.DoesNotContain("[UIObject/PauseCanvas]", screen);
+		Assert.Contains("[UIObject/PlayerSelectCanvas]", game.Run("tap UIObject/HomeCanvas/TournamentButton"));
+	}
+
+	[Fact]
 	public void BackKeyAsksToQuitNoResumesTheMusicYesQuits()
 	{
 		var game = AtHome();
