@@ -83,5 +83,6 @@ public class TimeDeleteQueue : MonoBehaviour
     public void Clear()
     {
         queue.Clear();
+        CancelInvoke("Delete");
     }
 }

@@ -194,9 +194,32 @@ namespace UnityEngine
 				if (b.useGravity) b.velocity += gravity * dt;
 				if (b.drag > 0) b.velocity *= Math.Max(0, 1 - b.drag * dt);
 				b.Constrain();
-				b.transform.position += b.velocity * dt;
+				var move = b.velocity * dt; var own = b.GetComponent<Collider>();
+				if (own != null && !own.isTrigger && move.magnitude > own.Radius) move *= FirstWall(own, move);
+				b.transform.position += move;
 			}
 			Collide();
+		}
+
+		/// <summary>The part (0..1) of a long move after which the sphere first enters a fixed solid box, a little in, so that the box meets it; 0 when it is in one already.</summary>
+		static float FirstWall(Collider own, Vector3 move)
+		{
+			float first = 1f;
+			foreach (var w in Colliders()) {
+				if (!w.IsBox || w.isTrigger || w.attachedRigidbody != null) continue;
+				if (ignoredLayers.Contains((Math.Min(own.gameObject.layer, w.gameObject.layer), Math.Max(own.gameObject.layer, w.gameObject.layer)))) continue;
+				var back = Quaternion.Inverse(w.transform.rotation);
+				Vector3 s = back * (own.Center - w.Center), m = back * move, h = w.HalfExtents + Vector3.one * (own.Radius * 0.9f);
+				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+				for (int k = 0; k < 3; k++) {
+					if (Math.Abs(m[k]) < 1e-6f) { if (Math.Abs(s[k]) > h[k]) exit = -1; continue; }
+					float t1 = (-h[k] - s[k]) / m[k], t2 = (h[k] - s[k]) / m[k];
+					enter = Math.Max(enter, Math.Min(t1, t2)); exit = Math.Min(exit, Math.Max(t1, t2));
+				}
+				enter = Math.Max(enter, 0);
+				if (enter <= exit && enter < first) first = enter;
+			}
+			return first;
 		}
 
 		static void Collide()

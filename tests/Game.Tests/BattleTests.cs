@@ -156,4 +156,41 @@ public class BattleTests
 		Assert.Equal(100, Wrestler("Player").GetHp());
 		Assert.False(heart);
 	}
+
+	[Fact]
+	public void BlackMasksHelperFallsOntoTheMatInsideTheRing()
+	{
+		var game = InMatch("24");
+		Game.Config.Instance.BlackMaskSkillWrestlers[0].AppearingRatio = 99;
+		// the helpers wake while a hit's timer is still pending
+		game.Run("drag 320 500 150 450");
+		var screen = "";
+		for (int i = 0; i < 100 && !screen.Contains("plays animal_se_hit"); i++) screen = game.Run("wait 0.02");
+		var errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		var blackMask = (Game.Battle.Wrestlers.Enemy)Wrestler("Enemy1");
+		blackMask.Character.InvokeSkill(blackMask);
+		Assert.Equal(Game.Config.Character.BallinFuzz, ((Game.Battle.Wrestlers.Enemy)Wrestler("Enemy4")).Character.Id);
+		var helper = Session.Find("BattleObject/Battle/Enemy4").transform;
+		float lowest = helper.position.y;
+		for (int i = 0; i < 150; i++) {
+			game.Run("wait 0.02");
+			lowest = Mathf.Min(lowest, helper.position.y);
+		}
+		System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+		Assert.Equal("", errors.ToString());
+		Assert.True(lowest < 1.5f);
+		Assert.True(Mathf.Abs(helper.position.x) < 3.3f && Mathf.Abs(helper.position.z) < 3.3f);
+	}
+
+	[Fact]
+	public void AWrestlerFlungFarFasterThanItsSizeStaysInsideTheRing()
+	{
+		var game = InMatch();
+		var enemy = Session.Find("BattleObject/Battle/Enemy1");
+		enemy.transform.position = new Vector3(1.5f, 1.8f, 0f);
+		enemy.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 300f);
+		game.Run("wait 1");
+		Assert.True(Mathf.Abs(enemy.transform.position.x) < 3.3f && Mathf.Abs(enemy.transform.position.z) < 3.3f);
+	}
 }
