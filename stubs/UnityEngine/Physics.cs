@@ -155,6 +155,11 @@ namespace UnityEngine
 			if (ignore) ignoredLayers.Add(key); else ignoredLayers.Remove(key);
 		}
 
+		static bool Ignored(Collider a, Collider b)
+		{
+			return ignoredLayers.Contains((Math.Min(a.gameObject.layer, b.gameObject.layer), Math.Max(a.gameObject.layer, b.gameObject.layer)));
+		}
+
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
 			return Colliders().Where(c => Distance(c, position) <= radius).ToArray();
@@ -207,7 +212,7 @@ namespace UnityEngine
 			float first = 1f;
 			foreach (var w in Colliders()) {
 				if (!w.IsBox || w.isTrigger || w.attachedRigidbody != null) continue;
-				if (ignoredLayers.Contains((Math.Min(own.gameObject.layer, w.gameObject.layer), Math.Max(own.gameObject.layer, w.gameObject.layer)))) continue;
+				if (Ignored(own, w)) continue;
 				var back = Quaternion.Inverse(w.transform.rotation);
 				Vector3 s = back * (own.Center - w.Center), m = back * move, h = w.HalfExtents + Vector3.one * (own.Radius * 0.9f);
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
@@ -232,7 +237,7 @@ namespace UnityEngine
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (ra == null && rb == null) continue;
 					if (ra != null && ra == rb) continue;
-					if (ignoredLayers.Contains((Math.Min(a.gameObject.layer, b.gameObject.layer), Math.Max(a.gameObject.layer, b.gameObject.layer)))) continue;
+					if (Ignored(a, b)) continue;
 					if (!Overlap(a, b, out Vector3 normal, out float depth)) continue;
 					var key = (a, b);
 					now.Add(key);
