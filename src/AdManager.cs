@@ -32,6 +32,7 @@ public class AdManager : MonoBehaviour {
     	// Both ads start loading as soon as the component wakes.
     	InitializeInterstitialAd();
     	InitializeBannerAd();
+    	DontDestroyOnLoad(gameObject);
       // The banner is hidden straight after its load request so it shows only when ShowBannerAd is
       // called.
       bannerView.Hide();
@@ -58,6 +59,8 @@ public class AdManager : MonoBehaviour {
     // call does nothing.
     if (interstitial.IsLoaded() && Game.SaveData.Progress.AdManagerInterstitialAdCount()) {
       interstitial.Show();
+      // A shown interstitial is used up, so the next one is requested at once.
+      InitializeInterstitialAd();
     }
   }
   public void ShowBannerAd() {

@@ -296,7 +296,7 @@ public class Config : MonoBehaviour {
 			break;
 		case 4:
 			comment = string.Format( "{0} +{1} {2}", 
-			                        Instance.GetMessageBy("AVATAR_JUMP"), e.JumpingAddTimer * 10, 
+			                        Instance.GetMessageBy("AVATAR_JUMP"), e.JumpingAddTimer, 
 			                        Instance.GetMessageBy("AVATAR_SECONDS_LABEL") );
 			break;
 		case 5:

@@ -37,11 +37,13 @@ namespace Game{
 						// local time and shifts by the device offset.
 						dt = new DateTime(1970, 1, 1).AddMilliseconds(microseconds).ToLocalTime();
 					}
+					res.Close();
 				}catch (WebException ex){
 					if (ex.Status == WebExceptionStatus.ProtocolError){
 						HttpWebResponse errorResponse = (HttpWebResponse)ex.Response;
 						Debug.Log("errres.ResponseUri"+errorResponse.ResponseUri );
 						Debug.Log(errorResponse.StatusCode+":"+errorResponse.StatusDescription);
+						errorResponse.Close();
 					}else{
 						Debug.Log("errres.ResponseUri"+ex.Message);
 					}

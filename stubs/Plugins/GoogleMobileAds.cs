@@ -50,7 +50,7 @@ namespace GoogleMobileAds.Api
 		public void ShowBannerView() { Engine.Report("ad: banner shown at " + position); }
 		public void HideBannerView() { Engine.Report("ad: banner hidden"); }
 		public void DestroyBannerView() { loaded = false; }
-		public void ShowInterstitial() { Engine.Report("ad: interstitial shown"); }
+		public void ShowInterstitial() { Engine.Report("ad: interstitial shown"); loaded = false; }
 		public void DestroyInterstitial() { loaded = false; }
 	}
 }

@@ -84,6 +84,13 @@ public class PauseTests
 			"tap UIObject/BattleCanvas/MenuButton");
 		Assert.Contains("ad: interstitial shown", game.Run("tap UIObject/PauseCanvas/GiveUpButton"));
 		Assert.Equal(0, PlayerPrefs.GetInt(Counter));
+
+		// The next eighth give-up shows a fresh interstitial.
+		PlayerPrefs.SetInt(Counter, 7);
+		game.Run("tap UIObject/HomeCanvas/TournamentButton", "wait 1",
+			"tap UIObject/PlayerSelectCanvas/BlockScroll/BlockTournament/MatchList/1", "tap UIObject/PlayerSelectCanvas/PlayButton", "wait 6",
+			"tap UIObject/BattleCanvas/MenuButton");
+		Assert.Contains("ad: interstitial shown", game.Run("tap UIObject/PauseCanvas/GiveUpButton"));
 	}
 
 	[Fact]

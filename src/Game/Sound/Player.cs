@@ -138,6 +138,7 @@ namespace Game.Sound
             audioClips.Add(CHEERS_LOOP_SOUND, new AudioClipInfo("Sound/animal_se_cheers_loop", CHEERS_LOOP_SOUND));
             audioClips.Add(CHEERS_SPECIAL_SOUND, new AudioClipInfo("Sound/animal_se_cheers_Special", CHEERS_SPECIAL_SOUND));
 
+            audioClips.Add(BATTLE_START_SOUND_NAME_1, new AudioClipInfo("Sound/animal_me_start01", BATTLE_START_SOUND_NAME_1));
             audioClips.Add(BATTLE_START_SOUND_NAME_2, new AudioClipInfo("Sound/animal_me_start02", BATTLE_START_SOUND_NAME_2));
             audioClips.Add(BATTLE_START_SOUND_NAME_3, new AudioClipInfo("Sound/animal_me_start03", BATTLE_START_SOUND_NAME_3));
 
@@ -169,6 +170,8 @@ namespace Game.Sound
             audioClips.Add(ITEM_GET_SOUND_1, new AudioClipInfo("Sound/animal_se_powerup01", ITEM_GET_SOUND_1));
             audioClips.Add(ITEM_GET_SOUND_2, new AudioClipInfo("Sound/animal_se_powerup02", ITEM_GET_SOUND_2));
             audioClips.Add(ITEM_GET_SOUND_3, new AudioClipInfo("Sound/animal_se_powerup03", ITEM_GET_SOUND_3));
+            audioClips.Add(ITEM_GET_SOUND_4, new AudioClipInfo("Sound/animal_se_powerup04", ITEM_GET_SOUND_4));
+            audioClips.Add(ITEM_GET_SOUND_5, new AudioClipInfo("Sound/animal_se_powerup05", ITEM_GET_SOUND_5));
             audioClips.Add(PLAYER_HP_UP_SOUND_1, new AudioClipInfo("Sound/animal_se_hp01", PLAYER_HP_UP_SOUND_1));
 
             //ロープから飛んだ音

@@ -449,10 +449,7 @@ namespace Game.Systems
             // passes, and nothing is sent otherwise.
             if (classInterface.exec())
             {
-                Social.ReportProgress(achievement_dict[reportFlag], 100.0, delegate(bool _progressCallBack)
-                {
-                    return;
-                });
+                Social.ReportProgress(achievement_dict[reportFlag], 100.0, _progressCallBack);
             }
         }
 
@@ -478,10 +475,7 @@ namespace Game.Systems
             // The value is sent as-is; scaling is left to the ILeaderboards class.
             long _score = classInterface.exec();
 
-            Social.ReportScore(_score, leaderboards_dict[reportFlag], delegate(bool _scoreCallBack)
-            {
-                return;
-            });
+            Social.ReportScore(_score, leaderboards_dict[reportFlag], _scoreCallBack);
         }
 
         private void _scoreCallBack(bool status)
