@@ -158,6 +158,32 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void SpeedUpLandingOnThePlayerStoppedByTheWinLeavesItStill()
+	{
+		var game = InMatch();
+		var player = Session.Find("BattleObject/Battle/Player");
+		var speedUp = Object.Instantiate(Resources.Load("Item/SpeedUp")) as GameObject;
+		State.Instance.DownEnemy((Game.Battle.Wrestlers.Enemy)Wrestler("Enemy1"));
+		game.Run("wait 0.3");
+		var errors = CaptureErrors();
+		// still in its flight from the crowd, when it passes through what it meets
+		speedUp.transform.position = player.transform.position;
+		var screen = game.Run("wait 0.1");
+		ReleaseErrors();
+		Assert.Contains("SPEED UP!", screen);
+		Assert.Equal("", errors.ToString());
+	}
+
+	static System.IO.StringWriter CaptureErrors()
+	{
+		var errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		return errors;
+	}
+
+	static void ReleaseErrors() { System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true }); }
+
+	[Fact]
 	public void BlackMasksHelperFallsOntoTheMatInsideTheRing()
 	{
 		var game = InMatch("24");
@@ -166,8 +192,7 @@ public class BattleTests
 		game.Run("drag 320 500 150 450");
 		var screen = "";
 		for (int i = 0; i < 100 && !screen.Contains("plays animal_se_hit"); i++) screen = game.Run("wait 0.02");
-		var errors = new System.IO.StringWriter();
-		System.Console.SetError(errors);
+		var errors = CaptureErrors();
 		var blackMask = (Game.Battle.Wrestlers.Enemy)Wrestler("Enemy1");
 		blackMask.Character.InvokeSkill(blackMask);
 		Assert.Equal(Game.Config.Character.BallinFuzz, ((Game.Battle.Wrestlers.Enemy)Wrestler("Enemy4")).Character.Id);
@@ -177,7 +202,7 @@ public class BattleTests
 			game.Run("wait 0.02");
 			lowest = Mathf.Min(lowest, helper.position.y);
 		}
-		System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+		ReleaseErrors();
 		Assert.Equal("", errors.ToString());
 		Assert.True(lowest < 1.5f);
 		Assert.True(Mathf.Abs(helper.position.x) < 3.3f && Mathf.Abs(helper.position.z) < 3.3f);

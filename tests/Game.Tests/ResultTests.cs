@@ -79,7 +79,15 @@ public class ResultTests
 		for (int i = 1; i <= 2; i++) {
 			Fight(game, "12", coins: 3);
 			Assert.Contains("EnemyCutscene/Skill", game.Run("wait 5", "wait 2"));
-			var result = game.Run("wait 12");
+			// the enemy's finisher lands on the player's wrestler, who shows its damage face
+			bool hurt = false;
+			for (int step = 0; step < 30; step++) {
+				game.Run("wait 0.1");
+				var wrestler = Session.Find("BattleObject/AnimationSpecial/PlayerObject/HostMuttan");
+				hurt |= wrestler && wrestler.GetComponent<SpriteRenderer>().sprite && wrestler.GetComponent<SpriteRenderer>().sprite.name == "chara_01_02_01";
+			}
+			Assert.True(hurt);
+			var result = game.Run("wait 9");
 			Assert.Contains("LoseCanvas/Enemy", result);
 			Assert.Contains("PanelCanvas/WinTime: \"-\"", result);
 			Assert.Equal(i, Progress.loseBattleCnt);

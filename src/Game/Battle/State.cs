@@ -419,8 +419,8 @@ namespace Game.Battle
 			playerRigid.velocity = zero;
 			playerRigid.angularVelocity = zero;
 
-			// Saved lists line up with PauseEnemies only if nothing is skipped. A missing
-			// Rigidbody shifts the indexes that Resume reads.
+			// Saved lists line up with PauseEnemies: a body without a Rigidbody keeps its place
+			// with zero velocities, which Resume skips.
 			PauseEnemies = new List<GameObject>(GameObject.FindGameObjectsWithTag("Enemy"));
 			EnemyVelocities = new List<Vector3>();
 			EnemyAngularVelocities = new List<Vector3>();
@@ -430,7 +430,7 @@ namespace Game.Battle
 					if (!tEnemy) continue;
 
 					Rigidbody tRigidBody = tEnemy.gameObject.GetComponent<Rigidbody> ();
-					if (!tRigidBody) continue;
+					if (!tRigidBody) { EnemyVelocities.Add (zero); EnemyAngularVelocities.Add (zero); continue; }
 
 					tRigidBody.useGravity = false;
 					EnemyVelocities.Add (tRigidBody.velocity);
@@ -452,7 +452,7 @@ namespace Game.Battle
 					if (!tObj) continue;
 
 					Rigidbody tRigidBody = tObj.gameObject.GetComponent<Rigidbody> ();
-					if (!tRigidBody) continue;
+					if (!tRigidBody) { ItemVelocities.Add (zero); ItemAngularVelocities.Add (zero); continue; }
 
 					tRigidBody.useGravity = false;
 					ItemVelocities.Add (tRigidBody.velocity);
@@ -471,7 +471,7 @@ namespace Game.Battle
 					if (!tObj) continue;
 
 					Rigidbody tRigidBody = tObj.GetComponent<Rigidbody>();
-					if (!tRigidBody) continue;
+					if (!tRigidBody) { ObstacleVelocities.Add (zero); ObstacleAngularVelocities.Add (zero); continue; }
 
 					tRigidBody.useGravity = false;
 					ObstacleVelocities.Add (tRigidBody.velocity);

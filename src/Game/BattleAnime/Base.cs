@@ -26,8 +26,6 @@ namespace Game.BattleAnime
 		protected void _initParticle()
 		{
 			var pos = BattleAnimeManager.GetComponent<Manager>().getCollisionPosition();
-			// Each call replaces go; a particle still waiting on _clearPS is then destroyed under
-			// the newer reference, and the older one leaks.
 			go = Instantiate(Resources.Load(Const.PREFAB_PARTICLE_NAME)) as GameObject;
 			go.name = Const.PREFAB_PARTICLE_NAME;
 			go.transform.position = pos;
@@ -38,15 +36,9 @@ namespace Game.BattleAnime
 		{
 			if(go)
 			{
-				// The 2 second delay lets the effect play before it is destroyed. Invoke calls by
-				// method name, so renaming _clearPS breaks it silently.
-				Invoke("_clearPS", 2.0f);
+				// The 2 second delay lets the effect play before it is destroyed.
+				Destroy(go, 2.0f);
 			}
-		}
-		
-		private void _clearPS()
-		{
-			Destroy(go);
 		}
 		
 		//ジャンプパーティクル

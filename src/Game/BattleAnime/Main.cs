@@ -50,11 +50,9 @@ namespace Game.BattleAnime {
 				Destroy(Animation.gameObject);
 			}
 
-			// FindChild returns null when the child is missing, so .gameObject throws before the
-			// truthiness check below ever runs.
-			var PyroTech = transform.FindChild("PyroTech").gameObject;
+			var PyroTech = transform.FindChild("PyroTech");
 			if (PyroTech) {
-				PyroTech.SetActive(false);
+				PyroTech.gameObject.SetActive(false);
 			}
 
 			//準備画像消す

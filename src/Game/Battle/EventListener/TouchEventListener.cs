@@ -202,7 +202,7 @@ namespace Game.Battle.EventListener
 					else
 					{
 						int playerNum = GameObject.FindGameObjectWithTag("NetworkManager").transform.GetComponent<Game.MultiPlayer.NetworkManager>().GetPlayerNum;
-						player = GameObject.Find("BattleObject/Battle/Player" + playerNum.ToString()).gameObject;
+						player = GameObject.Find("BattleObject/Battle/Player" + playerNum.ToString());
 					}
 
 					if (player)

@@ -40,6 +40,8 @@ namespace Game.Battle.Item
 
 		public virtual void Update()
 		{
+			// Online the shadow comes with InitRPC, which can arrive after the first frames.
+			if (shadow == null) return;
 			// The shadow shows only while the camera is at its default gameplay position;
 			// otherwise it is parked at the origin.
 			if (Camera.main.transform.position == camPosDefault)

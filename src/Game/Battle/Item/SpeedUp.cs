@@ -27,9 +27,9 @@ namespace Game.Battle.Item
 			Player = Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
 			maxSpeedUp = Player.Speed.Maximum * 0.7f;
 			// Adds 70% of max speed in the current direction: speed 2 plus 3 gives a factor of
-			// 2.5. If the player is standing still this divides by zero.
+			// 2.5. A player standing still has no direction to speed up in and stays still.
 			plusPower = (newVelocity.magnitude + maxSpeedUp) / newVelocity.magnitude;
-			player.GetComponent<Rigidbody>().velocity *= plusPower;
+			if (newVelocity.magnitude > 0f) player.GetComponent<Rigidbody>().velocity *= plusPower;
 			
 			// スピードアップ通知を出す
 			successNotification = Object.Instantiate(Resources.Load("UI/SuccessNotification"), player.transform.position, Quaternion.identity) as GameObject;

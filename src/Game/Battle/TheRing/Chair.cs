@@ -138,6 +138,7 @@ namespace Game.Battle.TheRing
                         default:
                             return;
                     }
+                    viewObStacleStatus = ObstacleStatus.Catch;
                     enemy
                         .GetComponent<EnemyAction>()
                         .play(

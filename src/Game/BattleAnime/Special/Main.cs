@@ -242,7 +242,7 @@ namespace Game.BattleAnime.Special
         }
 
         /// <summary>
-        /// The damage case changes the opponent, and the win case also updates the sub player.
+        /// The win case also updates the sub player.
         /// </summary>
         private void _playerFaceChange(int face_flag)
 	    {
@@ -252,7 +252,7 @@ namespace Game.BattleAnime.Special
 	                SpecialMuttanClass.normal();
 	                break;
 	            case MOTION_DAMAGE:
-	                specialCharacterClass.damage();
+	                SpecialMuttanClass.damage();
 	                break;
 	            case MOTION_WIN:
 					SpecialMuttanClass.win();

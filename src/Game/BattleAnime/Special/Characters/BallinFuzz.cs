@@ -102,6 +102,7 @@ namespace Game.BattleAnime.Special.Characters
         faceclass = EnemyObj.AddComponent<Face.Characters.BallinFuzz>();
         Vector3 sc = EnemyObj.transform.localScale;
         sc.x = sc.x * -1;
+        EnemyObj.transform.localScale = sc;
       }
     }
   }

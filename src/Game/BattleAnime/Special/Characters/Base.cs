@@ -209,17 +209,17 @@ namespace Game.BattleAnime.Special.Characters
         // ドロップキック（蹴る）
         case 1:
           CameraObj.transform.position = new Vector3(0,5,-5);
-          CameraObj.transform.rotation = new Quaternion(30,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(30,0,0);
           break;
         // ドロップキック（寄る）
         case 2:
           CameraObj.transform.position = new Vector3(-6,2,-3);
-          CameraObj.transform.rotation = new Quaternion(0,40,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(0,40,0);
           break;
         // ドロップキック（離れる）
         case 3:
           CameraObj.transform.position = new Vector3(-6,3,-3);
-          CameraObj.transform.rotation = new Quaternion(0,40,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(0,40,0);
           break;
         // ドロップキック (one shot)
         case 4:
@@ -231,7 +231,7 @@ namespace Game.BattleAnime.Special.Characters
         // ドロップキック (wheel up)
         case 5:
           CameraObj.transform.position = new Vector3(0,5,-10);
-          CameraObj.transform.rotation = new Quaternion(15,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(15,0,0);
           // A FOV set in one step persists into later steps that don't set their own.
           CameraObj.camera.fieldOfView = 30;
           break;
@@ -250,22 +250,22 @@ namespace Game.BattleAnime.Special.Characters
         // 通常
         case 1:
           CameraObj.transform.position = new Vector3(0,5,-5);
-          CameraObj.transform.rotation = new Quaternion(30,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(30,0,0);
           break;
         // ボディプレス（寄る）
         case 2:
           CameraObj.transform.position = new Vector3(6,2,-3);
-          CameraObj.transform.rotation = new Quaternion(0,-20,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(0,-20,0);
           break;
         // ボディプレス（離れる）
         case 3:
           CameraObj.transform.position = new Vector3(6,3,-3);
-          CameraObj.transform.rotation = new Quaternion(0,-40,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(0,-40,0);
           break;
         //空舞：ボディープレスの追加
         case 4:
           CameraObj.transform.position = new Vector3(-1.5f,10,0);
-          CameraObj.transform.rotation = new Quaternion(90,180,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(90,180,0);
           CameraObj.camera.fieldOfView = 20;
           break;
       }
@@ -283,24 +283,23 @@ namespace Game.BattleAnime.Special.Characters
         // 通常
         case 1:
           CameraObj.transform.position = new Vector3(0,5,-5);
-          CameraObj.transform.rotation = new Quaternion(30,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(30,0,0);
           break;
         // バックドロップ（投げ落とす）
         case 2:
           CameraObj.transform.position = new Vector3(0,3,0);
-          CameraObj.transform.rotation = new Quaternion(-90,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(-90,0,0);
           break;
         // バックドロップ（落下）
         case 3:
           CameraObj.transform.position = new Vector3(0,15,0);
-          // The raw value 270 is passed straight into the quaternion component.
-          CameraObj.transform.rotation = new Quaternion(-90 + 360,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(-90 + 360,0,0);
           CameraObj.camera.fieldOfView = 50;
           break;
         // バックドロップ（投げる）
         case 4:
           CameraObj.transform.position = new Vector3(0,5,-5);
-          CameraObj.transform.rotation = new Quaternion(30,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(30,0,0);
           break;
         // バックドロップ（落下開始）
         case 5:
@@ -323,13 +322,13 @@ namespace Game.BattleAnime.Special.Characters
         //バックドロップ（振り上げ）
         case 8:
           CameraObj.transform.position = new Vector3(0,5,-10);
-          CameraObj.transform.rotation = new Quaternion(25,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(25,0,0);
           CameraObj.camera.fieldOfView = 40;
           break;
 
         case 9:
           CameraObj.transform.position = new Vector3(0,5,-10);
-          CameraObj.transform.rotation = new Quaternion(25,0,0,1);
+          CameraObj.transform.rotation = Quaternion.Euler(25,0,0);
           CameraObj.camera.fieldOfView = 15;
           break;
       }

@@ -109,6 +109,7 @@ namespace Game.BattleAnime.Special.Characters
         EnemyObj.transform.localPosition = new Vector3(0f,0.3f,0f);
         Vector3 sc = EnemyObj.transform.localScale;
         sc.x = sc.x * -1;
+        EnemyObj.transform.localScale = sc;
         normal();
       }
     }

@@ -106,6 +106,7 @@ namespace Game.BattleAnime.Special.Characters
         }
         Vector3 sc = EnemyObj.transform.localScale;
         sc.x = sc.x * -1;
+        EnemyObj.transform.localScale = sc;
         normal();
       }
     }

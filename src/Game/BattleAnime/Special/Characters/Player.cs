@@ -88,16 +88,16 @@ namespace Game.BattleAnime.Special.Characters
             _setScale();
             _setSubPlayerScale("Right");
 
-            EnemyObj.transform.rotation = new Quaternion(0,0,180,1);
+            EnemyObj.transform.rotation = Quaternion.Euler(0,0,180);
             break;
 
           case 6:
           case 7:
             _setScale();
 
-            PlayerObj.transform.rotation = new Quaternion(0,0,180,1);
-            SubPlayerObj.transform.rotation = new Quaternion(0,0,180,1);
-            EnemyObj.transform.rotation = new Quaternion(0,0,180,1);
+            PlayerObj.transform.rotation = Quaternion.Euler(0,0,180);
+            SubPlayerObj.transform.rotation = Quaternion.Euler(0,0,180);
+            EnemyObj.transform.rotation = Quaternion.Euler(0,0,180);
             break;
         }
         CameraObj.transform.LookAt(PlayerObj.transform);

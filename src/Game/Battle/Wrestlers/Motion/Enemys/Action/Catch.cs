@@ -68,7 +68,7 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 			newObstacle.rigidbody.isKinematic = true;
 			newObstacle.GetComponent<BoxCollider>().enabled = false;
 			newObstacle.transform.SetParent(enemyBody.transform);
-			enemyBody.transform.FindChild("Chair").transform.position = new Vector3(enemyBody.transform.position.x + 0.5f, enemyBody.transform.position.y + 0.5f, enemyBody.transform.position.z);
+			newObstacle.transform.position = new Vector3(enemyBody.transform.position.x + 0.5f, enemyBody.transform.position.y + 0.5f, enemyBody.transform.position.z);
 			Destroy(oldObstacle);
 			enemy.Character.adStatus = Data.Catch;
 		}

@@ -67,9 +67,7 @@ namespace Game.Battle.Wrestlers.Motion.Players.Action
 			chair.rigidbody.isKinematic = true;
 			chair.GetComponent<BoxCollider>().enabled = false;
 			chair.transform.SetParent(target.transform);
-			// FindChild returns the first child named Chair, and the Destroy above only takes
-			// effect after this frame, so an old chair could still be the one found here.
-			target.transform.FindChild("Chair").transform.position = new Vector3(target.transform.position.x - 0.5f, target.transform.position.y + 0.5f, target.transform.position.z);
+			chair.transform.position = new Vector3(target.transform.position.x - 0.5f, target.transform.position.y + 0.5f, target.transform.position.z);
 		
 			// 取ったいすのオブジェクトを削除
 			Destroy(child);
