@@ -250,6 +250,7 @@ namespace Game.MultiPlayer
                 {
                     Debug.Log("DisconnectPlayer: " + i + " ID: " + ID);
                     statusArray[i].ID = Status.NOT_JOIN;
+                    statusArray[i].isDown = true;
                     return true;
                 }
             }

@@ -308,7 +308,7 @@ namespace Game.MultiPlayer
 			if (Battle.State.Instance.IsInMultiBattle == false) {
 				return;
 			}
-			if (GameObject.Find ("BattleObject/Battle").gameObject.GetActive() == false) {
+			if (GameObject.Find ("BattleObject/Battle") == null) {
 				return;
 			}
 			FindObjectOfType<BattleAnime.Manager>().BattleErrorEnd();

@@ -127,7 +127,7 @@ namespace Game.UI.Battle {
           // Example: with min 2, max 10 and a current speed of 6, this gives 50 percent and a
           // target of 70 degrees.
           speedPercentage = (currentSpeed - minSpeed) / (maxSpeed - minSpeed) * 100.0f;
-          newRotation = Mathf.Abs(speedPercentage * degreeUnit);
+          newRotation = Mathf.Max(0.0f, speedPercentage * degreeUnit);
 
           // 現在の針の角度
           tempRotation = meterNeedleUI.rectTransform.rotation.eulerAngles;

@@ -187,8 +187,7 @@ namespace Game.UI.Cutin {
 					Avatar.GetComponent<UI.Image> ().sprite = AvatarState.FindAvatarSprite<AvatarState.Param> (playerId, (AvatarState.Param)winPlayerStatus.avator, 5);
 				}
 
-				// Uses characterId from the last single-play cut-in, not the winner's character.
-				SoundPlayObj.characterVoiceSound (getCharacterid ());
+				SoundPlayObj.characterVoiceSound (getPlayerId (playerId));
 				break;
 			default:
 				return;

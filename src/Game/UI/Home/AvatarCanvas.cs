@@ -61,9 +61,14 @@ namespace Game.UI.Home
       panelColorChange.Open();
     }
 
+    private void OnDestroy()
+    {
+      Coin.OnCurrencyBalanceChanged -= OnCurrencyBalanceChanged;
+    }
+
     private void Awake()
     {
-      // The handler is added here and never removed in the shown code.
+      // The handler is added here and removed in OnDestroy.
       Coin.OnCurrencyBalanceChanged += OnCurrencyBalanceChanged;
       avatarPanels = GetComponentsInChildren<AvatarPanel>();
       // Panel names "01".."20" are mapped to fixed grid slots in a non-sequential order, so the

@@ -50,9 +50,13 @@ namespace Game.UI.Home {
             _trophyIconChange();
             // Shows the current balance once, then follows every later change through the event.
             OnCurrencyBalanceChanged(Game.SaveData.Coin.Get());
-            // Subscribed here and never removed, so the handler stays attached for the life of
-            // this object.
+            // Subscribed here and removed in OnDestroy, so the handler stays attached for the
+            // life of this object.
             Game.SaveData.Coin.OnCurrencyBalanceChanged += OnCurrencyBalanceChanged;
+        }
+
+        void OnDestroy () {
+            Game.SaveData.Coin.OnCurrencyBalanceChanged -= OnCurrencyBalanceChanged;
         }
 
         void OnCurrencyBalanceChanged(int coin) {

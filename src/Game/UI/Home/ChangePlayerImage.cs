@@ -16,6 +16,10 @@ namespace Game.UI.Home {
             Game.SaveData.Coin.OnCurrencyBalanceChanged += OnCurrencyBalanceChanged;
         }
 
+        void OnDestroy () {
+            Game.SaveData.Coin.OnCurrencyBalanceChanged -= OnCurrencyBalanceChanged;
+        }
+
         public void OnEnable () {
 
             // An unknown character gives an empty path; the sprite found below may then be null.

@@ -20,8 +20,8 @@ namespace Game.UI.Home
 
             rectTransform = GetComponent<RectTransform>();
 
-            // Subscribed in Awake and never removed, so slots also refresh while the panel is
-            // hidden.
+            // Subscribed in Awake and removed in OnDestroy, so slots also refresh while the
+            // panel is hidden.
             Game.SaveData.Coin.OnCurrencyBalanceChanged += OnCurrencyBalanceChanged;
             colorPanels = GetComponentsInChildren<ColorChangePanel>();
             for (var i = 1; i <= 6; i++)
@@ -33,6 +33,11 @@ namespace Game.UI.Home
         void Start()
         {
 
+        }
+
+        void OnDestroy ()
+        {
+            Game.SaveData.Coin.OnCurrencyBalanceChanged -= OnCurrencyBalanceChanged;
         }
 
         void OnEnable ()

@@ -18,13 +18,18 @@ namespace Game.UI.Home {
             go = GameObject.Find("UIObject");
             SoundPlayObj = transform.root.gameObject.GetComponent<Game.UI.Sound.Play>();
             ADCAdManager.AddOnAdAvailabilityChangeMethod(OnAvailabilityChange);
-            // These handlers are added in Start and never removed here.
+            // These handlers are added in Start and removed in OnDestroy.
             ADCAdManager.AddOnV4VCResultMethod(OnV4VCResult);
 
             if (Application.systemLanguage == SystemLanguage.Japanese) {
                 transform.FindChild ("Text").GetComponent<Text>().text = "再生する";
             }
         
+        }
+
+        void OnDestroy () {
+            AdColony.OnAdAvailabilityChange -= OnAvailabilityChange;
+            AdColony.OnV4VCResult -= OnV4VCResult;
         }
 
         public void ClickWatch () {

@@ -74,8 +74,7 @@ namespace Game.UI.PlayerSelect
 					if (transTime > 0.95f) {
 						transTime = 1.0f;
 					}
-					// Y and Z are forced to 0 while sliding, whatever newPosition holds for them.
-					scrollMatches.localPosition = new Vector3(Mathf.Lerp(oldPosition.x, newPosition.x, transTime), 0f, 0f);
+					scrollMatches.localPosition = new Vector3(Mathf.Lerp(oldPosition.x, newPosition.x, transTime), newPosition.y, newPosition.z);
 				}
 				else {
 					autoSelect = false;

@@ -14,6 +14,10 @@ namespace Game.UI.PlayerSetting
 		void Awake() {
 			Game.SaveData.Coin.OnCurrencyBalanceChanged += CurrencyBalanceChanged;
 		}
+
+		void OnDestroy() {
+			Game.SaveData.Coin.OnCurrencyBalanceChanged -= CurrencyBalanceChanged;
+		}
 		
 		/**
 		 * アバターを装着

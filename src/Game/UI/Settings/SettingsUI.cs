@@ -70,8 +70,8 @@ namespace Game.UI.Settings
 				SoundPlayObj.TapSound(1);
 				GameObject uiRoot = GameObject.FindGameObjectWithTag("UIRoot");
 				uiRoot.transform.FindChild("HomeCanvas").gameObject.SetActive(true);
-				uiRoot.transform.FindChild("PlayerSelectCanvas").gameObject.SetActive(true);
-				uiRoot.transform.FindChild("SettingsCanvas").gameObject.SetActive(true);
+				uiRoot.transform.FindChild("PlayerSelectCanvas").gameObject.SetActive(false);
+				uiRoot.transform.FindChild("SettingsCanvas").gameObject.SetActive(false);
 				break;
 			case "CoinAddButton":
 				Game.SaveData.Coin.DebugAdd1000 ();
