@@ -79,8 +79,8 @@ namespace Game.SaveData
 				return false;
 			}
 			// 上限
-			if (PlayerPrefs.GetInt (COIN_KEY, 0) + coin > GlobalState.MaxFundage) {
-				coin = Math.Max (0, GlobalState.MaxFundage - PlayerPrefs.GetInt (COIN_KEY, 0));
+			if (Get () + coin > GlobalState.MaxFundage) {
+				coin = Math.Max (0, GlobalState.MaxFundage - Get ());
 			}
 			// debug
 			if (Debug.isDebugBuild) {
