@@ -28,7 +28,7 @@ namespace Game.SaveData
 			}
 		}
 		public static bool IsHave(string itemId) {
-			return PlayerPrefs.GetInt (itemId + "_" + SaveData.Progress.SelectedCharacterID, 0) == 1 ? true : false;
+			return PlayerPrefs.GetInt (itemId + "_" + SaveData.Progress.SelectedCharacterID, 0) == 1;
 		}
 		public static int Amount(string itemId) {
 			// Character IDs start at 1, so character 2 reads AvatarParamConfigs[1].

@@ -56,12 +56,7 @@ namespace Game.SaveData
 				return false;
 			}
 
-			int subCoin = coin;
-			if (subCoin < 0) {
-				return false;
-			}
-
-			PlayerPrefs.SetInt (COIN_KEY, PlayerPrefs.GetInt (COIN_KEY, 0) - subCoin);
+			PlayerPrefs.SetInt (COIN_KEY, PlayerPrefs.GetInt (COIN_KEY, 0) - coin);
 			PlayerPrefs.Save ();
 			OnCurrencyBalanceChanged (PlayerPrefs.GetInt (COIN_KEY, 0));
 			return true;
@@ -75,7 +70,6 @@ namespace Game.SaveData
 		private static bool Add (int coin) {
 			// マイナス引数
 			if (coin < 0) {
-				coin = 0;
 				return false;
 			}
 			// 上限

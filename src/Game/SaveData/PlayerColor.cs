@@ -26,7 +26,7 @@ namespace Game.SaveData
 			if (int.Parse (itemId.Replace (PlayerColor_KEY, string.Empty)) == 1) {
 				return true;
 			}
-			return PlayerPrefs.GetInt (itemId + "_" + SaveData.Progress.SelectedCharacterID, 0) == 1 ? true : false;
+			return PlayerPrefs.GetInt (itemId + "_" + SaveData.Progress.SelectedCharacterID, 0) == 1;
 		}
 		public static int Amount(string itemId) {
 			// Every colour costs a flat 100 coins.

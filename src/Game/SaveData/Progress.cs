@@ -227,9 +227,7 @@ namespace Game.SaveData {
             }
             get {
                 // An unset colour reads as 1 and is cast to PlayerColor without a range check.
-                int color = PlayerPrefs.GetInt( Key.PlayerColorKey(), 1 );
-
-                return (GlobalState.PlayerColor)color;
+                return (GlobalState.PlayerColor)PlayerPrefs.GetInt( Key.PlayerColorKey(), 1 );
             }
         }
           public static int SelectedCharacterID {
@@ -249,9 +247,7 @@ namespace Game.SaveData {
             }
             get {
                 // With nothing saved the main character id is 1 and the sub character id is 2.
-                int id = PlayerPrefs.GetInt( Key.SelectedCharacter, 1 );
-
-                return id;
+                return PlayerPrefs.GetInt( Key.SelectedCharacter, 1 );
             }
         }
         
@@ -275,7 +271,7 @@ namespace Game.SaveData {
             set {
                 // The setter adds to the stored total instead of replacing it: loseBattleCnt = 1
                 // counts one more loss, and assigning 0 leaves the count unchanged.
-                int cnt = (int)PlayerPrefs.GetInt( Key.LoseBattleScoreCnt, 0 );
+                int cnt = PlayerPrefs.GetInt( Key.LoseBattleScoreCnt, 0 );
                     
                 PlayerPrefs.SetInt( Key.LoseBattleScoreCnt, value + cnt );
                 PlayerPrefs.Save();
@@ -291,8 +287,7 @@ namespace Game.SaveData {
                 PlayerPrefs.Save();
             }
             get {
-                int num = PlayerPrefs.GetInt( Key.EquipAvatar(1), 0 );
-                return (AvatarState.Param)num;
+                return (AvatarState.Param)PlayerPrefs.GetInt( Key.EquipAvatar(1), 0 );
             }
         }
         
@@ -302,8 +297,7 @@ namespace Game.SaveData {
                 PlayerPrefs.Save();
             }
             get {
-                int num = PlayerPrefs.GetInt( Key.EquipAvatar(2), 0 );
-                return (AvatarState.BubuParam)num;
+                return (AvatarState.BubuParam)PlayerPrefs.GetInt( Key.EquipAvatar(2), 0 );
             }
         }
         
@@ -344,9 +338,7 @@ namespace Game.SaveData {
                 PlayerPrefs.Save();
             }
             get {
-                int id = PlayerPrefs.GetInt( Key.SelectedSubCharacter, 2 );
-                
-                return id;
+                return PlayerPrefs.GetInt( Key.SelectedSubCharacter, 2 );
             }
         }
         
@@ -357,9 +349,7 @@ namespace Game.SaveData {
                 PlayerPrefs.Save();
             }
             get {
-                int color = PlayerPrefs.GetInt( Key.SubPlayerColorKey(), 1 );
-
-                return (GlobalState.PlayerColor)color;
+                return (GlobalState.PlayerColor)PlayerPrefs.GetInt( Key.SubPlayerColorKey(), 1 );
             }
         }
         
@@ -411,7 +401,7 @@ namespace Game.SaveData {
             }
             
             // With no stage record at all, stage "1" counts as unlocked.
-            return 1.ToString();
+            return "1";
         }
         public static bool HasRecord(string stageId) {
             return PlayerPrefs.HasKey(Key.StageRecordKey(stageId));
@@ -487,8 +477,8 @@ namespace Game.SaveData {
         public static void RecordScore(string stageId, int star) {
             // Only a higher star count replaces the stored one; the first result is always saved.
             if(_hasStageScore(stageId)) {
-                int _star = PlayerPrefs.GetInt(Key.StageScore(stageId));
-                if(star > _star) {
+                int savedStar = PlayerPrefs.GetInt(Key.StageScore(stageId));
+                if(star > savedStar) {
                     PlayerPrefs.SetInt(Key.StageScore(stageId), star);
                     PlayerPrefs.Save();   
                 }
@@ -588,7 +578,7 @@ namespace Game.SaveData {
 		/// DebugGainPlayer
 		/// </summary>
 		public static bool DebugGainSubPlayer(int id) {
-			bool flag = false;
+			bool gained = false;
 			if (Config.Instance.DebugMode) {	
 				if(!HasGainSubPlayer(id)){
 					PlayerPrefs.SetInt(Key.GainSubCharacter(id), 1);
@@ -598,10 +588,10 @@ namespace Game.SaveData {
 					SelectedSubCharacterID = id;
                 	SelectedSubPlayerColor = GlobalState.PlayerColor.Red;
 						
-					flag = true;
+					gained = true;
 				}
 			}
-			return flag;
+			return gained;
 		}
 		
         /// <summary>
@@ -656,7 +646,7 @@ namespace Game.SaveData {
             // Picking the character already selected changes nothing, so its colour and the sub
             // slot stay as they are.
             if (SelectedCharacterID != player_id) {
-                GlobalState.PlayerColor PlayerColor = SelectedSubPlayerColor;
+                GlobalState.PlayerColor subPlayerColor = SelectedSubPlayerColor;
                 
                 // Order matters: the current main id and colour are copied into the sub slots
                 // before the main slots are overwritten, and the old sub colour was read into a
@@ -665,7 +655,7 @@ namespace Game.SaveData {
                 Progress.SelectedSubPlayerColor = Progress.SelectedPlayerColor;
                     
                 Progress.SelectedCharacterID = player_id;
-                Progress.SelectedPlayerColor = PlayerColor;
+                Progress.SelectedPlayerColor = subPlayerColor;
             }
         }
         
@@ -726,8 +716,7 @@ namespace Game.SaveData {
 		public static long endlessEnemyDefeatedScoreCalc(float time, int defeatedCnt) {
 			// Score is remaining time plus kills, e.g. timer 180, time 45.6 and 12 kills gives 134
 			// + 12 = 146. Convert.ToInt64 rounds to nearest, half to even, rather than truncating.
-			long score = System.Convert.ToInt64(Config.Instance.Game.EndlessTimer - time) + System.Convert.ToInt64(defeatedCnt);
-			return score;
+			return System.Convert.ToInt64(Config.Instance.Game.EndlessTimer - time) + System.Convert.ToInt64(defeatedCnt);
 		}
 	}
 }
