@@ -302,8 +302,8 @@ namespace Game.Sound
             {
                 seInfo.clip = (AudioClip)Resources.Load(seInfo.resourceName);
             }
-            audioSource.audio.clip = seInfo.clip;
-            audioSource.audio.loop = loopflag;
+            audioSource.clip = seInfo.clip;
+            audioSource.loop = loopflag;
             audioSource.Play();
             return true;
         }
@@ -313,8 +313,8 @@ namespace Game.Sound
             // Clearing loop and clip returns the source to its idle state, so a later non-looping
             // Play does not inherit the old settings.
             audioSource.Stop();
-            audioSource.audio.loop = false;
-            audioSource.audio.clip = null;
+            audioSource.loop = false;
+            audioSource.clip = null;
 
             return true;
         }
