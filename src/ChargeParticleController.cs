@@ -26,12 +26,12 @@ public class ChargeParticleController : MonoBehaviour {
 	
 	void _ParticlePull(){
 		// The extra slot keeps the buffer non-empty when no particles are alive. Only the first
-		// kind entries are written back.
+		// count entries are written back.
 		ParticleSystem.Particle[] particles= new ParticleSystem.Particle[gameObject.particleSystem.particleCount+1];
-		int kind=particleSystem.GetParticles(particles);
-		for(int i=0;i<kind;i++){
+		int count=particleSystem.GetParticles(particles);
+		for(int i=0;i<count;i++){
 			particles[i].size=chargeSize;
 		}
-		gameObject.particleSystem.SetParticles(particles,kind);
+		gameObject.particleSystem.SetParticles(particles,count);
 	}
 }

@@ -30,8 +30,7 @@ public class PauseCanvas : MonoBehaviour
     void OnEnable() {
         
         // バナー広告表示
-        AdManager am = AdManager.Instance;
-        am.ShowBannerAd();
+        AdManager.Instance.ShowBannerAd();
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ public class VoltParticleController : MonoBehaviour {
 	
 	private float minSize = 0.1f;
 	private float maxSize = 0.1f;
-	private float basSize;
+	private float baseSize;
 	
 	ParticleSystem particleComponent;
 	
@@ -22,13 +22,13 @@ public class VoltParticleController : MonoBehaviour {
 			particleComponent.emissionRate = 50;
 			minSize = 0.01f;
 			maxSize = 0.01f;
-			basSize = 0.1f;
+			baseSize = 0.1f;
 		}
 		else {
 			particleComponent.emissionRate = 200;
 			maxSize = dist;
 			// minSize is not reset here, so after a near discharge it stays 0.01.
-			basSize = 0.3f;
+			baseSize = 0.3f;
 		}
 		// Sizes are set once per call, only on particles alive at that moment.
 		_ParticlePull();
@@ -36,10 +36,10 @@ public class VoltParticleController : MonoBehaviour {
 	
 	void _ParticlePull(){
 		ParticleSystem.Particle[] particles= new ParticleSystem.Particle[gameObject.particleSystem.particleCount+1];
-		int kind=particleSystem.GetParticles(particles);
-		for(int i=0;i<kind;i++){
-			particles [i].size = Random.Range (minSize, maxSize + basSize + Time.deltaTime);
+		int count=particleSystem.GetParticles(particles);
+		for(int i=0;i<count;i++){
+			particles [i].size = Random.Range (minSize, maxSize + baseSize + Time.deltaTime);
 		}
-		gameObject.particleSystem.SetParticles(particles,kind);
+		gameObject.particleSystem.SetParticles(particles,count);
 	}
 }

@@ -32,10 +32,10 @@ namespace Game{
 						// The response's time attribute is read as microseconds since the Unix
 						// epoch; dividing by 1000 gives milliseconds, e.g. 1500000000000000
 						// becomes 1500000000000 ms.
-						double microseconds = Convert.ToInt64(time) / 1000.0;
+						double milliseconds = Convert.ToInt64(time) / 1000.0;
 						// The epoch DateTime has Unspecified kind, so ToLocalTime treats it as
 						// local time and shifts by the device offset.
-						dt = new DateTime(1970, 1, 1).AddMilliseconds(microseconds).ToLocalTime();
+						dt = new DateTime(1970, 1, 1).AddMilliseconds(milliseconds).ToLocalTime();
 					}
 					res.Close();
 				}catch (WebException ex){

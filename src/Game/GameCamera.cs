@@ -150,7 +150,7 @@ namespace Game
 		/// <summary>
 		/// Returns the XZ midpoint of the two positions at height 1.4 and puts the camera one full
 		/// separation distance away, perpendicular to the line between them. E.g. start (2,0,0),
-		/// end (0,0,0): middle (1,1.4,0), angle 0, dega -π/2, distance 2, camera (1,1.4,2).
+		/// end (0,0,0): middle (1,1.4,0), angle 0, perpendicular -π/2, distance 2, camera (1,1.4,2).
 		/// </summary>
 		private Vector3 CalculateMiddlePoint(Vector3 positionStart, Vector3 positionEnd,out Vector3 cameraPoint){
 			float betweenX = (positionStart.x - positionEnd.x) / 2;
@@ -161,12 +161,12 @@ namespace Game
 			float deltaZ = positionStart.z - positionEnd.z;
 			float deltaX = positionStart.x - positionEnd.x;
 			float angle = Mathf.Atan2(deltaZ, deltaX);
-			float dega = angle - (Mathf.PI / 2);
+			float perpendicular = angle - (Mathf.PI / 2);
 
 			float distance = Vector3.Distance (positionStart, positionEnd);
 
-			float translateZ = Mathf.Cos (dega) * distance;
-			float translateX = Mathf.Sin (dega) * distance;
+			float translateZ = Mathf.Cos (perpendicular) * distance;
+			float translateX = Mathf.Sin (perpendicular) * distance;
 			cameraPoint = middlePoint - new Vector3 (translateZ, 0, translateX);
 
 			return middlePoint;

@@ -87,9 +87,9 @@ namespace Game
 			LanguageObject.transform.SetParent(this.gameObject.transform);
 			LanguageObject.AddComponent<Game.Language.Avatar>();
 		}
-		public void SoundPlay(bool flag){
+		public void SoundPlay(bool play){
 			GameObject MainCamera = GameObject.Find ("Main Camera");
-			if(flag){
+			if(play){
 			MainCamera.GetComponent<AudioSource> ().Play ();
 			} else {
 				MainCamera.GetComponent<AudioSource> ().Pause ();

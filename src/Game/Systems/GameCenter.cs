@@ -108,9 +108,9 @@ namespace Game.Systems
 
 //******************************************************************
         #endregion
-        private int reportFlag = 1;
+        private int reportId = 1;
         /// <summary>
-        /// reportFlag and reportType are instance state that _report reads. A report call sets both
+        /// reportId and reportType are instance state that _report reads. A report call sets both
         /// first.
         /// </summary>
         private string reportType = string.Empty;
@@ -378,23 +378,23 @@ namespace Game.Systems
          * return
          * レポート結果
          */
-        public bool reportProgress(int flag)
+        public bool reportProgress(int id)
         {
             // Takes a raw int, which must be one of the achivementData values to match a class.
-            reportFlag = flag;
+            reportId = id;
             reportType = ACHIVEMENT_NAME;
             return _report();
         }
         public bool reportProgress(achivementData aData)
         {
-            reportFlag = aData.GetHashCode();
+            reportId = aData.GetHashCode();
             reportType = ACHIVEMENT_NAME;
             return _report();
         }
 
         public bool reportScore(leaderboardsData lData)
         {
-            reportFlag = lData.GetHashCode();
+            reportId = lData.GetHashCode();
             reportType = LEADERBOARDS_NAME;
             return _report();
         }
@@ -435,9 +435,9 @@ namespace Game.Systems
             Game.Systems.Achivement.IAchivement classInterface = null;
 
             // A flag with no class sets reportStatus false and reports nothing.
-            if (class_dict.ContainsKey(reportFlag))
+            if (class_dict.ContainsKey(reportId))
             {
-                classInterface = GoogleObject.GetComponent(System.Type.GetType(CLASS_NAME + class_dict[reportFlag])) as Game.Systems.Achivement.IAchivement;
+                classInterface = GoogleObject.GetComponent(System.Type.GetType(CLASS_NAME + class_dict[reportId])) as Game.Systems.Achivement.IAchivement;
             }
             else
             {
@@ -449,7 +449,7 @@ namespace Game.Systems
             // passes, and nothing is sent otherwise.
             if (classInterface.exec())
             {
-                Social.ReportProgress(achievement_dict[reportFlag], 100.0, _progressCallBack);
+                Social.ReportProgress(achievement_dict[reportId], 100.0, _progressCallBack);
             }
         }
 
@@ -462,9 +462,9 @@ namespace Game.Systems
         {
             Game.Systems.Leaderboards.ILeaderboards classInterface = null;
 
-            if (class_leader_dict.ContainsKey(reportFlag))
+            if (class_leader_dict.ContainsKey(reportId))
             {
-                classInterface = GoogleObject.GetComponent(System.Type.GetType(CLASS_LEADER_NAME + class_leader_dict[reportFlag])) as Game.Systems.Leaderboards.ILeaderboards;
+                classInterface = GoogleObject.GetComponent(System.Type.GetType(CLASS_LEADER_NAME + class_leader_dict[reportId])) as Game.Systems.Leaderboards.ILeaderboards;
             }
             else
             {
@@ -473,9 +473,7 @@ namespace Game.Systems
             }
             
             // The value is sent as-is; scaling is left to the ILeaderboards class.
-            long _score = classInterface.exec();
-
-            Social.ReportScore(_score, leaderboards_dict[reportFlag], _scoreCallBack);
+            Social.ReportScore(classInterface.exec(), leaderboards_dict[reportId], _scoreCallBack);
         }
 
         private void _scoreCallBack(bool status)
