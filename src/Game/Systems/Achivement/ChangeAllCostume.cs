@@ -29,8 +29,7 @@ namespace Game.Systems.Achivement
             // This stops at the first color that is missing. An empty list would return true.
             for (int i = 0; i < colorList.Count; i++)
             {
-                bool colorFlg = SaveData.Progress.HasColor((int)colorList[i]);
-                if (colorFlg == false)
+                if (!SaveData.Progress.HasColor((int)colorList[i]))
                 {
                     return false;
                 }

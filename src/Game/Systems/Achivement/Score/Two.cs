@@ -22,8 +22,8 @@ namespace Game.Systems.Achivement.Score {
                 first_check_num = i;
                 if (Game.SaveData.Progress.HasStageScore(i))
                 {
-                    int checkNum = Game.SaveData.Progress.getScore(i);
-                    if (checkNum < CHECK_SCORE)
+                    int score = Game.SaveData.Progress.getScore(i);
+                    if (score < CHECK_SCORE)
                     {
                         return false;
                     }

@@ -11,9 +11,7 @@ namespace Game.Systems.Leaderboards.Besttime
 
             // The record is scaled by 1000 and floored to fit the long score. For example, 12.3456
             // becomes 12345.
-            float cacl = Mathf.Floor(recordBattle * 1000);
-
-            return System.Convert.ToInt64(cacl);
+            return System.Convert.ToInt64(Mathf.Floor(recordBattle * 1000));
         }
 
     }
