@@ -24,11 +24,11 @@ namespace Game.MultiPlayer{
 				foreach(PhotonPlayer player in PhotonNetwork.playerList){
 					var newObj = PhotonNetwork.Instantiate(PlayerPrefab.name, Vector3.zero, Quaternion.identity, 0);
 
-					var num = masterSync.GetPlayerNumber (player.ID);
+					var playerNumber = masterSync.GetPlayerNumber (player.ID);
 					// Ownership is handed over so each player controls their own fighter; the
 					// player number comes from MasterSync by player ID.
 					newObj.GetPhotonView ().TransferOwnership (player);
-					newObj.GetComponent<PlayerMulti>().Init(num);
+					newObj.GetComponent<PlayerMulti>().Init(playerNumber);
 				}
 			}
 		}

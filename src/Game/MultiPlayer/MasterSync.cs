@@ -6,10 +6,10 @@ namespace Game.MultiPlayer
 	public class MasterSync : Photon.MonoBehaviour
 	{
 		private int[] timeUpPlayersHp;
-		private bool isTimpUp;
+		private bool isTimeUp;
 
-		private int wrestlePlayerNumber = -1;
-		private int sellPlayerNumber = -1;
+		private int winPlayerNumber = -1;
+		private int losePlayerNumber = -1;
 
 		private Status[] statusArray;
 		private Status[] subCharacterArray;
@@ -42,15 +42,15 @@ namespace Game.MultiPlayer
 				timeUpPlayersHp[hpNum] = 0;
 			}
 
-			wrestlePlayerNumber = -1;
-			sellPlayerNumber = -1;
+			winPlayerNumber = -1;
+			losePlayerNumber = -1;
 		}
 
 		/// <summary>
 		/// プレイヤーの情報取得関数
 		/// </summary>
-		/// <param name="plyaerNumber">number=ID欲しい情報</param>
-		public Status GetStatus(int plyaerNumber)
+		/// <param name="playerNumber">number=ID欲しい情報</param>
+		public Status GetStatus(int playerNumber)
 		{
 			if(statusArray == null)
 			{
@@ -60,14 +60,14 @@ namespace Game.MultiPlayer
 			}
 			try
 			{
-				return statusArray[plyaerNumber];
+				return statusArray[playerNumber];
 			}
 			catch (System.IndexOutOfRangeException e)
 			{
 				if(Debug.isDebugBuild)
 				{
 					Debug.Log("MasterSync Reset " + e.Message);
-					Debug.Log("GetStatus error plyaerNumber:" + plyaerNumber + " statusArray" + statusArray.Length);
+					Debug.Log("GetStatus error plyaerNumber:" + playerNumber + " statusArray" + statusArray.Length);
 				}
 				return new Status();
 			}
@@ -75,7 +75,7 @@ namespace Game.MultiPlayer
 
 		public void SetTimeUpPlayersHp()
 		{
-			isTimpUp = true;
+			isTimeUp = true;
 			var _PhotonPlayerAndIndex = PhotonNetwork.playerList.Select((value, index) => new { value, index });
 			foreach( var item in _PhotonPlayerAndIndex)
 			{
@@ -83,14 +83,14 @@ namespace Game.MultiPlayer
 			}
 		}
 
-		public Status GetSubCharacterStatus(int plyaerNumber)
+		public Status GetSubCharacterStatus(int playerNumber)
 		{
-			return subCharacterArray[plyaerNumber];
+			return subCharacterArray[playerNumber];
 		}
 
-		public Result GetResult(int plyaerNumber)
+		public Result GetResult(int playerNumber)
 		{
-			return resultArray[plyaerNumber];
+			return resultArray[playerNumber];
 		}
 
         public void SendMyStatusToHost()
@@ -225,12 +225,12 @@ namespace Game.MultiPlayer
             }
             else
             {
-                Transform BattleObject = SingletonMonoBehaviour<Game.Battle.BattleObject>.Instance.transform.FindChild("Battle");
+                Transform battle = SingletonMonoBehaviour<Game.Battle.BattleObject>.Instance.transform.FindChild("Battle");
                 //全てのプレイヤーがインスタンス化出来たら開始
-                if ((statusArray[0].ID != Status.NOT_JOIN && BattleObject.FindChild("Player0") == null) ||
-                    (statusArray[1].ID != Status.NOT_JOIN && BattleObject.FindChild("Player1") == null) ||
-                    (statusArray[2].ID != Status.NOT_JOIN && BattleObject.FindChild("Player2") == null) ||
-                    (statusArray[3].ID != Status.NOT_JOIN && BattleObject.FindChild("Player3") == null))
+                if ((statusArray[0].ID != Status.NOT_JOIN && battle.FindChild("Player0") == null) ||
+                    (statusArray[1].ID != Status.NOT_JOIN && battle.FindChild("Player1") == null) ||
+                    (statusArray[2].ID != Status.NOT_JOIN && battle.FindChild("Player2") == null) ||
+                    (statusArray[3].ID != Status.NOT_JOIN && battle.FindChild("Player3") == null))
                 {
                     return false;//まだ待つ
                 }
@@ -330,7 +330,7 @@ namespace Game.MultiPlayer
 				return;
 			}
 
-			wrestlePlayerNumber = GetWinner();
+			winPlayerNumber = GetWinner();
 			GameObject[] playerObjects = GameObject.FindGameObjectsWithTag("PlayerTag");
 			Game.Battle.Wrestlers.PlayerMulti[] playerList = new Game.Battle.Wrestlers.PlayerMulti[playerObjects.Length];
 
@@ -340,35 +340,35 @@ namespace Game.MultiPlayer
 				playerList[ item.index ] = item.value.GetComponent<Game.Battle.Wrestlers.PlayerMulti>();
 			}
 
-			var _WraestlePlayer = playerList.Where(name => name.status.number == wrestlePlayerNumber).ToArray();
-			Game.Battle.Wrestlers.PlayerMulti wraestleWinPlayer = _WraestlePlayer[0];
+			var winPlayers = playerList.Where(name => name.status.number == winPlayerNumber).ToArray();
+			Game.Battle.Wrestlers.PlayerMulti winPlayer = winPlayers[0];
 
-			resultArray[wrestlePlayerNumber].Set(
+			resultArray[winPlayerNumber].Set(
 				Config.Instance.Game.MPTimer - Game.Battle.State.Instance.Timer,
 				CountLivePlayer(),
-				wraestleWinPlayer.GetHp());
+				winPlayer.GetHp());
 
-			if (isTimpUp)
+			if (isTimeUp)
 			{
-				isTimpUp = false;
+				isTimeUp = false;
 
 				for (int hpNumber = 0; hpNumber < timeUpPlayersHp.Length; hpNumber++)
 				{
 					resultArray[hpNumber].SetHp(timeUpPlayersHp[hpNumber]);
 				}
 			}
-			photonView.RPC("GetWrestleCoinRPC", PhotonTargets.All, wrestlePlayerNumber);
-			sellPlayerNumber = player.status.number;
+			photonView.RPC("GetWrestleCoinRPC", PhotonTargets.All, winPlayerNumber);
+			losePlayerNumber = player.status.number;
 			photonView.RPC("GameEndRPC", PhotonTargets.All);
         }
 
 		[RPC]
-		private void GetWrestleCoinRPC(int wrestlePlayerNumber)
+		private void GetWrestleCoinRPC(int winPlayerNumber)
 		{
-			if (wrestlePlayerNumber < 0 || wrestlePlayerNumber >= statusArray.Length)
+			if (winPlayerNumber < 0 || winPlayerNumber >= statusArray.Length)
 				return;
-			if (statusArray[wrestlePlayerNumber].ID == PhotonNetwork.player.ID){
-				photonView.RPC("SendGetCoin", PhotonTargets.MasterClient, wrestlePlayerNumber, GlobalState.Instance.BattleGetCoin);
+			if (statusArray[winPlayerNumber].ID == PhotonNetwork.player.ID){
+				photonView.RPC("SendGetCoin", PhotonTargets.MasterClient, winPlayerNumber, GlobalState.Instance.BattleGetCoin);
 				
 			}
 		}
@@ -401,7 +401,7 @@ namespace Game.MultiPlayer
 
 		public bool isCompletedSynchronism()
 		{
-			if (wrestlePlayerNumber == -1 || sellPlayerNumber == -1){
+			if (winPlayerNumber == -1 || losePlayerNumber == -1){
 				return false;
 			}
 
@@ -428,20 +428,20 @@ namespace Game.MultiPlayer
 			Game.Battle.Wrestlers.PlayerMulti[] players = FindObjectsOfType<Game.Battle.Wrestlers.PlayerMulti>();
 			foreach (Game.Battle.Wrestlers.PlayerMulti player in players)
 			{
-				if (player.status.number == wrestlePlayerNumber)
+				if (player.status.number == winPlayerNumber)
 				{
 					transform.parent.GetComponent<Game.MultiPlayer.NetworkManager>().ChangeStateToGameEnd();
 					Game.Battle.State.Instance.WinBattle(
-						GetStatus(wrestlePlayerNumber),
-						GetStatus(sellPlayerNumber),
-						GetSubCharacterStatus(wrestlePlayerNumber),
+						GetStatus(winPlayerNumber),
+						GetStatus(losePlayerNumber),
+						GetSubCharacterStatus(winPlayerNumber),
 						player);
 					GameObject.Find("UIObject").transform.FindChild("MPResultCanvas").GetComponent<Game.UI.BattleResult.MPResultCanvas>().SetResultData(statusArray, resultArray);
 					return;
 				}
 			}
 			Debug.Log("ERROR ゲーム終了アニメーションが行われない");
-			Debug.Log("winPlayerNumber:" + wrestlePlayerNumber +  " and losePlayerNumber:" +  sellPlayerNumber);
+			Debug.Log("winPlayerNumber:" + winPlayerNumber +  " and losePlayerNumber:" +  losePlayerNumber);
 		}
 		/////////////////////アイテム/////////////////////
 
@@ -546,13 +546,13 @@ namespace Game.MultiPlayer
 		{
 			if (stream.isWriting)
 			{
-				stream.SendNext(wrestlePlayerNumber);
-				stream.SendNext(sellPlayerNumber);			
+				stream.SendNext(winPlayerNumber);
+				stream.SendNext(losePlayerNumber);			
 			}
 			else
 			{
-				wrestlePlayerNumber = (int)stream.ReceiveNext();
-				sellPlayerNumber = (int)stream.ReceiveNext();
+				winPlayerNumber = (int)stream.ReceiveNext();
+				losePlayerNumber = (int)stream.ReceiveNext();
 			}
 
 			foreach (Status status in statusArray)

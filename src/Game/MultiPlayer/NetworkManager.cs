@@ -297,7 +297,7 @@ namespace Game.MultiPlayer
 		/// multi battle is running and the Battle object is active. Passing false skips the
 		/// Network_Disconnect notice.
 		/// </summary>
-		private void CheckBattleThenDisconnected(bool networkDisconnectFlage = true)
+		private void CheckBattleThenDisconnected(bool notifyDisconnect = true)
 		{
 			if (state == State.GameEnd) {
 				return;
@@ -312,7 +312,7 @@ namespace Game.MultiPlayer
 				return;
 			}
 			FindObjectOfType<BattleAnime.Manager>().BattleErrorEnd();
-			if (networkDisconnectFlage) {
+			if (notifyDisconnect) {
 				ErrorNotification(Config.ErrorCode.Network_Disconnect);
 			}
 		}

@@ -54,10 +54,10 @@ namespace Game.MultiPlayer
 		}
 
 		///  プレイヤーステータス設定
-		public void Set(int ID, int plyaerNumber, int selectedPlayerColor, string playerName, string skillName, int equipAvator, int characterId)
+		public void Set(int ID, int playerNumber, int selectedPlayerColor, string playerName, string skillName, int equipAvator, int characterId)
 		{
 			this.ID = ID;
-			this.number = plyaerNumber;
+			this.number = playerNumber;
 			this.color = selectedPlayerColor;
 			this.name = playerName;
 			this.skill = skillName;
