@@ -49,67 +49,67 @@ namespace Game.UI.Battle
         public override void Show()
         {
             var panel = gameObject.transform.FindChild("PlayerPanels/Panel").gameObject;
-            var networkManager = FindObjectOfType<Game.MultiPlayer.MasterSync>();
+            var masterSync = FindObjectOfType<Game.MultiPlayer.MasterSync>();
 
-            int pop = 0;
+            int shownCount = 0;
             for (int i = 0; i < 4; i++)
             {
-                var zzStatus = networkManager.GetStatus(i);
-                // Skipped slots do not advance pop, so mirroring follows the order of the panels
+                var status = masterSync.GetStatus(i);
+                // Skipped slots do not advance shownCount, so mirroring follows the order of the panels
                 // shown, not the slot index.
-                if (zzStatus.ID <= 0)
+                if (status.ID <= 0)
                 {
                     continue;
                 }
-                var zzpanel = (GameObject)Instantiate(panel);
-                zzpanel.name = "PlayerPanel";
+                var newPanel = Instantiate(panel);
+                newPanel.name = "PlayerPanel";
 
-                zzpanel.transform.SetParent(panel.transform.parent.transform);
-                zzpanel.transform.localScale = Vector3.one;
+                newPanel.transform.SetParent(panel.transform.parent.transform);
+                newPanel.transform.localScale = Vector3.one;
 
                 //キャラクター
-                var zzCharacterImage = zzpanel.transform.FindChild("CharacterImage").gameObject;
-                zzCharacterImage.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindCharacterImageSprite(zzStatus.characterId, zzStatus.color, 1);
+                var characterImage = newPanel.transform.FindChild("CharacterImage").gameObject;
+                characterImage.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindCharacterImageSprite(status.characterId, status.color, 1);
 
                 //アバター
-                var zzimageAvator = zzCharacterImage.transform.FindChild("Avatar");
+                var avatarImage = characterImage.transform.FindChild("Avatar");
                 // The avatar is shown only when a Muttan avatar sprite exists for this value,
                 // whichever character is used.
-                if (AvatarState.FindMuttanAvatarSprite((AvatarState.Param)zzStatus.avator, 0) == null)
+                if (AvatarState.FindMuttanAvatarSprite((AvatarState.Param)status.avator, 0) == null)
                 {
-                    zzimageAvator.gameObject.SetActive(false);
+                    avatarImage.gameObject.SetActive(false);
                 }
                 else
                 {
-                    zzimageAvator.gameObject.SetActive(true);
-                    zzimageAvator.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindAvatarSprite<AvatarState.Param>((Config.Character)zzStatus.characterId, (AvatarState.Param)zzStatus.avator, 0);
+                    avatarImage.gameObject.SetActive(true);
+                    avatarImage.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindAvatarSprite<AvatarState.Param>((Config.Character)status.characterId, (AvatarState.Param)status.avator, 0);
                     // Character 2 is drawn at 0.6 scale, every other one at 0.5; this scale is set
                     // only when an avatar is present.
-                    if (zzStatus.characterId == 2)
+                    if (status.characterId == 2)
                     {
-                        zzCharacterImage.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+                        characterImage.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
                     }
                     else
                     {
-                        zzCharacterImage.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+                        characterImage.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                     }
                 }
                 //プレイヤー名
-                zzpanel.transform.FindChild("Name").GetComponent<UnityEngine.UI.Text>().text = zzStatus.name;
+                newPanel.transform.FindChild("Name").GetComponent<UnityEngine.UI.Text>().text = status.name;
                 //スキル名
-                zzpanel.transform.FindChild("Skill").GetComponent<UnityEngine.UI.Text>().text = zzStatus.skill;
+                newPanel.transform.FindChild("Skill").GetComponent<UnityEngine.UI.Text>().text = status.skill;
 
                 // Every other panel shown (first, third) has its character mirrored horizontally
                 // through a negative X scale.
-                if (pop % 2 == 0)
+                if (shownCount % 2 == 0)
                 {
-                    zzpanel.transform.FindChild("CharacterImage").gameObject.GetComponent<UnityEngine.UI.Image>().rectTransform.localScale = new Vector3(-0.5f, 0.5f, 0.5f);
+                    newPanel.transform.FindChild("CharacterImage").gameObject.GetComponent<UnityEngine.UI.Image>().rectTransform.localScale = new Vector3(-0.5f, 0.5f, 0.5f);
                 }
                 else
                 {
 
                 }
-                ++pop;
+                ++shownCount;
             }
             // The template is hidden only after cloning, so the copies start out active.
             panel.SetActive(false);

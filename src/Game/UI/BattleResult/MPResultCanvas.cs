@@ -64,7 +64,7 @@ namespace Game.UI.BattleResult
 		/// <summary>
 		/// Rank 1 gets pose 3; every other rank gets pose 4.
 		/// </summary>
-		private Sprite GetColor (int characterId, int color, int rank)
+		private Sprite GetCharacterSprite (int characterId, int color, int rank)
 		{
 			if (rank == 1) {
 				return AvatarState.FindCharacterImageSprite (characterId, color, 3);
@@ -73,7 +73,7 @@ namespace Game.UI.BattleResult
 			}
 		}
 		
-		private Sprite GetAvator (int characterId, int avator, int rank)
+		private Sprite GetAvatarSprite (int characterId, int avator, int rank)
 		{
 			if (rank == 1) {
 				return AvatarState.FindAvatarSprite<AvatarState.Param> ((Config.Character)characterId, (AvatarState.Param)avator, 2);
@@ -101,22 +101,22 @@ namespace Game.UI.BattleResult
 			}
 			
 			for (int i = 0; i < 4; i++) {
-				Status zzStatus = statusArray [i];
-				Result zzResult = resultArray [i];
+				Status status = statusArray [i];
+				Result result = resultArray [i];
 				
 				// A rank of 0 ends the whole loop, so entries after an unranked one are never
 				// shown.
-				if (zzResult.rank == 0) {
+				if (result.rank == 0) {
 					return;
 				}
 				// The panel is chosen by rank, so rank 2 fills "Rank2" whatever the player's slot
 				// index is.
-				GameObject playerPanel = transform.FindChild ("PanelCanvas/Rank" + zzResult.rank).gameObject;
-				GameObject statsPanel = transform.FindChild ("PanelCanvas/RankStats" + zzResult.rank).gameObject;
+				GameObject playerPanel = transform.FindChild ("PanelCanvas/Rank" + result.rank).gameObject;
+				GameObject statsPanel = transform.FindChild ("PanelCanvas/RankStats" + result.rank).gameObject;
 				
 				playerPanel.SetActive (true);
 				statsPanel.SetActive (true);
-				if (zzStatus.characterId == 2) {
+				if (status.characterId == 2) {
 					playerPanel.transform.localScale = new Vector3 (0.6f, 0.6f, 0.6f);
 				} else {
 					playerPanel.transform.localScale = new Vector3 (0.4f, 0.4f, 0.4f);
@@ -124,25 +124,25 @@ namespace Game.UI.BattleResult
 				//Me
 				playerPanel.transform.FindChild ("MeIcon").gameObject.SetActive (isMine (i, myNumber));
 				//Name
-				statsPanel.transform.FindChild ("Name").GetComponent<UnityEngine.UI.Text> ().text = zzStatus.name;
+				statsPanel.transform.FindChild ("Name").GetComponent<UnityEngine.UI.Text> ().text = status.name;
 				
 				//solidColor
-				playerPanel.GetComponent<UnityEngine.UI.Image>().sprite = GetColor (zzStatus.characterId, zzStatus.color, zzResult.rank);
+				playerPanel.GetComponent<UnityEngine.UI.Image>().sprite = GetCharacterSprite (status.characterId, status.color, result.rank);
 				
 				//Avator
-				if (zzStatus.avator != 0) {
+				if (status.avator != 0) {
 					playerPanel.transform.FindChild ("Avatar").gameObject.SetActive (true);
-					playerPanel.transform.FindChild ("Avatar").GetComponent<UnityEngine.UI.Image>().sprite = GetAvator (zzStatus.characterId, zzStatus.avator, zzResult.rank);
+					playerPanel.transform.FindChild ("Avatar").GetComponent<UnityEngine.UI.Image>().sprite = GetAvatarSprite (status.characterId, status.avator, result.rank);
 				} else {
 					playerPanel.transform.FindChild ("Avatar").gameObject.SetActive (false);
 				}
 				
 				//HP
-				statsPanel.transform.FindChild ("HP").GetComponent<UnityEngine.UI.Text> ().text = zzResult.finalHp.ToString ();
+				statsPanel.transform.FindChild ("HP").GetComponent<UnityEngine.UI.Text> ().text = result.finalHp.ToString ();
 				//Time
-				statsPanel.transform.FindChild ("WinTime").GetComponent<UnityEngine.UI.Text> ().text = ":" + ((int)zzResult.survivingTime).ToString () + ".0";
+				statsPanel.transform.FindChild ("WinTime").GetComponent<UnityEngine.UI.Text> ().text = ":" + ((int)result.survivingTime).ToString () + ".0";
 				//Coins
-				statsPanel.transform.FindChild ("Coins").GetComponent<UnityEngine.UI.Text> ().text = zzResult.getCoin.ToString ();
+				statsPanel.transform.FindChild ("Coins").GetComponent<UnityEngine.UI.Text> ().text = result.getCoin.ToString ();
 			}
 		}
 		

@@ -16,14 +16,14 @@ namespace Game.UI.BattleResult {
 		}
 		
 		public void Tap(){
-			string cHareName;
+			string enemyName;
 			string messageBody;
 			string playerName = Progress.PlayerName;
 
 			var stageConfig = Config.Instance.StageAt (GlobalState.Instance.SelectedStageID);
-			var demon = stageConfig.EnemyCharacterID_0;
-			var demonConfig = Config.Instance.CharacterAt (demon);
-			cHareName = demonConfig.Name;
+			var enemyId = stageConfig.EnemyCharacterID_0;
+			var enemyConfig = Config.Instance.CharacterAt (enemyId);
+			enemyName = enemyConfig.Name;
 
 			// The enemy count is one more than the index of the first empty enemy slot, and 4 when
 			// all slots are filled.
@@ -39,15 +39,15 @@ namespace Game.UI.BattleResult {
 			string ShareText = " iPhone " + messageForiPhone + " Android " + messageForAndroid;
 			if (Game.Battle.State.Instance.HasWon) {//プレイヤー勝利
 				if (Application.systemLanguage == SystemLanguage.Japanese) {
-					messageBody = "#" + playerName + " は " + cHareName + "(x" + number + ") を" + result_time + " で倒した！ #animalwrestler" + ShareText;
+					messageBody = "#" + playerName + " は " + enemyName + "(x" + number + ") を" + result_time + " で倒した！ #animalwrestler" + ShareText;
 				} else {
-					messageBody = "#" + playerName + " squashes " + cHareName + "(x" + number + ") in " + result_time + "! #animalwrestler" + ShareText;
+					messageBody = "#" + playerName + " squashes " + enemyName + "(x" + number + ") in " + result_time + "! #animalwrestler" + ShareText;
 				}
 			} else {//プレイヤー敗北
 				if (Application.systemLanguage == SystemLanguage.Japanese) {
-					messageBody = "#" + playerName + " は " + cHareName + "(x" + number + ") に" + result_time + " で倒された！ #animalwrestler" + ShareText;
+					messageBody = "#" + playerName + " は " + enemyName + "(x" + number + ") に" + result_time + " で倒された！ #animalwrestler" + ShareText;
 				} else {
-					messageBody = "#" + cHareName + "(x" + number + ") squashes " + playerName + " in " + result_time + "! #animalwrestler" + ShareText;
+					messageBody = "#" + enemyName + "(x" + number + ") squashes " + playerName + " in " + result_time + "! #animalwrestler" + ShareText;
 				}
 			}
 			// The screenshot is attached only if Flash.FlashDone has already written it. Otherwise

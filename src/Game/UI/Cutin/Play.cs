@@ -31,13 +31,13 @@ namespace Game.UI.Cutin {
 		/// Every player number from 0 to 3 maps to the same player cut-scene child. A number
 		/// outside 0 to 3 throws in the multiplayer PlayCutIn.
 		/// </summary>
-		private Dictionary<int, string> dict = new Dictionary<int, string> ();
+		private Dictionary<int, string> cutSceneByNumber = new Dictionary<int, string> ();
 
 		public void Awake() {
-			dict.Add (0, PLAYER_CUT_SCENE);
-			dict.Add (1, PLAYER_CUT_SCENE);
-			dict.Add (2, PLAYER_CUT_SCENE);
-			dict.Add (3, PLAYER_CUT_SCENE);
+			cutSceneByNumber.Add (0, PLAYER_CUT_SCENE);
+			cutSceneByNumber.Add (1, PLAYER_CUT_SCENE);
+			cutSceneByNumber.Add (2, PLAYER_CUT_SCENE);
+			cutSceneByNumber.Add (3, PLAYER_CUT_SCENE);
 		}
 
 		// Use this for initialization
@@ -102,7 +102,7 @@ namespace Game.UI.Cutin {
 
 				// Win voices use only the player character: BuBu gives 6 and every other character
 				// gives 1.
-				SoundPlayObj.characterVoiceSound (getPlayerId (playerId));
+				SoundPlayObj.characterVoiceSound (getPlayerVoice (playerId));
 			break;
 			// プレイヤー敗北の場合
 			case Play.LOSE:
@@ -143,7 +143,7 @@ namespace Game.UI.Cutin {
 				}
 
 				// ボイス再生
-				SoundPlayObj.characterVoiceSound (getCharacterid ());
+				SoundPlayObj.characterVoiceSound (getCharacterVoice ());
 				break;
 			}
 		}
@@ -161,8 +161,7 @@ namespace Game.UI.Cutin {
 
 			Camera.main.GetComponent<GameCamera> ().Reset();
 			SoundPlayObj.CutinSound ();
-			string cutScene = string.Empty;
-			cutScene = dict [winPlayerStatus.number];
+			string cutScene = cutSceneByNumber [winPlayerStatus.number];
 			gameObject.transform.FindChild (cutScene).gameObject.SetActive(false);
 			gameObject.transform.FindChild (ENEMY_CUT_SCENE).gameObject.SetActive(false);
 			Config.Character playerId = Config.Character.Muttan;
@@ -187,7 +186,7 @@ namespace Game.UI.Cutin {
 					Avatar.GetComponent<UI.Image> ().sprite = AvatarState.FindAvatarSprite<AvatarState.Param> (playerId, (AvatarState.Param)winPlayerStatus.avator, 5);
 				}
 
-				SoundPlayObj.characterVoiceSound (getPlayerId (playerId));
+				SoundPlayObj.characterVoiceSound (getPlayerVoice (playerId));
 				break;
 			default:
 				return;
@@ -198,7 +197,7 @@ namespace Game.UI.Cutin {
 		/// Maps the character to a voice group by size. For example, SmallWonder gives 2,
 		/// SilverTurtle gives 4, and an unlisted character gives 1.
 		/// </summary>
-		private int getCharacterid() {
+		private int getCharacterVoice() {
 			switch(characterId) {
 			//小さいキャラの場合
 			case Config.Character.SmallWonder:
@@ -221,7 +220,7 @@ namespace Game.UI.Cutin {
 			}
 		}
 
-		private int getPlayerId(Config.Character chara) {
+		private int getPlayerVoice(Config.Character chara) {
 			switch (chara) {
 			case Config.Character.Muttan:
 				return 1;

@@ -90,15 +90,15 @@ namespace Game.UI.MPHostCanvas
             }
         }
 
-        void SelectPlayerSprite(int gameObjectNameID, Game.MultiPlayer.Status masterSync)
+        void SelectPlayerSprite(int gameObjectNameID, Game.MultiPlayer.Status status)
         {
             UnityEngine.UI.Text nameTextComp =transform.FindChild(gameObjectNameID+"/CharacterName").gameObject.GetComponent<UnityEngine.UI.Text>();
-            nameTextComp.text = masterSync.name;
+            nameTextComp.text = status.name;
             Transform charTran = transform.FindChild(gameObjectNameID + "/Character");
-            charTran.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindCharacterImageSprite(masterSync.characterId, masterSync.color, 1);
+            charTran.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindCharacterImageSprite(status.characterId, status.color, 1);
             
             //表示サイズ調整
-            if (masterSync.characterId == 2)
+            if (status.characterId == 2)
             {
                 charTran.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             }
@@ -109,10 +109,10 @@ namespace Game.UI.MPHostCanvas
 
             Transform avatarTran = charTran.transform.FindChild("Avatar");
             // An avator value of 0 or less means no overlay, so the Avatar child is hidden.
-            if (masterSync.avator > 0)
+            if (status.avator > 0)
             {
                 avatarTran.gameObject.SetActive(true);
-                avatarTran.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindAvatarSprite<AvatarState.Param>((Config.Character)masterSync.characterId, (AvatarState.Param)masterSync.avator, 0);
+                avatarTran.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AvatarState.FindAvatarSprite<AvatarState.Param>((Config.Character)status.characterId, (AvatarState.Param)status.avator, 0);
             }
             else
             {

@@ -56,19 +56,19 @@ namespace Game.UI.TournamentWin
 			_getTournamentWinCoin ();
 			transform.FindChild ("Header/Text").GetComponent<Text> ().text = stageName;
 			
-			GameObject kaesuPlayer = transform.FindChild ("CharacterImage").gameObject;
-			GameObject kaesuAvatar = kaesuPlayer.transform.FindChild ("Avatar").gameObject;
-			kaesuPlayer.GetComponent<Image> ().sprite = player_image;
+			GameObject playerObj = transform.FindChild ("CharacterImage").gameObject;
+			GameObject avatarObj = playerObj.transform.FindChild ("Avatar").gameObject;
+			playerObj.GetComponent<Image> ().sprite = player_image;
 			// With no avatar sprite, the layer is hidden so the Image does not keep the sprite
 			// from an earlier showing.
 			if (avatar_image != null)
 			{
-				kaesuAvatar.GetComponent<Image> ().enabled = true;
-				kaesuAvatar.GetComponent<Image> ().sprite = avatar_image;
+				avatarObj.GetComponent<Image> ().enabled = true;
+				avatarObj.GetComponent<Image> ().sprite = avatar_image;
 			}
 			else 
 			{
-				kaesuAvatar.GetComponent<Image> ().enabled = false;
+				avatarObj.GetComponent<Image> ().enabled = false;
 			}
 
 			SoundPlayObj = transform.root.gameObject.GetComponent<Game.UI.Sound.Play>();

@@ -18,18 +18,18 @@ namespace Game.UI.TournamentWinAll
 		public void OnEnable ()
 		{
 
-			GameObject kaesuPlayer = transform.FindChild("Character1").gameObject;
-			GameObject kaesuAvatar = kaesuPlayer.transform.FindChild ("Avatar").gameObject;
+			GameObject playerObj = transform.FindChild("Character1").gameObject;
+			GameObject avatarObj = playerObj.transform.FindChild ("Avatar").gameObject;
 
-			kaesuPlayer.GetComponent<Image> ().sprite = player_image;
+			playerObj.GetComponent<Image> ().sprite = player_image;
 			if (avatar_image != null)
 			{
-				kaesuAvatar.GetComponent<Image> ().enabled = true;
-				kaesuAvatar.GetComponent<Image> ().sprite = avatar_image;
+				avatarObj.GetComponent<Image> ().enabled = true;
+				avatarObj.GetComponent<Image> ().sprite = avatar_image;
 			}
 			else 
 			{
-				kaesuAvatar.GetComponent<Image> ().enabled = false;
+				avatarObj.GetComponent<Image> ().enabled = false;
 			}
 		}
 
