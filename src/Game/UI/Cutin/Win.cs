@@ -20,14 +20,13 @@ namespace Game.UI.Cutin
 
     private void _singleWinAnimation()
     {
-      UnityEngine.GameObject self = gameObject;
       // Needs a Play component on the parent, and the wrestler is read before CleanUpWrestlers
       // runs below.
       Game.Battle.Wrestlers.Wrestler wrestler = gameObject.transform.parent.GetComponent<Play>().getWrestler();
 
       // The cut-in object is hidden before the animation prefab is spawned so the two are not
       // shown together.
-      self.SetActive(false);
+      gameObject.SetActive(false);
       UnityEngine.GameObject anime = _create();
 
       int skillId = _createSkill();
@@ -38,8 +37,7 @@ namespace Game.UI.Cutin
 
     private void _multiWinAnimation()
     {
-      UnityEngine.GameObject self = gameObject;
-      self.SetActive(false);
+      gameObject.SetActive(false);
 
       UnityEngine.GameObject anime = _create();
       int skillId = _createSkill();

@@ -15,8 +15,7 @@ namespace Game.UI.GetCoins
     public void Click()
     {
       SoundPlayObj.TapSound(1);
-      UnityEngine.GameObject obj = UnityEngine.GameObject.FindGameObjectWithTag("UIRoot");
-      obj.transform.FindChild("HomeCanvas").gameObject.SetActive(true);
+      UnityEngine.GameObject.FindGameObjectWithTag("UIRoot").transform.FindChild("HomeCanvas").gameObject.SetActive(true);
       // Returns to home: HomeCanvas under the UIRoot-tagged object is shown and this button's
       // parent panel is hidden.
       transform.parent.gameObject.SetActive(false);		

@@ -83,8 +83,7 @@ namespace Game.UI.Home
             }
             else
             {
-                bool canAfford = Game.SaveData.PlayerColor.CanAfford(itemIdString);
-                if ( canAfford )
+                if (Game.SaveData.PlayerColor.CanAfford(itemIdString))
                 {
                     newState = State.CanPurchase;
                 }

@@ -24,18 +24,13 @@ namespace Game.UI.HowToPlay
 
         public void Tap()
         {
-            GameObject objectUI;
-
-            objectUI = SingletonMonoBehaviour<UIObject>.Instance.transform.FindChild("HowToPlayCanvas").gameObject;
+            GameObject objectUI = SingletonMonoBehaviour<UIObject>.Instance.transform.FindChild("HowToPlayCanvas").gameObject;
             
-            HowToPlayCanvas HowToPlayCanvas;
-            HowToPlayCanvas = objectUI.GetComponent<HowToPlayCanvas>();
-            
-            int taskNum = HowToPlayCanvas.TaskNum;
+            HowToPlayCanvas howToPlayCanvas = objectUI.GetComponent<HowToPlayCanvas>();
             
             // Only task 5 fades the battle canvas back in. For any other task its alpha stays as
             // it is.
-            switch(taskNum){
+            switch(howToPlayCanvas.TaskNum){
                 case 5:
                     GameObject.FindWithTag("UIRoot").transform.FindChild("BattleCanvas").GetComponent<CanvasGroup>().alpha = 1.0f;
                     break;

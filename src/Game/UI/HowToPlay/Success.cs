@@ -22,8 +22,7 @@ namespace Game.UI.HowToPlay
 			// sibling named by TaskNumCanvas and then hides this object.
 			VSName vsMode = GameObject.FindWithTag("UIRoot").transform.FindChild("VSCanvas").GetComponent<VSNameSingle>();
 
-            int taskNumCanvas = HowToPlayCanvas.TaskNum;
-            if (taskNumCanvas <= 6) {
+            if (HowToPlayCanvas.TaskNum <= 6) {
                 transform.parent.FindChild(HowToPlayCanvas.TaskNumCanvas).gameObject.SetActive(true);
             }
             

@@ -67,7 +67,7 @@ namespace Game.UI.MultiPlayer
                     SoundPlayObj.TapSound(1);
                     UnityEngine.UI.InputField inputField = go.transform.FindChild("MPJoinCanvas/InputField").gameObject.GetComponent<UnityEngine.UI.InputField>();
                     // Reads the room number typed in MPJoinCanvas, then clears the field.
-                    networkManager.roomNum = int.Parse(inputField.text.ToString());
+                    networkManager.roomNum = int.Parse(inputField.text);
                     inputField.text = string.Empty;
                     networkManager.ConnectToServer();
                     go.GetComponent<UIObject>().SetLoading(4f);
