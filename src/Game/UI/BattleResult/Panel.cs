@@ -33,10 +33,10 @@ namespace Game.UI.BattleResult {
 		/// </summary>
 		public void OnEnable(){
 			for (int i = 0; i < Config.Instance.StarConfigs.Length; i++) {
-				Config.StarConfig starConfigForLoop = Config.Instance.StarConfigs [i];
+				Config.StarConfig starConfig = Config.Instance.StarConfigs [i];
 
-				GameObject starGo = gameObject.transform.FindChild ("Rating").transform.FindChild (Convert.ToString(starConfigForLoop.Star)).transform.FindChild("LabelSecs").gameObject;
-				starGo.GetComponent<UI.Text> ().text = ":" + Convert.ToString(starConfigForLoop.Time);
+				GameObject starGo = gameObject.transform.FindChild ("Rating").transform.FindChild (Convert.ToString(starConfig.Star)).transform.FindChild("LabelSecs").gameObject;
+				starGo.GetComponent<UI.Text> ().text = ":" + Convert.ToString(starConfig.Time);
 
 			}
 

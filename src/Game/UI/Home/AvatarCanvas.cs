@@ -50,14 +50,14 @@ namespace Game.UI.Home
         .AvatarItemParamConfig.Comment;
 
       // The effect background shows only when the equipped avatar has a comment.
-      transform.FindChild("RightWall/Avatars/AvatarEffectBG").gameObject.SetActive(comment != string.Empty ? true : false);
+      transform.FindChild("RightWall/Avatars/AvatarEffectBG").gameObject.SetActive(comment != string.Empty);
       transform.FindChild("RightWall/Avatars/AvatarEffect").GetComponent<UnityEngine.UI.Text>().text = comment;
     }
 
     public void OnColorChangeClicked()
     {
-      Sound.Play Sound = transform.root.gameObject.GetComponent<Sound.Play>();
-      Sound.TapSound(1);
+      Sound.Play soundPlay = transform.root.gameObject.GetComponent<Sound.Play>();
+      soundPlay.TapSound(1);
       panelColorChange.Open();
     }
 

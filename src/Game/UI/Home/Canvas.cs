@@ -123,8 +123,8 @@ namespace Game.UI.Home {
         /// <summary>
         /// Only turns an image on here; belts shown earlier stay enabled since nothing resets them.
         /// </summary>
-        void _beltImageView( string name, bool flag ){
-            beltObj.transform.FindChild(name).GetComponent<Image>().enabled = flag;
+        void _beltImageView( string name, bool visible ){
+            beltObj.transform.FindChild(name).GetComponent<Image>().enabled = visible;
         }
 
         //トロフィーボタンのアイコン変更

@@ -35,7 +35,7 @@ namespace Game.UI.PlayerSelect
 			audio.Stop();
 			
             //VSSingleまたはVSMultiの表示
-			string altUIObj = isMultiBattle ? "MPVSCanvas" : "VSCanvas";
+			string vsCanvasName = isMultiBattle ? "MPVSCanvas" : "VSCanvas";
             
             //バトル画面表示
             GameObject.Find("BattleObject").transform.FindChild("Battle").gameObject.SetActive(true);
@@ -46,7 +46,7 @@ namespace Game.UI.PlayerSelect
 			animation.name = "Animation";
 			animation.transform.parent = GameObject.Find("BattleObject").transform;
 			
-			GameObject VSObj = go.transform.FindChild(altUIObj).gameObject;
+			GameObject VSObj = go.transform.FindChild(vsCanvasName).gameObject;
 			VSObj.SetActive(true);
 			VSObj.GetComponent<Game.UI.Battle.VSName>().Show();
 

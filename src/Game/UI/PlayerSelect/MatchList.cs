@@ -85,13 +85,13 @@ namespace Game.UI.PlayerSelect
 		//Set the stage selected 
 		public void SelectStageBlock(string matchNumString) {
 			foreach (Transform stage_obj in gameObject.transform) {
-				Transform sT = stage_obj.transform.Find("Selected");
-				Transform seT = stage_obj.transform.Find("SelectedEffect");
+				Transform selected = stage_obj.transform.Find("Selected");
+				Transform selectedEffect = stage_obj.transform.Find("SelectedEffect");
 				
 				if (stage_obj.name == matchNumString) {
 					stage_obj.GetComponent<RectTransform>().localScale = new Vector3(1.2f, 1.2f, 1.2f);
-					sT.gameObject.SetActive(true);
-					seT.gameObject.SetActive(true);
+					selected.gameObject.SetActive(true);
+					selectedEffect.gameObject.SetActive(true);
 					SelectedMatchNumber = matchNumString;
 					selMatch = transform.FindChild(SelectedMatchNumber);
 					oldPosition = scrollMatches.localPosition;
@@ -103,8 +103,8 @@ namespace Game.UI.PlayerSelect
 				}
 				else {
 					stage_obj.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
-					sT.gameObject.SetActive(false);
-					seT.gameObject.SetActive(false);
+					selected.gameObject.SetActive(false);
+					selectedEffect.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -120,11 +120,11 @@ namespace Game.UI.PlayerSelect
 					stageBlock.transform.Find("Unlocked").gameObject.SetActive(true);
 				}
 				else {
-					// isLocked is true when the block is reachable (id <= last unlocked), and that
+					// isUnlocked is true when the block is reachable (id <= last unlocked), and that
 					// value switches "Unlocked" on.
-					bool isLocked = int.Parse(stageBlock.name) <= unlockedStage;
-					stageBlock.transform.Find("Locked").gameObject.SetActive(!isLocked);
-					stageBlock.transform.Find("Unlocked").gameObject.SetActive(isLocked);
+					bool isUnlocked = int.Parse(stageBlock.name) <= unlockedStage;
+					stageBlock.transform.Find("Locked").gameObject.SetActive(!isUnlocked);
+					stageBlock.transform.Find("Unlocked").gameObject.SetActive(isUnlocked);
 				}
 				
 				//Check the time records and set them.
@@ -158,7 +158,7 @@ namespace Game.UI.PlayerSelect
 			}
 			
 			GameObject belts = GameObject.Find("UIObject/PlayerSelectCanvas/BlockWrestler/Belts").gameObject;
-			foreach (Transform child in belts.transform.transform) {
+			foreach (Transform child in belts.transform) {
 				child.gameObject.SetActive(false);
 			}
 			
@@ -199,7 +199,7 @@ namespace Game.UI.PlayerSelect
 			// Blocks are laid out in config order, not id order; stage "1" is skipped because it
 			// is the template block.
 			foreach (Config.StageConfig stage in Config.Instance.Stages) {
-				if (stage.ID == 1.ToString()) {
+				if (stage.ID == "1") {
 					continue;
 				}
 				
