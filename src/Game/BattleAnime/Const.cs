@@ -23,8 +23,7 @@ namespace Game.BattleAnime
 		public const int PLAYER_MOTION = 0;
 		public const int ENEMY_MOTION = 1;
 		/// <summary>
-		/// The value 100 is used as a reset or idle value for every motion flag; Enemy.Main also
-		/// writes the literal 100 directly.
+		/// The value 100 is used as a reset or idle value for every motion flag.
 		/// </summary>
 		public const int ENEMY_INIT_MOTION = 100;
 		public const int PLAYER_INIT_MOTION = 100;

@@ -255,7 +255,7 @@ namespace Game.BattleAnime {
 			switch (specialMotionflag) {
 
 				//報酬画面
-				case 1:
+				case Const.SPECIAL_TAIATARI_MOTION:
 
 					//Enemyの方にメッセージを送る
 					this.enemyObj.SendMessage("speicalPlay", specialMotionflag);
@@ -263,7 +263,7 @@ namespace Game.BattleAnime {
 					break;
 
 				//特別攻撃
-				case 50:
+				case Const.SPECIAL_ENEMY_TAIATARI_MOTION:
 
 					//Playerの方にメッセージを送る
 					this.playerObj.SendMessage("speicalPlay", specialMotionflag);
@@ -288,7 +288,7 @@ namespace Game.BattleAnime {
 				case 0:
 					playerObj = go;
 					//Player側の表情変化
-					playerObj.GetComponent<Player.Main>().motionPlay(4);
+					playerObj.GetComponent<Player.Main>().motionPlay(Const.CHARACTER_FACE_LOSE_MOTION);
 
 					break;
 
@@ -296,7 +296,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(4);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_LOSE_MOTION);
 
 					break;
 				default:
@@ -316,7 +316,7 @@ namespace Game.BattleAnime {
 
 					playerObj = go;
 					//Player側の表情変化
-					playerObj.GetComponent<Player.Main>().motionPlay(3);
+					playerObj.GetComponent<Player.Main>().motionPlay(Const.CHARACTER_FACE_WIN_MOTION);
 
 					break;
 
@@ -324,7 +324,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(3);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_WIN_MOTION);
 					break;
 				default:
 					break;
@@ -350,7 +350,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(6);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_ATTACK_MOTION);
 
 					break;
 				default:

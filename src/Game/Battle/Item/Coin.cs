@@ -24,7 +24,7 @@ namespace Game.Battle.Item
 			}
 			else
 			{
-				GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(13, player.gameObject);
+				GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(Effect.EFFECT_TYPE_COIN, player.gameObject);
 			}
 			int gainMax;
 			int gainMin;

@@ -13,7 +13,7 @@ namespace Game.Battle.Item
 		/// <param name="player">プレイヤー</param>
 		public static void AddEffectToPlayer(Player player)
 		{
-			GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(10, player.gameObject);
+			GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(Effect.EFFECT_TYPE_HEART, player.gameObject);
 			// 体力回復処理
 			player.Recover(50);
 		}

@@ -14,7 +14,7 @@ namespace Game.Battle.Item
 		/// <param name="player">プレイヤー</param>
 		public static void AddEffectToPlayer(Player player)
 		{
-			GameObject.Find("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>().item(11, player.gameObject);
+			GameObject.Find("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>().item(Effect.EFFECT_TYPE_SPEED_UP, player.gameObject);
 			Vector3 newVelocity = player.GetComponent<Rigidbody>().velocity;
 			float maxSpeedUp;
 			float plusPower;

@@ -15,7 +15,7 @@ namespace Game.Battle.Item
 		public static void AddEffectToPlayer(Player player)
 		{
 			var battleEffects = GameObject.Find("BattleAnimeManager");
-			battleEffects.GetComponent<Manager>().item(12, player.gameObject);
+			battleEffects.GetComponent<Manager>().item(Effect.EFFECT_TYPE_GIANT, player.gameObject);
 
 			GameObject[] targes = new GameObject[1];
 			targes[0] = player.gameObject;

@@ -445,7 +445,7 @@ namespace Game.Battle.Wrestlers
 					gameObject.GetComponent<Motion.Enemys.EnemyAction>().play(Wrestlers.Motion.Enemys.EnemyAction.ActionData.Down, gos);
 				}
 				
-			Animation.faceChange(4, gameObject);
+			Animation.faceChange(BattleAnime.Const.CHARACTER_FACE_LOSE_MOTION, gameObject);
 				return true;
 			}
 			return false;

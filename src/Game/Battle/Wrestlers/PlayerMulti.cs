@@ -280,7 +280,7 @@ namespace Game.Battle.Wrestlers
 			wrestler.Damage (power);
 
 			if ( Speed.IsFever () ) {
-				Animation.special ( 1, wrestler.gameObject, gameObject );	
+				Animation.special ( BattleAnime.Const.SPECIAL_TAIATARI_MOTION, wrestler.gameObject, gameObject );	
 			} else {
 				Animation.damage ( 0, wrestler.gameObject, gameObject, wrestler.gameObject.transform.position );
 			}

@@ -98,7 +98,7 @@ namespace Game.Battle.Wrestlers
             {
                 if(Speed.IsFever())
                 {
-                    Animation.special ( 1 , wrestler.gameObject , this.gameObject );
+                    Animation.special ( BattleAnime.Const.SPECIAL_TAIATARI_MOTION , wrestler.gameObject , this.gameObject );
                 }
                 else
                 {

@@ -80,7 +80,7 @@ namespace Game.BattleAnime.Enemy
 				AnimeManagerClass.getSoundManager().CharacterVoice(getCharaVoiceId(EnemyObj), 1);
 				// The motion flag is reset before the special flag is set, so the ordinary motion
 				// stops driving the transition.
-				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, 100);
+				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, Const.ENEMY_INIT_MOTION);
 				enemyAnimeObject.SetInteger(Const.SPECIAL_MOTION_FLAG, Const.SPECIAL_TAIATARI_MOTION);
 				AnimeManagerClass.getSoundManager().specialCheersSound(2);
 				break;
@@ -115,7 +115,7 @@ namespace Game.BattleAnime.Enemy
 				}
 				
 				enemyAnimeObject.SetInteger(Const.FACE_FLAG, Const.CHARACTER_FACE_LOSE_MOTION);
-				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, 100);
+				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, Const.ENEMY_INIT_MOTION);
 				_faceLose();
 				break;
 				
@@ -125,7 +125,7 @@ namespace Game.BattleAnime.Enemy
 				
 				case Const.CHARACTER_FACE_ATTACK_MOTION:
 				enemyAnimeObject.SetInteger(Const.FACE_FLAG, Const.CHARACTER_FACE_ATTACK_MOTION);
-				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, 100);
+				enemyAnimeObject.SetInteger(Const.MOTION_FLAG, Const.ENEMY_INIT_MOTION);
 				_faceAttack();
 				break;
 			}
@@ -139,9 +139,9 @@ namespace Game.BattleAnime.Enemy
 		// アニメーションリセット
 		private void _clear()
 		{
-			enemyAnimeObject.SetInteger(Const.MOTION_FLAG, 100);
-			enemyAnimeObject.SetInteger(Const.FACE_FLAG, 100);
-			enemyAnimeObject.SetInteger(Const.SPECIAL_MOTION_FLAG, 100);
+			enemyAnimeObject.SetInteger(Const.MOTION_FLAG, Const.ENEMY_INIT_MOTION);
+			enemyAnimeObject.SetInteger(Const.FACE_FLAG, Const.ENEMY_INIT_MOTION);
+			enemyAnimeObject.SetInteger(Const.SPECIAL_MOTION_FLAG, Const.ENEMY_INIT_MOTION);
 			_faceNormal();
 		}
 		

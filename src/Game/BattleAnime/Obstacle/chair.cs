@@ -19,7 +19,7 @@ namespace Game.BattleAnime.Obstacle {
 			// BattleAnimeManager is looked up at play time, so a manager must be active in the
 			// scene when the obstacle breaks.
 			BattleAnimeManager = GameObject.Find ("BattleAnimeManager").gameObject;
-			particleStart("ChairPS", true);
+			particleStart(Const.CHAIR_BROKEN_MOTION_PARTICLE_NAME, true);
 		}
 	}
 

@@ -18,7 +18,7 @@ namespace Game.BattleAnime.Obstacle {
 		public void brokenPlay() {
 			// This uses the same "ChairPS" particle key as the chair.
 			BattleAnimeManager = GameObject.Find ("BattleAnimeManager").gameObject;
-			particleStart("ChairPS", true);
+			particleStart(Const.CHAIR_BROKEN_MOTION_PARTICLE_NAME, true);
 		}
 
 	}

@@ -66,7 +66,7 @@ namespace Game.BattleAnime.Player {
 			//攻撃された時の声
 			charaVoice();
 
-			playerAnimeObject.SetInteger("MotionFlag", 5);
+			playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_DAMAGE_MOTION);
 			// After 0.3 s the flag returns to 100, so the damage motion can be triggered again.
 			Invoke("_clear", 0.3f);
 		}
@@ -77,13 +77,13 @@ namespace Game.BattleAnime.Player {
 		/// <param name="flag">シーケンス再生フラグ</param>
 		public void speedChangePlay(int flag) {
 			// Flag 3 shows the attack face; every other flag resets the face to normal.
-			if (flag == 3) {
+			if (flag == Const.PLAYER_SPEED_FEVER_MOTION) {
 				_faceAttack();
 			} else {
 				_faceNormal();
 			}
 
-			TechAnimeObject.SetInteger("SpeedMotionFlag", flag);
+			TechAnimeObject.SetInteger(Const.PLAYER_SPEED_MOTION_NAME, flag);
 		}
 
 		/// <summary>
@@ -103,32 +103,32 @@ namespace Game.BattleAnime.Player {
 			switch (flag) {
 
 				//通常時
-				case 1:
+				case Const.CHARACTER_FACE_NORMAL_MOTION:
 					_faceNormal();
 					break;
 
 				//敵を挑発している時
-				case 5:
+				case Const.CHARACTER_FACE_CHARGE_MOTION:
 					_faceCharge();
 					break;
 
 				//ダメージ受けてる時
-				case 2:
+				case Const.CHARACTER_FACE_DAMAGE_MOTION:
 					_faceDamage();
 					break;
 
 				//勝った時
-				case 3:
+				case Const.CHARACTER_FACE_WIN_MOTION:
 					_faceWin();
 					break;
 
 				//負けた時
-				case 4:
+				case Const.CHARACTER_FACE_LOSE_MOTION:
 					_faceLose();
 					break;
 
 				//攻撃してる時
-				case 6:
+				case Const.CHARACTER_FACE_ATTACK_MOTION:
 					_faceAttack();
 					break;
 
@@ -145,29 +145,29 @@ namespace Game.BattleAnime.Player {
 		/// <param name="itemtype">アイテムタイプ</param>
 		public void itemPlay(int itemtype) {
 			switch (itemtype) {
-				case 10:
+				case Const.PLAYER_ITEM_LIFEUP_MOTION:
 
 					//HPアップ時の声
 					AnimeManagerClass.getSoundManager().playerHpUpSound (1);
-					playerAnimeObject.SetInteger("MotionFlag", 10);
+					playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_ITEM_LIFEUP_MOTION);
 					break;
 
-				case 11:
+				case Const.PLAYER_ITEM_SPEEDUP_MOTION:
 
 					//嬉しい時の声
 					AnimeManagerClass.getSoundManager().playerItemGetSound (3);
-					playerAnimeObject.SetInteger("MotionFlag", 11);
+					playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_ITEM_SPEEDUP_MOTION);
 					break;
 
-				case 12:
+				case Const.PLAYER_ITEM_GIANT_MOTION:
 
 					//あたりだ！
 					AnimeManagerClass.getSoundManager().playerItemGetSound (1);
-					playerAnimeObject.SetInteger("MotionFlag", 12);
+					playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_ITEM_GIANT_MOTION);
 					break;
 
 				// A coin pickup only plays a sound and sets no motion.
-				case 13:
+				case Const.PLAYER_ITEM_COIN_MOTION:
 
 					//あたりだ！
 					AnimeManagerClass.getSoundManager().coinSound (1);
@@ -182,7 +182,7 @@ namespace Game.BattleAnime.Player {
 		/// 特別演出起動関数
 		/// </summary>
 		public void speedPlay() {
-			playerAnimeObject.SetInteger("MotionFlag", 2);
+			playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_SPEED_UP_MOTION);
 		}
 
 		#region new
@@ -194,7 +194,7 @@ namespace Game.BattleAnime.Player {
 
 			_initParticle();
 
-			playerAnimeObject.SetInteger("MotionFlag", 25);
+			playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.JUMP_MOTION);
 		}
 
 		#endregion
@@ -206,9 +206,9 @@ namespace Game.BattleAnime.Player {
 		public void speicalPlay(int flag) {
 			
 			switch (flag) {
-				case 50:
+				case Const.SPECIAL_ENEMY_TAIATARI_MOTION:
 
-					playerAnimeObject.SetInteger("SpecialFlag", flag);
+					playerAnimeObject.SetInteger(Const.SPECIAL_MOTION_FLAG, flag);
 
 					break;
 
@@ -222,15 +222,15 @@ namespace Game.BattleAnime.Player {
 		/// アニメのないON,OFFする際の処理
 		/// </summary>
 		void _clear() {
-			playerAnimeObject.SetInteger("MotionFlag", 100);
+			playerAnimeObject.SetInteger(Const.MOTION_FLAG, Const.PLAYER_INIT_MOTION);
 		}
 
 		void _clearSpecial() {
-			playerAnimeObject.SetInteger("SpecialFlag", 100);
+			playerAnimeObject.SetInteger(Const.SPECIAL_MOTION_FLAG, Const.PLAYER_INIT_MOTION);
 		}
 
 		void _clearSpeedMotion() {
-			playerAnimeObject.SetInteger("SpeedMotionFlag", 100);
+			playerAnimeObject.SetInteger(Const.PLAYER_SPEED_MOTION_NAME, Const.PLAYER_INIT_MOTION);
 		}
 		#endregion
 
@@ -299,11 +299,11 @@ namespace Game.BattleAnime.Player {
 		/// プレイヤー
 		/// </summary>
 		void _playerDamageParticle() {
-			viewParticle(PlayerObj, "PlayerDamagePS", true);
+			viewParticle(PlayerObj, Const.PLAYER_DAMAGE_PARTICLE_NAME, true);
 		}
 
 		void _playerSpecialDamageParticle() {
-			viewParticle(PlayerObj, "PlayerSpecialDamagePS", true);
+			viewParticle(PlayerObj, Const.PLAYER_SPECIAL_DAMAGE_PARTICLE_NAME, true);
 		}
 		#endregion
 

@@ -214,7 +214,7 @@ namespace Game.Battle.Wrestlers.Characters
         // プレイヤーに攻撃
         public virtual void attack(Enemy enemy, Player player)
         {
-            BattleAnimeManager.faceChange(6, enemy.gameObject);
+            BattleAnimeManager.faceChange(Const.CHARACTER_FACE_ATTACK_MOTION, enemy.gameObject);
             var direction = player.transform.position - enemy.transform.position;
             // The impulse grows with distance, since the raw offset vector is scaled rather than a
             // unit direction.

@@ -38,7 +38,7 @@ namespace Game.Battle.Wrestlers.Characters
             player.playerSpeedAdjustment();
             if (!player.Speed.IsFever())
             {
-                BattleAnimeManager.special(50, enemy.gameObject, player.gameObject);
+                BattleAnimeManager.special(BattleAnime.Const.SPECIAL_ENEMY_TAIATARI_MOTION, enemy.gameObject, player.gameObject);
             }
             // The dash ends only on a hit; nothing else here clears it.
             IsSkillInvoked = false;

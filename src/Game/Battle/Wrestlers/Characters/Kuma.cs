@@ -58,7 +58,7 @@ namespace Game.Battle.Wrestlers.Characters
             player.playerSpeedAdjustment();
             if (!player.Speed.IsFever())
             {
-              BattleAnimeManager.special(50, enemy.gameObject, player.gameObject);
+              BattleAnimeManager.special(BattleAnime.Const.SPECIAL_ENEMY_TAIATARI_MOTION, enemy.gameObject, player.gameObject);
             }
             iTween.ShakePosition(UnityEngine.Camera.main.gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.3f));
             IsSkillInvoked = false;

@@ -49,7 +49,7 @@ namespace Game.Battle.Wrestlers.Characters
             player.playerSpeedAdjustment();
             if (!player.Speed.IsFever())
             {
-              BattleAnimeManager.special(50, enemy.gameObject, player.gameObject);
+              BattleAnimeManager.special(BattleAnime.Const.SPECIAL_ENEMY_TAIATARI_MOTION, enemy.gameObject, player.gameObject);
             }
             // A hit does not end the dash early; the skill stops only once its time is up.
             if (inviteSkillTime >= SkillAttackTimer)

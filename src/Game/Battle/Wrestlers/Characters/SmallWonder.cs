@@ -55,7 +55,7 @@ namespace Game.Battle.Wrestlers.Characters
 		{
 			player.Damage(AttackPower);
 			player.playerSpeedAdjustment();
-			if ( ! player.Speed.IsFever()) BattleAnimeManager.special(50, enemy.gameObject, player.gameObject);
+			if ( ! player.Speed.IsFever()) BattleAnimeManager.special(BattleAnime.Const.SPECIAL_ENEMY_TAIATARI_MOTION, enemy.gameObject, player.gameObject);
 			// The skill can end on a hit as well as by time, using the same timer check as
 			// DelegateFixedUpdate.
 			if (inviteSkillTime >= SkillAttackTimer) stopSkill(enemy);

@@ -170,17 +170,17 @@ namespace Game.BattleAnime.Special.Characters
       switch (motionflag)
       {
         // ドロップキック
-        case 1:
+        case CONST.DROPKICK_MOTION:
           _dropkick(flag, position);
           break;
 
         // バックドロップ
-        case 2:
+        case CONST.BACKDROP_MOTION:
           _backDrop(flag, position);
           break;
 
         // ボディプレス
-        case 50:
+        case CONST.BODY_PRESS_MOTION:
           _bodyPress(flag, position);
           break;
       }

@@ -80,7 +80,7 @@ namespace Game.BattleAnime.Special.Characters
         SubPlayerObj.transform.LookAt(CameraObj.transform);
       }
       //　花道タッグ
-      if(motion_flag == 2)
+      if(motion_flag == CONST.BACKDROP_MOTION)
       {
         switch(camera_flag)
         {

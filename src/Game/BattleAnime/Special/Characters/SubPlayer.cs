@@ -65,7 +65,7 @@ namespace Game.BattleAnime.Special.Characters
 
 	        // Only the backdrop move flips the figures, and only during camera steps 5 to 7, after
 	        // the scale is made positive.
-	        if (motion_flag == 2)
+	        if (motion_flag == Const.BACKDROP_MOTION)
 	        {
 		        switch(camera_flag)
 		        {

@@ -41,7 +41,7 @@ namespace Game.Battle.Wrestlers.Skills.Action
 		private void _HitStay(){
 			if( !player.Speed.IsFever() ){
 				player.Damage( enemy.Character.AttackPower );
-				anime.faceChange ( 2, player.gameObject );
+				anime.faceChange ( Const.CHARACTER_FACE_DAMAGE_MOTION, player.gameObject );
 			}
 		}
 	
