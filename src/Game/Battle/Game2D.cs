@@ -20,7 +20,7 @@ namespace Game.Battle
 
 			GameObject Stage = battleObject.transform.FindChild("Animation").gameObject;
 
-			this.Animation = Stage.transform.FindChild("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>() as Game.BattleAnime.Manager;
+			this.Animation = Stage.transform.FindChild("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>();
 			// This adds a new sound manager each time Awake runs, so one is never shared between
 			// objects.
 			this.SoundManager = this.gameObject.AddComponent<Game.Sound.Manager>();

@@ -15,7 +15,7 @@ namespace Game.Battle.Shared
 			transform.LookAt (Camera.main.transform.position, Vector3.up);
 
 
-			if ((int)GlobalState.Instance.viewCameraPosition == (int)GlobalState.CameraPosition.Right) {
+			if (GlobalState.Instance.viewCameraPosition == GlobalState.CameraPosition.Right) {
 				Vector3 angle = transform.rotation.eulerAngles;
 				transform.rotation = Quaternion.identity;
 				transform.Rotate(new Vector3 (angle.x, 180f, angle.z));

@@ -55,7 +55,7 @@ namespace Game.BattleAnime.Special
     {
       // Only Muttan and BuBu have player voices; any other CharacterId plays nothing. The second
       // argument is 1 for the damage voice and 2 for the special-move voice.
-      switch ((Character)CharacterId)
+      switch (CharacterId)
       {
         case Character.Muttan:
           GameSoundManager.CharacterVoice(1, 1);
@@ -69,7 +69,7 @@ namespace Game.BattleAnime.Special
     //プレイヤー必殺
     protected void playerVoiceSpecialSound()
     {
-      switch ((Character)CharacterId)
+      switch (CharacterId)
       {
         case Character.Muttan:
           GameSoundManager.CharacterVoice(1, 2);
@@ -85,7 +85,7 @@ namespace Game.BattleAnime.Special
     {
       // Several characters share one enemy voice bank, for example all three in this group use
       // bank 2. Any id not listed falls to default and stays silent.
-      switch ((Character)CharacterId)
+      switch (CharacterId)
       {
         case Character.SmallWonder:
         case Character.WildThunder:
@@ -115,7 +115,7 @@ namespace Game.BattleAnime.Special
     //エネミー必殺
     protected void enemyVoiceSpecialSound()
     {
-      switch ((Character)CharacterId)
+      switch (CharacterId)
       {
         case Character.SmallWonder:
         case Character.WildThunder:
