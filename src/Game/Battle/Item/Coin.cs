@@ -18,9 +18,7 @@ namespace Game.Battle.Item
 			if (GlobalState.Instance.PlayMode == GlobalState.MULTI_PLAY
 				&& player.gameObject.GetComponent<Game.Battle.Wrestlers.PlayerMulti>().photonView.isMine == false)
 			{
-				{
-					return;
-				}
+				return;
 			}
 			else
 			{

@@ -68,9 +68,8 @@ namespace Game.Battle.Wrestlers
 			}
 			else if(collision.gameObject.name == "TheRingBox"){
 				Characters.Character obj = gameObject.GetComponent<Enemy>().Character;				
-				Motion.Enemys.EnemyAction.ActionData state = obj.adStatus;
 		
-				switch(state){
+				switch(obj.adStatus){
 					case global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.Jump:					
 						obj.adStatus = global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.None;		
 						break;

@@ -50,8 +50,7 @@ namespace Game.Battle.Wrestlers
                 {
                     wrestler.Damage(damage);
 
-                    GameObject go = wrestler.gameObject;
-                    wrestler.Character.stopSkill( go.GetComponent<Enemy> () );
+                    wrestler.Character.stopSkill( wrestler.gameObject.GetComponent<Enemy> () );
                 }
                 else
                 {
@@ -64,8 +63,7 @@ namespace Game.Battle.Wrestlers
                             Animation.damage ( 0 , wrestler.gameObject , this.gameObject , wrestler.gameObject.transform.position);
 
                             // ガード解除.
-                            GameObject go = wrestler.gameObject;
-                            wrestler.Character.stopSkill( go.GetComponent<Enemy> () );
+                            wrestler.Character.stopSkill( wrestler.gameObject.GetComponent<Enemy> () );
                         }
                     }
                     // Without Fever the hit ends here: no recoil and no charge cancel.

@@ -57,8 +57,7 @@ namespace Game.Battle.Wrestlers.Characters
                     UnityEngine.RigidbodyConstraints.FreezeRotationX |
                     UnityEngine.RigidbodyConstraints.FreezeRotationY |
                     UnityEngine.RigidbodyConstraints.FreezeRotationZ;
-            var vector = new UnityEngine.Vector3(0f, 180f, 0f);
-            rb.AddForce(vector, UnityEngine.ForceMode.Impulse);
+            rb.AddForce(new UnityEngine.Vector3(0f, 180f, 0f), UnityEngine.ForceMode.Impulse);
         }
 
         protected override void HitSkill(Enemy enemy, Player player)
