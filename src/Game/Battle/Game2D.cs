@@ -18,9 +18,9 @@ namespace Game.Battle
 		{
 			GameObject battleObject = BattleObject.Instance.gameObject;
 
-			GameObject Stage = battleObject.transform.FindChild("Animation").gameObject;
+			GameObject animationObject = battleObject.transform.FindChild("Animation").gameObject;
 
-			this.Animation = Stage.transform.FindChild("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>();
+			this.Animation = animationObject.transform.FindChild("BattleAnimeManager").GetComponent<Game.BattleAnime.Manager>();
 			// This adds a new sound manager each time Awake runs, so one is never shared between
 			// objects.
 			this.SoundManager = this.gameObject.AddComponent<Game.Sound.Manager>();

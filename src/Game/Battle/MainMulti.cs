@@ -112,13 +112,12 @@ namespace Game.Battle
 			// Only the master decides eliminations; other clients just get the resulting damage.
 			if (PhotonNetwork.isMasterClient) {
 				PlayerMulti tmpHpMinPlayer = null;
-				int playerHpZeroOrLessCount = 0;
+				int standingPlayerCount = 0;
 				PlayerMulti[] tmpPlayers = UnityEngine.Object.FindObjectsOfType<PlayerMulti> ();
 				foreach (PlayerMulti tmpPlayer in tmpPlayers) {
-					// Despite its name, playerHpZeroOrLessCount counts players still above 0 HP.
 					// On a tie for lowest HP, the first one found wins the tie.
 					if (tmpPlayer.GetHp () > 0) {
-						playerHpZeroOrLessCount++;
+						standingPlayerCount++;
 						if (tmpHpMinPlayer == null) {
 							tmpHpMinPlayer = tmpPlayer;
 						} else {
@@ -131,7 +130,7 @@ namespace Game.Battle
 				// With two or more still standing, the lowest is knocked out and the pass runs
 				// again in 0.5 s. For example, HP 30/50/80 loses the 30 first, then the 50, and
 				// stops with one left. With one or none left nothing happens.
-				if (playerHpZeroOrLessCount > 1) {
+				if (standingPlayerCount > 1) {
 					tmpHpMinPlayer.Damage (tmpHpMinPlayer.GetHp());
 					Invoke ("TimeUp", 0.5f);
 				}

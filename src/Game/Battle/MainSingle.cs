@@ -171,11 +171,11 @@ namespace Game.Battle
 					enemyObject = InstantiateEnemy (EnemyOwlPrefab, p);
 
 					//Auto Feather Attack Set
-					GameObject Feather = GameObject.Instantiate (Resources.Load ("Objects/OwlSkill")) as GameObject;
-					Feather.name = "OwlSkill";
-					Feather.transform.FindChild ("Target").gameObject.AddComponent<Feather> ().settingEnemy(enemyObject.GetComponent<Enemy>());
-					Feather.SetActive (false);
-					Feather.transform.SetParent (GameObject.Find ("Battle").transform);
+					GameObject owlSkill = GameObject.Instantiate (Resources.Load ("Objects/OwlSkill")) as GameObject;
+					owlSkill.name = "OwlSkill";
+					owlSkill.transform.FindChild ("Target").gameObject.AddComponent<Feather> ().settingEnemy(enemyObject.GetComponent<Enemy>());
+					owlSkill.SetActive (false);
+					owlSkill.transform.SetParent (GameObject.Find ("Battle").transform);
 
 
 					break;
@@ -273,8 +273,8 @@ namespace Game.Battle
 			Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData[] datas = Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.GetValues (typeof(Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData)) as Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData[];
 			GameObject[] gObjs = new GameObject[]{enemyObject,Player.gameObject};
 
-			foreach (Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData _i in datas) {
-				action.play(_i,gObjs);
+			foreach (Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData actionData in datas) {
+				action.play(actionData,gObjs);
 			}
 
 			enemyObject.GetComponent<Enemy> ().Character.adStatus = Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.None;

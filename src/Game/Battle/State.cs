@@ -207,8 +207,8 @@ namespace Game.Battle
 			if (Timer > 0f) {
 			} else if (IsInMultiBattle == true) {
 			} else {
-				foreach (GameObject obj in GameObject.FindGameObjectsWithTag("Enemy")) {
-					Enemy enemy = obj.GetComponent<Enemy>();
+				foreach (GameObject enemyObject in GameObject.FindGameObjectsWithTag("Enemy")) {
+					Enemy enemy = enemyObject.GetComponent<Enemy>();
 					if (!enemy.IsDown()) {
 						LoseBattle(enemy);
 					}
@@ -286,24 +286,24 @@ namespace Game.Battle
 				Hashtable ht = new Hashtable ();
 
 				if (HasWon) {
-					float hour;
+					float bestTime;
 					float time = ResultTime;
 					if (Progress.HasRecord (selectStageID)) {
-						hour = Progress.GetRecord (selectStageID);
+						bestTime = Progress.GetRecord (selectStageID);
 					} else {
-						hour = time;
+						bestTime = time;
 					}
 					// Keeps the shortest time; the first clear records its own time.
-					hour = Mathf.Min (hour, time);
+					bestTime = Mathf.Min (bestTime, time);
 
-					Progress.RecordBattle (selectStageID, hour);
+					Progress.RecordBattle (selectStageID, bestTime);
 
 					// トーナメント勝利セット
 					_setWinTounament (selectStageID);
 
-					int tmpStar = _GetStarScore();
-					_setWinScore (selectStageID, tmpStar);
-					ht.Add("Star", tmpStar.ToString());
+					int star = _GetStarScore();
+					_setWinScore (selectStageID, star);
+					ht.Add("Star", star.ToString());
 					FlurryManager.logEvent("Stage" + selectStageID, ht);
 
 					FlurryManager.logEvent(

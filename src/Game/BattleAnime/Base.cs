@@ -78,9 +78,8 @@ namespace Game.BattleAnime
 		
 		protected void playerParticle(string name, bool flag)
 		{
-			// Despite the variable name, this is the player object.
-			var enemy = BattleAnimeManager.GetComponent<Manager>().getPlayerObject();
-			enemy.transform.FindChild(Const.PARTICLE_OBJECT_NAME).transform.FindChild(name).gameObject.SetActive(flag);
+			var player = BattleAnimeManager.GetComponent<Manager>().getPlayerObject();
+			player.transform.FindChild(Const.PARTICLE_OBJECT_NAME).transform.FindChild(name).gameObject.SetActive(flag);
 		}
 		
 		protected void enemyParticle(string name, bool flag)

@@ -9,7 +9,7 @@ namespace Game.BattleAnime {
 		///<summary>
 		///バトル演出のスクリプト全体を管理するスクリプト
 		///<summary>
-		GameObject BattleAnimeManager;
+		GameObject battleObject;
 		Main BattleAnimeClass;
 
 		GameObject playerObj;
@@ -25,10 +25,10 @@ namespace Game.BattleAnime {
 		void Awake() {
 			// This must run after an object named "Battle" with a Main component exists, because
 			// Find returns null otherwise.
-			BattleAnimeManager = GameObject.Find("Battle").gameObject;
+			battleObject = GameObject.Find("Battle").gameObject;
 
 			//クラスで参照しやすいように格納
-			BattleAnimeClass = BattleAnimeManager.GetComponent<Main>();
+			BattleAnimeClass = battleObject.GetComponent<Main>();
 
 			//効果音、BGM再生準備
 			SoundManager = gameObject.AddComponent<Game.Sound.Manager>();
@@ -419,10 +419,10 @@ namespace Game.BattleAnime {
 		/// 壊れる演出
 		/// </summary>
 		/// <param name="go">The GameObject</param>
-		/// <param name="posion">The Hit Position</param>
-		public void Broken(GameObject go, Vector3 posion) {
+		/// <param name="position">The Hit Position</param>
+		public void Broken(GameObject go, Vector3 position) {
 
-			collisionPosition = posion;
+			collisionPosition = position;
 
 			// Obstacles are matched by the exact names "Chair" and "Weight". Any other name is
 			// ignored.

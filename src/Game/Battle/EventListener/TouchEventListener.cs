@@ -187,10 +187,10 @@ namespace Game.Battle.EventListener
 				// to Throw, so a second tap does not throw again.
 				case State.PlayerMotion.Catch:
 					State.Instance.viewPlayerMotion = State.PlayerMotion.Throw;
-					GameObject[] targes = new GameObject[1];
-					GameObject tue = GameObject.FindGameObjectWithTag("PlayerTag");
-					targes[0] = tue;
-					tue.GetComponent<PlayerAction>().play(PlayerAction.ActionData.Throw, targes);
+					GameObject[] targets = new GameObject[1];
+					GameObject playerObject = GameObject.FindGameObjectWithTag("PlayerTag");
+					targets[0] = playerObject;
+					playerObject.GetComponent<PlayerAction>().play(PlayerAction.ActionData.Throw, targets);
 					break;
 				case State.PlayerMotion.None:
 					GameObject player;

@@ -20,12 +20,12 @@ namespace Game.Battle.Item
 			float plusPower;
 			GameObject successNotification;
 			Text notificationText;
-			Config.PlayerConfig Player;
+			Config.PlayerConfig playerConfig;
 
 			// The boost is read from the saved selected character, not from the fighter that
 			// picked up the item.
-			Player = Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
-			maxSpeedUp = Player.Speed.Maximum * 0.7f;
+			playerConfig = Config.Instance.playerConfigAt((Config.Character)Game.SaveData.Progress.SelectedCharacterID);
+			maxSpeedUp = playerConfig.Speed.Maximum * 0.7f;
 			// Adds 70% of max speed in the current direction: speed 2 plus 3 gives a factor of
 			// 2.5. A player standing still has no direction to speed up in and stays still.
 			plusPower = (newVelocity.magnitude + maxSpeedUp) / newVelocity.magnitude;

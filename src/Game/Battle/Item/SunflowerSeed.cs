@@ -17,11 +17,11 @@ namespace Game.Battle.Item
 			var battleEffects = GameObject.Find("BattleAnimeManager");
 			battleEffects.GetComponent<Manager>().item(Effect.EFFECT_TYPE_GIANT, player.gameObject);
 
-			GameObject[] targes = new GameObject[1];
-			targes[0] = player.gameObject;
+			GameObject[] targets = new GameObject[1];
+			targets[0] = player.gameObject;
 			// The player is passed as their own target, so the Giant action applies to the fighter
 			// who picked up the seed.
-			player.transform.GetComponent<PlayerAction>().play(PlayerAction.ActionData.Giant, targes);
+			player.transform.GetComponent<PlayerAction>().play(PlayerAction.ActionData.Giant, targets);
 		}
 	}
 }

@@ -348,14 +348,11 @@ namespace Game.Battle.TheRing
             electricity3DLines = ElectricityParent.transform.GetComponentsInChildren<ElectricityLine3D>();
         }
 
-        /// <summary>
-        /// The argument is an alpha value for the lines, not a distance.
-        /// </summary>
-        private void ShootElectricity(float dist)
+        private void ShootElectricity(float alpha)
         {
-            foreach (ElectricityLine3D num in electricity3DLines)
+            foreach (ElectricityLine3D line in electricity3DLines)
             {
-                num.color = new Color(num.color.r, num.color.g, num.color.b, dist);
+                line.color = new Color(line.color.r, line.color.g, line.color.b, alpha);
             }
         }
 

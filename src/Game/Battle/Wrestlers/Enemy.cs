@@ -67,11 +67,11 @@ namespace Game.Battle.Wrestlers
 				return;
 			}
 			else if(collision.gameObject.name == "TheRingBox"){
-				Characters.Character obj = gameObject.GetComponent<Enemy>().Character;				
+				Characters.Character character = gameObject.GetComponent<Enemy>().Character;				
 		
-				switch(obj.adStatus){
-					case global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.Jump:					
-						obj.adStatus = global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.None;		
+				switch(character.adStatus){
+					case Motion.Enemys.EnemyAction.ActionData.Jump:					
+						character.adStatus = Motion.Enemys.EnemyAction.ActionData.None;		
 						break;
 				}
 			}			
@@ -109,10 +109,10 @@ namespace Game.Battle.Wrestlers
 				{
 				case Config.Character.Owl1:
 				case Config.Character.Owl2:
-					Vector3 ev = gameObject.transform.position;
+					Vector3 position = gameObject.transform.position;
 					// Owl characters are repositioned to a height of 1.6 when downed, before being
 					// frozen in place.
-					gameObject.transform.position = new Vector3(ev.x, 1.6f, ev.z);
+					gameObject.transform.position = new Vector3(position.x, 1.6f, position.z);
 					break;
 				}
 

@@ -247,12 +247,12 @@ namespace Game.Battle.Wrestlers
 		{
 			PassedFeverTime += delta;
 
-			float elapsed = Config.Instance.Game.FeverTimeSeconds;
+			float feverDuration = Config.Instance.Game.FeverTimeSeconds;
 			// The avatar Fever bonus lengthens fever, for example 10 s of config plus 2 gives 12
 			// s.
-			elapsed += this.gameObject.GetComponent<Game.Battle.Avatar.Main>().getParam(Game.Battle.Avatar.Main.AvatarParamClass.Fever);
+			feverDuration += this.gameObject.GetComponent<Game.Battle.Avatar.Main>().getParam(Game.Battle.Avatar.Main.AvatarParamClass.Fever);
 
-			if (PassedFeverTime > elapsed) {
+			if (PassedFeverTime > feverDuration) {
 				SpeedDownMinimumSpeed ();
 				// The tier is set to Slow without calling ChangeSpeedSlow, so the other tier
 				// effects are not stopped here.
@@ -327,8 +327,8 @@ namespace Game.Battle.Wrestlers
 			if(avatar_param > 0.0f) {
 				// The attack bonus is added as a flat amount and truncated, for example 10 + 2.7
 				// gives 12.
-				float percent = attack_power + avatar_param;
-				_attackPower = (int)percent;
+				float boostedPower = attack_power + avatar_param;
+				_attackPower = (int)boostedPower;
 			} else {
 				_attackPower = attack_power;
 			}
@@ -470,8 +470,8 @@ namespace Game.Battle.Wrestlers
 			if(avatar_param > 0.0f) {
 				// The HP bonus is a fraction of base HP, for example 100 * 0.25 gives a max HP of
 				// 125.
-				float percent = hp * avatar_param;
-				_MaxHp = hp + (int)percent;
+				float bonusHp = hp * avatar_param;
+				_MaxHp = hp + (int)bonusHp;
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace Game.Battle.Wrestlers
 		/// Start spots indexed by status.number (0 to 3), one per side of the ring; a number
 		/// outside 0 to 3 throws when used here.
 		/// </summary>
-		Vector3[] startTestPosition = {new Vector3 (-1.75f, 1.4f, 0f), new Vector3 (0f, 1.4f, 1.75f), new Vector3 (1.75f, 1.4f, 0f), new Vector3 (0f, 1.4f, -1.75f)}; 
+		Vector3[] startPositions = {new Vector3 (-1.75f, 1.4f, 0f), new Vector3 (0f, 1.4f, 1.75f), new Vector3 (1.75f, 1.4f, 0f), new Vector3 (0f, 1.4f, -1.75f)}; 
 
 		public override void Awake ()
 		{
@@ -114,14 +114,14 @@ namespace Game.Battle.Wrestlers
 		void StartAddFourceRPC(){
 			// Pushes along the direction of its own start spot; with this tiny factor the push is
 			// barely a nudge.
-			GetComponent<Rigidbody> ().AddForce ( startTestPosition [ status.number ].normalized * 0.01f );
+			GetComponent<Rigidbody> ().AddForce ( startPositions [ status.number ].normalized * 0.01f );
 		}
 
 		[RPC]
 		void InitRPC( int joinPlayerNumber ){
 			status = GameObject.FindWithTag ("NetworkManager").transform.FindChild ("MasterSync").GetComponent<Game.MultiPlayer.MasterSync> ().GetStatus (joinPlayerNumber);
 			name = "Player" + joinPlayerNumber;
-			gameObject.transform.position = startTestPosition [ status.number ];
+			gameObject.transform.position = startPositions [ status.number ];
 
 			Muttan muttan = null;
 			BuBu bubu = null;
@@ -131,24 +131,24 @@ namespace Game.Battle.Wrestlers
 			switch (status.characterId) {
 			case (int)Config.Character.Muttan: 
 				muttan = CharacterFactory.Create (Config.Character.Muttan) as Muttan;
-				Game.BattleAnime.Face.Characters.Muttan anime = gameObject.AddComponent<Game.BattleAnime.Face.Characters.Muttan>();
-				anime.Init ( status.color , status.avator );
+				Game.BattleAnime.Face.Characters.Muttan muttanFace = gameObject.AddComponent<Game.BattleAnime.Face.Characters.Muttan>();
+				muttanFace.Init ( status.color , status.avator );
 				break;
             case (int)Config.Character.BuBu:
                 bubu = CharacterFactory.Create(Config.Character.BuBu) as BuBu;
-                Game.BattleAnime.Face.Characters.BuBu anime2 = gameObject.AddComponent<Game.BattleAnime.Face.Characters.BuBu>();
-                anime2.Init(status.color, status.avator);
+                Game.BattleAnime.Face.Characters.BuBu bubuFace = gameObject.AddComponent<Game.BattleAnime.Face.Characters.BuBu>();
+                bubuFace.Init(status.color, status.avator);
                 break;
 			}
 
 			gameObject.AddComponent<Game.Battle.Wrestlers.Motion.Players.PlayerAction>();
 
-			Game.Battle.Avatar.Main main = gameObject.AddComponent<Game.Battle.Avatar.Main>();
+			Game.Battle.Avatar.Main avatar = gameObject.AddComponent<Game.Battle.Avatar.Main>();
 
-			main.InitAvatarId ( status.avator );
+			avatar.InitAvatarId ( status.avator );
 			// The avatar has to be set before InitializeWithCharacter below, which sets the sprite
 			// and max HP.
-			main.change ( gameObject, status.avator, 1 );
+			avatar.change ( gameObject, status.avator, 1 );
 
 			switch (status.characterId) {
 			case (int)Config.Character.Muttan:
@@ -161,7 +161,7 @@ namespace Game.Battle.Wrestlers
                 break;
 			}
 
-			HpberChange ();
+			HpBarChange ();
 			transform.FindChild ("HPBar/Name").gameObject.GetComponent<Text> ().text = status.name;
 			// The "you" marker is shown only on the local player's own wrestler.
 			transform.FindChild ("HPBar/IcnYou").gameObject.SetActive ( photonView.isMine );
@@ -206,7 +206,7 @@ namespace Game.Battle.Wrestlers
 		/// <summary>
 		/// One coloured bar per player slot (0 to 3); a number outside that range hides every bar.
 		/// </summary>
-		private void HpberChange(){
+		private void HpBarChange(){
 			transform.FindChild ("HPBar/HP/P04Bar").gameObject.SetActive( false );
 			transform.FindChild ("HPBar/HP/P03Bar").gameObject.SetActive( false );
 			transform.FindChild ("HPBar/HP/EnemyBar").gameObject.SetActive( false );
@@ -290,9 +290,9 @@ namespace Game.Battle.Wrestlers
 		/// <summary>
 		/// Call on the owning client; the RPC then sets up this player on every client.
 		/// </summary>
-		public void Init(int plyaerNumber){
+		public void Init(int playerNumber){
 			if ( State.Instance.IsInMultiBattle) {
-				photonView.RPC ("InitRPC", PhotonTargets.All, plyaerNumber );
+				photonView.RPC ("InitRPC", PhotonTargets.All, playerNumber );
 			}
 		}
 

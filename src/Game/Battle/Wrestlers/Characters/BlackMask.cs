@@ -86,11 +86,11 @@ namespace Game.Battle.Wrestlers.Characters
                 }
             }
 
-            var weight = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Objects/Chair")) as UnityEngine.GameObject;
-            weight.name = "Chair";
-            weight.transform.SetParent(battle.transform);
-            weight.GetComponent<Chair>().setFall();
-            return weight;
+            var chair = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Objects/Chair")) as UnityEngine.GameObject;
+            chair.name = "Chair";
+            chair.transform.SetParent(battle.transform);
+            chair.GetComponent<Chair>().setFall();
+            return chair;
         }
 
         /// <summary>

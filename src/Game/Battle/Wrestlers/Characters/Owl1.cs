@@ -130,13 +130,13 @@ namespace Game.Battle.Wrestlers.Characters
             hash.Add("EaseType", iTween.EaseType.linear);
             hash.Add("time", 0.6f);
             iTween.ScaleTo(target, hash);
-            System.Collections.Hashtable hash2 = new System.Collections.Hashtable();
-            hash2.Add("x", before_pos.x);
-            hash2.Add("y", before_pos.y);
-            hash2.Add("z", before_pos.z);
-            hash2.Add("EaseType", iTween.EaseType.linear);
-            hash2.Add("time", 0.6f);
-            iTween.MoveTo(target, hash2);
+            System.Collections.Hashtable moveHash = new System.Collections.Hashtable();
+            moveHash.Add("x", before_pos.x);
+            moveHash.Add("y", before_pos.y);
+            moveHash.Add("z", before_pos.z);
+            moveHash.Add("EaseType", iTween.EaseType.linear);
+            moveHash.Add("time", 0.6f);
+            iTween.MoveTo(target, moveHash);
             // Physics resumes at once, while the move back still tweens over 0.6 seconds.
             target.GetComponent<UnityEngine.Rigidbody>().isKinematic = false;
             _skillTarget(false);

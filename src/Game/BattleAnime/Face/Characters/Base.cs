@@ -122,11 +122,11 @@ namespace Game.BattleAnime.Face.Characters
 			{
 				if(s.name == spriteName)
 				{
-					var sprite = go.GetComponent<SpriteRenderer>();
+					var spriteRenderer = go.GetComponent<SpriteRenderer>();
 					// The renderer is re-enabled here, so a hidden face becomes visible again on
 					// any state change.
-					sprite.enabled = true;
-					sprite.sprite = s;
+					spriteRenderer.enabled = true;
+					spriteRenderer.sprite = s;
 					
 					// Runs once per matching sprite, so duplicate sprite names would apply the
 					// avatar motion twice.
@@ -147,8 +147,8 @@ namespace Game.BattleAnime.Face.Characters
 			{
 				if(s.name == spriteName)
 				{
-					SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
-					sprite.sprite = s;
+					SpriteRenderer spriteRenderer = go.GetComponent<SpriteRenderer>();
+					spriteRenderer.sprite = s;
 					_avatarChange(status, go, name);
 				}
 			}

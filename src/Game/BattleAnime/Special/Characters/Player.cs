@@ -224,9 +224,9 @@ namespace Game.BattleAnime.Special.Characters
       SubPlayerObj.transform.localScale = scs;
     }
 
-    private void _settingBuBuPosition(Character config)
+    private void _settingBuBuPosition(Character character)
     {
-      if(config == Character.BuBu)
+      if(character == Character.BuBu)
       {
         // BuBu is lifted to y 0.5 only when it is the user's character.
         PlayerObj.transform.localPosition = new Vector3(0f,0.5f,0f);

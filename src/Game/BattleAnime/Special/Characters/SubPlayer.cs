@@ -210,9 +210,9 @@ namespace Game.BattleAnime.Special.Characters
         /// BuBu sits higher, so its local position is raised by 0.5; other characters keep the
         /// prefab position.
         /// </summary>
-        private void _settingBuBuPosition(Config.Character config)
+        private void _settingBuBuPosition(Config.Character character)
         {
-            switch (config)
+            switch (character)
             {
                 case Config.Character.BuBu:
                     SubPlayerObj.transform.localPosition = new Vector3(0f, 0.5f, 0f);

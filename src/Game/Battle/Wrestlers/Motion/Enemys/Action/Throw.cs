@@ -60,7 +60,7 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 			// pass before the throw.
 			if(1 <= throw_time) {
 				// プレイヤーの位置を取得
-				Vector3 VacPos = player.gameObject.transform.position;
+				Vector3 playerPosition = player.gameObject.transform.position;
 	
 				// オブジェクト生成
 				obstacle = Object.Instantiate(Resources.Load("Objects/Chair")) as GameObject;
@@ -73,9 +73,9 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 				// いったんそのまま移動させる
 				Object.Destroy(enemy.gameObject.transform.FindChild("Chair").gameObject);
 				Hashtable ht = new Hashtable();
-				ht.Add("x", VacPos.x);
-				ht.Add("y", VacPos.y);
-				ht.Add("z", VacPos.z);
+				ht.Add("x", playerPosition.x);
+				ht.Add("y", playerPosition.y);
+				ht.Add("z", playerPosition.z);
 				ht.Add("time", 1.0f);
 				// The target is a snapshot, so the chair does not follow a player who moves during
 				// its one-second flight.
@@ -83,7 +83,7 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 				obstacle.GetComponent<Game.Battle.TheRing.Chair>().setEnemyThrow();
 	
 				// 投げた後の空白時間を付与
-				throw_time = 00.0f;
+				throw_time = 0.0f;
 				// Resetting the status stops FixedUpdate from calling _throw again until the next
 				// Throw order.
 				enemy.Character.adStatus = EnemyAction.ActionData.None;

@@ -62,9 +62,9 @@ namespace Game.Battle.Wrestlers.Motion.Players.Action
 
 			Hashtable hash = new Hashtable();
 
-			Config.Character config = target.GetComponent<Wrestler>().Character.Id;
+			Config.Character characterId = target.GetComponent<Wrestler>().Character.Id;
 			// Only Muttan and BuBu get a target scale; for any other Id the hash holds no axes.
-			switch(config) {
+			switch(characterId) {
 				case Config.Character.Muttan:
 					hash.Add("x", 0.6f);
 					hash.Add("y", 0.6f); 
