@@ -26,7 +26,7 @@ namespace Game.Battle.Wrestlers.Characters
                 case Config.Character.Kuma:
                     return new Kuma(config);
                 case Config.Character.CrazyFoot:
-                    return new CraztFoot(config);
+                    return new CrazyFoot(config);
                 case Config.Character.BlackMask:
                     return new BlackMask(config);
                 case Config.Character.SilverTurtle:

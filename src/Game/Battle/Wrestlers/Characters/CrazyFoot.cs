@@ -4,9 +4,9 @@ using Game.Battle.Wrestlers.Motion.Enemys;
 
 namespace Game.Battle.Wrestlers.Characters
 {
-    public class CraztFoot : Character
+    public class CrazyFoot : Character
     {
-        public CraztFoot(Config.CharacterConfig config) : base(config)
+        public CrazyFoot(Config.CharacterConfig config) : base(config)
         {
         }
 
