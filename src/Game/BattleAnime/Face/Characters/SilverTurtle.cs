@@ -1,0 +1,57 @@
+using UnityEngine;
+
+// chara_chara03_01
+
+namespace Game.BattleAnime.Face.Characters {
+	public class SilverTurtle : Base {
+		///<summary>
+		///チャラ1の表情変化　Game.BattleAnime.Manager > Face > Main(Player | Enemy) > Base(親クラス)から呼ばれる
+		///<summary>
+		public SilverTurtle() {
+		}
+		/// <summary>
+		/// スタート
+		/// </summary>
+		public override void Awake() {
+			sprites = Resources.LoadAll<Sprite>("Characters/chara0301");
+
+			charadict.Add(NORMAL_NAME, "chara_03_01_01");
+			charadict.Add(DAMAGE_NAME, "chara_03_02_01");
+			charadict.Add(WIN_NAME, "chara_03_03_01");
+			charadict.Add(LOSE_NAME, "chara_03_04_01");
+			charadict.Add(CHARGE_NAME, "chara_03_05_01");
+			charadict.Add(ATTACK_NAME, "chara_03_06_01");
+		}
+
+		public override void Init(int SelectedPlayerColor = 1, int AvatarId = 0) {
+
+		}
+		public override void PlayerSetting(string name) {
+
+		}
+
+		public override void normal(GameObject go) {
+			base.normal(go);
+		}
+
+		public override void attack(GameObject go) {
+			base.attack(go);
+		}
+
+		public override void damage(GameObject go) {
+			base.damage(go);
+		}
+
+		public override void charge(GameObject go) {
+			base.charge(go);
+		}
+
+		public override void win(GameObject go) {
+			base.win(go);
+		}
+
+		public override void lose(GameObject go) {
+			base.lose(go);
+		}
+	}
+}
