@@ -66,9 +66,7 @@ namespace Game.BattleAnime {
 				if (GameObject.Find("NetworkManager/MasterSync")) {
 					var Sync = GameObject.Find("NetworkManager/MasterSync").gameObject.GetComponent<Game.MultiPlayer.MasterSync>();
 
-					var gamestart = Sync.GameStartCheck();
-
-					if (gamestart == false) {
+					if (Sync.GameStartCheck() == false) {
 						//エラー発生
 						BattleErrorEnd();
 						return;
