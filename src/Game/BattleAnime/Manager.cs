@@ -9,7 +9,7 @@ namespace Game.BattleAnime {
 		///<summary>
 		///バトル演出のスクリプト全体を管理するスクリプト
 		///<summary>
-		GameObject BattleAnimeManager;
+		GameObject battleObject;
 		Main BattleAnimeClass;
 
 		GameObject playerObj;
@@ -25,10 +25,10 @@ namespace Game.BattleAnime {
 		void Awake() {
 			// This must run after an object named "Battle" with a Main component exists, because
 			// Find returns null otherwise.
-			BattleAnimeManager = GameObject.Find("Battle").gameObject;
+			battleObject = GameObject.Find("Battle").gameObject;
 
 			//クラスで参照しやすいように格納
-			BattleAnimeClass = BattleAnimeManager.GetComponent<Main>();
+			BattleAnimeClass = battleObject.GetComponent<Main>();
 
 			//効果音、BGM再生準備
 			SoundManager = gameObject.AddComponent<Game.Sound.Manager>();
@@ -66,9 +66,7 @@ namespace Game.BattleAnime {
 				if (GameObject.Find("NetworkManager/MasterSync")) {
 					var Sync = GameObject.Find("NetworkManager/MasterSync").gameObject.GetComponent<Game.MultiPlayer.MasterSync>();
 
-					var gamestart = Sync.GameStartCheck();
-
-					if (gamestart == false) {
+					if (Sync.GameStartCheck() == false) {
 						//エラー発生
 						BattleErrorEnd();
 						return;
@@ -255,7 +253,7 @@ namespace Game.BattleAnime {
 			switch (specialMotionflag) {
 
 				//報酬画面
-				case 1:
+				case Const.SPECIAL_TAIATARI_MOTION:
 
 					//Enemyの方にメッセージを送る
 					this.enemyObj.SendMessage("speicalPlay", specialMotionflag);
@@ -263,7 +261,7 @@ namespace Game.BattleAnime {
 					break;
 
 				//特別攻撃
-				case 50:
+				case Const.SPECIAL_ENEMY_TAIATARI_MOTION:
 
 					//Playerの方にメッセージを送る
 					this.playerObj.SendMessage("speicalPlay", specialMotionflag);
@@ -288,7 +286,7 @@ namespace Game.BattleAnime {
 				case 0:
 					playerObj = go;
 					//Player側の表情変化
-					playerObj.GetComponent<Player.Main>().motionPlay(4);
+					playerObj.GetComponent<Player.Main>().motionPlay(Const.CHARACTER_FACE_LOSE_MOTION);
 
 					break;
 
@@ -296,7 +294,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(4);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_LOSE_MOTION);
 
 					break;
 				default:
@@ -316,7 +314,7 @@ namespace Game.BattleAnime {
 
 					playerObj = go;
 					//Player側の表情変化
-					playerObj.GetComponent<Player.Main>().motionPlay(3);
+					playerObj.GetComponent<Player.Main>().motionPlay(Const.CHARACTER_FACE_WIN_MOTION);
 
 					break;
 
@@ -324,7 +322,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(3);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_WIN_MOTION);
 					break;
 				default:
 					break;
@@ -350,7 +348,7 @@ namespace Game.BattleAnime {
 				case 1:
 					enemyObj = go;
 					//Enemy側の顔変化
-					enemyObj.GetComponent<Enemy.Main>().motionPlay(6);
+					enemyObj.GetComponent<Enemy.Main>().motionPlay(Const.CHARACTER_FACE_ATTACK_MOTION);
 
 					break;
 				default:
@@ -419,10 +417,10 @@ namespace Game.BattleAnime {
 		/// 壊れる演出
 		/// </summary>
 		/// <param name="go">The GameObject</param>
-		/// <param name="posion">The Hit Position</param>
-		public void Broken(GameObject go, Vector3 posion) {
+		/// <param name="position">The Hit Position</param>
+		public void Broken(GameObject go, Vector3 position) {
 
-			collisionPosition = posion;
+			collisionPosition = position;
 
 			// Obstacles are matched by the exact names "Chair" and "Weight". Any other name is
 			// ignored.

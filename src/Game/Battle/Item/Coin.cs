@@ -18,13 +18,11 @@ namespace Game.Battle.Item
 			if (GlobalState.Instance.PlayMode == GlobalState.MULTI_PLAY
 				&& player.gameObject.GetComponent<Game.Battle.Wrestlers.PlayerMulti>().photonView.isMine == false)
 			{
-				{
-					return;
-				}
+				return;
 			}
 			else
 			{
-				GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(13, player.gameObject);
+				GameObject.Find("BattleAnimeManager").GetComponent<Manager>().item(Effect.EFFECT_TYPE_COIN, player.gameObject);
 			}
 			int gainMax;
 			int gainMin;

@@ -67,12 +67,11 @@ namespace Game.Battle.Wrestlers
 				return;
 			}
 			else if(collision.gameObject.name == "TheRingBox"){
-				Characters.Character obj = gameObject.GetComponent<Enemy>().Character;				
-				Motion.Enemys.EnemyAction.ActionData state = obj.adStatus;
+				Characters.Character character = gameObject.GetComponent<Enemy>().Character;				
 		
-				switch(state){
-					case global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.Jump:					
-						obj.adStatus = global::Game.Battle.Wrestlers.Motion.Enemys.EnemyAction.ActionData.None;		
+				switch(character.adStatus){
+					case Motion.Enemys.EnemyAction.ActionData.Jump:					
+						character.adStatus = Motion.Enemys.EnemyAction.ActionData.None;		
 						break;
 				}
 			}			
@@ -110,10 +109,10 @@ namespace Game.Battle.Wrestlers
 				{
 				case Config.Character.Owl1:
 				case Config.Character.Owl2:
-					Vector3 ev = gameObject.transform.position;
+					Vector3 position = gameObject.transform.position;
 					// Owl characters are repositioned to a height of 1.6 when downed, before being
 					// frozen in place.
-					gameObject.transform.position = new Vector3(ev.x, 1.6f, ev.z);
+					gameObject.transform.position = new Vector3(position.x, 1.6f, position.z);
 					break;
 				}
 
@@ -445,7 +444,7 @@ namespace Game.Battle.Wrestlers
 					gameObject.GetComponent<Motion.Enemys.EnemyAction>().play(Wrestlers.Motion.Enemys.EnemyAction.ActionData.Down, gos);
 				}
 				
-			Animation.faceChange(4, gameObject);
+			Animation.faceChange(BattleAnime.Const.CHARACTER_FACE_LOSE_MOTION, gameObject);
 				return true;
 			}
 			return false;

@@ -50,8 +50,7 @@ namespace Game.Battle.Wrestlers
                 {
                     wrestler.Damage(damage);
 
-                    GameObject go = wrestler.gameObject;
-                    wrestler.Character.stopSkill( go.GetComponent<Enemy> () );
+                    wrestler.Character.stopSkill( wrestler.gameObject.GetComponent<Enemy> () );
                 }
                 else
                 {
@@ -64,8 +63,7 @@ namespace Game.Battle.Wrestlers
                             Animation.damage ( 0 , wrestler.gameObject , this.gameObject , wrestler.gameObject.transform.position);
 
                             // ガード解除.
-                            GameObject go = wrestler.gameObject;
-                            wrestler.Character.stopSkill( go.GetComponent<Enemy> () );
+                            wrestler.Character.stopSkill( wrestler.gameObject.GetComponent<Enemy> () );
                         }
                     }
                     // Without Fever the hit ends here: no recoil and no charge cancel.
@@ -98,7 +96,7 @@ namespace Game.Battle.Wrestlers
             {
                 if(Speed.IsFever())
                 {
-                    Animation.special ( 1 , wrestler.gameObject , this.gameObject );
+                    Animation.special ( BattleAnime.Const.SPECIAL_TAIATARI_MOTION , wrestler.gameObject , this.gameObject );
                 }
                 else
                 {

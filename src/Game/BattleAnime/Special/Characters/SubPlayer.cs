@@ -65,7 +65,7 @@ namespace Game.BattleAnime.Special.Characters
 
 	        // Only the backdrop move flips the figures, and only during camera steps 5 to 7, after
 	        // the scale is made positive.
-	        if (motion_flag == 2)
+	        if (motion_flag == Const.BACKDROP_MOTION)
 	        {
 		        switch(camera_flag)
 		        {
@@ -210,9 +210,9 @@ namespace Game.BattleAnime.Special.Characters
         /// BuBu sits higher, so its local position is raised by 0.5; other characters keep the
         /// prefab position.
         /// </summary>
-        private void _settingBuBuPosition(Config.Character config)
+        private void _settingBuBuPosition(Config.Character character)
         {
-            switch (config)
+            switch (character)
             {
                 case Config.Character.BuBu:
                     SubPlayerObj.transform.localPosition = new Vector3(0f, 0.5f, 0f);

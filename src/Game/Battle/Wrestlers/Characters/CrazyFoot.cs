@@ -4,9 +4,9 @@ using Game.Battle.Wrestlers.Motion.Enemys;
 
 namespace Game.Battle.Wrestlers.Characters
 {
-    public class CraztFoot : Character
+    public class CrazyFoot : Character
     {
-        public CraztFoot(Config.CharacterConfig config) : base(config)
+        public CrazyFoot(Config.CharacterConfig config) : base(config)
         {
         }
 
@@ -38,7 +38,7 @@ namespace Game.Battle.Wrestlers.Characters
             player.playerSpeedAdjustment();
             if (!player.Speed.IsFever())
             {
-                BattleAnimeManager.special(50, enemy.gameObject, player.gameObject);
+                BattleAnimeManager.special(BattleAnime.Const.SPECIAL_ENEMY_TAIATARI_MOTION, enemy.gameObject, player.gameObject);
             }
             // The dash ends only on a hit; nothing else here clears it.
             IsSkillInvoked = false;
