@@ -142,8 +142,6 @@ namespace Game.Battle
 
 		private GameObject cut;
 
-		private static Dictionary<string,int> gu;
-
 		public void Awake()
 		{
 

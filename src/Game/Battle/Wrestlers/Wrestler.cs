@@ -361,7 +361,5 @@ namespace Game.Battle.Wrestlers
 		{
 			_MaxHp = Character.MaxHp;
 		}
-
-		private static Dictionary<string,int> hm;
     }
 }

@@ -26,9 +26,6 @@ namespace Game.BattleAnime.Special.Characters
 
     private Status multi_status;
 
-    //　Dictionary
-    static Dictionary<string, int> hu;
-
     public Player() : base() {}
 
     /// <summary>

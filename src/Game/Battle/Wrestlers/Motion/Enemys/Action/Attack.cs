@@ -14,9 +14,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 		/// Attack, Charge, Charging, Down, Catch and None are action scripts. Each checks its
 		/// enemy's adStatus in FixedUpdate and acts only when the status matches.
 		/// </summary>
-		static Dictionary<string, int> gz = new Dictionary<string, int>(){
-		};
-		
 		public Attack(){}
 		
 		

@@ -8,13 +8,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 {
 	public class Catch : Base, IAction
 	{
-		static Dictionary<string, int> ha = new Dictionary<string, int>(){
-		
-		};
-		
-		static Dictionary<string, int> hb = new Dictionary<string, int>(){
-		};
-		
 		public Catch(){}
 		
 		public void FixedUpdate(){

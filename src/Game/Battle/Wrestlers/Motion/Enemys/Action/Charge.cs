@@ -10,9 +10,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 	{
 		private float charge_time = 0;
 		
-		static Dictionary<string, int> hc = new Dictionary<string, int>(){
-		};
-		
 		public Charge(){}
 		
 		public void FixedUpdate(){

@@ -12,9 +12,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 	/// </summary>
 	public class Down : Base, IAction
 	{
-		static Dictionary<string, int> he = new Dictionary<string, int>(){
-		};
-		
 		public Down(){}
 
 		public void play(GameObject[] gos){

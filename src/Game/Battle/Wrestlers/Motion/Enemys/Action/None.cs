@@ -8,9 +8,6 @@ namespace Game.Battle.Wrestlers.Motion.Enemys.Action
 {
 	public class None : Base, IAction
 	{
-		static Dictionary<string, int> hf = new Dictionary<string, int>(){
-		};
-		
 		public None(){}
 		
 		public void play(GameObject[] gos){
