@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Prefabs.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Prefabs.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Prefabs.Clone(original, null, null); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object target) { }

@@ -105,7 +105,7 @@ namespace Game.UI
 			}
 			
 			GameObject canvas = (GameObject)Resources.Load ("UI/Canvas/ErrorCanvas");
-			GameObject instance = Instantiate (canvas);
+			GameObject instance = (GameObject)Instantiate (canvas);
 			instance.name = "ErrorCanvas";
 			instance.transform.SetParent (transform);
 			instance.GetComponent<ErrorCanvas>().SetErrorMessage(errCode);
@@ -122,7 +122,7 @@ namespace Game.UI
 			}
 
 			GameObject canvas = (GameObject)Resources.Load ("UI/Canvas/LoadingCanvas");
-			GameObject instance = Instantiate (canvas);
+			GameObject instance = (GameObject)Instantiate (canvas);
 			instance.name = "LoadingCanvas";
 			instance.transform.SetParent (transform);
 			timeout = time;
@@ -151,7 +151,7 @@ namespace Game.UI
 			// The enum value picks the prefab, e.g. TextCanvas.Perfect (2) loads
 			// "UI/Canvas/TextPerfectCanvas".
 			GameObject canvas = (GameObject)Resources.Load ("UI/Canvas/" + names[(int)text]);
-			GameObject instance = Instantiate (canvas);
+			GameObject instance = (GameObject)Instantiate (canvas);
 			instance.name = "TextCanvas";
 			instance.transform.SetParent (transform);
 		}

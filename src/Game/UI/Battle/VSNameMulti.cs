@@ -61,7 +61,7 @@ namespace Game.UI.Battle
                 {
                     continue;
                 }
-                var newPanel = Instantiate(panel);
+                var newPanel = (GameObject)Instantiate(panel);
                 newPanel.name = "PlayerPanel";
 
                 newPanel.transform.SetParent(panel.transform.parent.transform);
